@@ -1,0 +1,918 @@
+internal partial class Module1
+{
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity()]
+    internal static extern unsafe void delete(void* p0);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity()]
+    internal static extern unsafe void delete(void* p0, uint p1);
+
+    internal static unsafe void dmc(YHLockerGuard* self)
+    {
+        // Releasing the guard unlocks the locker whose pointer is stored as its first field.
+        dlz(*(YHLocker**)self);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dmd(int* _Left, int* _Right)
+    {
+        return *_Left == *_Right ? true : false;
+    }
+
+    internal static int dme()
+    {
+        return -1;
+    }
+
+    internal static unsafe int dmj(YHThread* self)
+    {
+        return *(int*)((nint)self + 36);
+    }
+
+    internal static unsafe void dmk(YHThread* self)
+    {
+        *(sbyte*)((nint)self + 42) = 1;
+    }
+
+    internal static unsafe void dml(YHThread* self)
+    {
+        *(sbyte*)((nint)self + 42) = 0;
+    }
+
+    internal static unsafe void dmn(YHThread* self)
+    {
+        *(sbyte*)((nint)self + 40) = *(sbyte*)((nint)self + 41) = *(sbyte*)((nint)self + 42) = 1;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dmo(YHThread* self, uint ms)
+    {
+        // Polls the byte at offset 40 every millisecond. With ms equal to 0 the flag is still
+        // tested once before giving up.
+        uint start = GetTickCount();
+        while (true)
+        {
+            if (*(byte*)((nint)self + 40) != 0)
+            {
+                return true;
+            }
+            // Unsigned tick subtraction stays correct when GetTickCount wraps after about 49.7
+            // days.
+            if (GetTickCount() - start >= ms)
+            {
+                break;
+            }
+            Sleep(1u);
+        }
+        return false;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dmp(YHThread* self, uint ms)
+    {
+        int result = -1;
+        uint start = GetTickCount();
+        while (true)
+        {
+            if (*(byte*)((nint)self + 42) != 0)
+            {
+                result = 0;
+                break;
+            }
+            // The limit here is a fixed 200 ms, whatever ms holds.
+            if (GetTickCount() - start >= 200u)
+            {
+                break;
+            }
+            Sleep(1u);
+        }
+        if (0 == result)
+        {
+            // After the flag at offset 42 is seen, a further 200 ms passes before returning true.
+            Sleep(200u);
+            return true;
+        }
+        return false;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dmq(YHThread* self, void* handler, int period)
+    {
+        uint start = GetTickCount();
+        while (true)
+        {
+            // The 1 ms sleep comes before each 20 ms wait, so one pass costs about 21 ms. Because
+            // the limit check uses a strict greater-than, the total wait can exceed period by
+            // about that much.
+            Sleep(1u);
+            uint waitResult = WaitForSingleObject(handler, 20u);
+            // Zero is WAIT_OBJECT_0. A timeout, an abandoned mutex or a failed wait all fall
+            // through and retry until period has passed.
+            if (waitResult == 0)
+            {
+                return true;
+            }
+            uint now = GetTickCount();
+            // Unsigned subtraction keeps the elapsed time right across a GetTickCount wrap. A
+            // negative period cast to uint becomes very large, for example -1 gives 4294967295 ms.
+            if (now - start > (uint)period)
+            {
+                return false;
+            }
+        }
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dmq(YHThread* self, int period)
+    {
+        uint start = GetTickCount();
+        while (true)
+        {
+            Sleep(1u);
+            // The flag at offset 40 is checked before the one at 42. If both are set, which dmn
+            // does, the result is true.
+            if (*(byte*)((nint)self + 40) != 0)
+            {
+                return true;
+            }
+            // A set flag at offset 42 ends the wait early with false instead of running out the
+            // period.
+            if (*(byte*)((nint)self + 42) != 0)
+            {
+                return false;
+            }
+            uint now = GetTickCount();
+            if (now - start > (uint)period)
+            {
+                return false;
+            }
+        }
+    }
+
+    internal static unsafe sbyte* dms(std.cl* self)
+    {
+        return dih((std.ex*)self);
+    }
+
+    internal static unsafe std.cl* dmt(std.cl* self, std.cl* _Right)
+    {
+        // Assigning a string to itself is skipped, so dio never copies from its own buffer.
+        if (self != _Right)
+        {
+            dio(self, _Right);
+        }
+        return self;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dmu(std.ed.sentry* self)
+    {
+        return 0 != *(byte*)((nint)self + 4);
+    }
+
+    internal static unsafe void dmx(std.ex* self, std.ev* _Al)
+    {
+        dne(izy(self), _Al);
+    }
+
+    internal static unsafe std.cl* dio(std.cl* self, std.cl* _Right)
+    {
+        return dio(self, _Right, 0u, apk);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dnd(std.ev* _Left, std.ev* _Right)
+    {
+        // dng always reports true here, so dnd always returns false.
+        return dnf(_Left, _Right) ? false : true;
+    }
+
+    internal static unsafe void dne(std.ev* _Left, std.ev* _Right)
+    {
+        std.bi _Where = default(std.bi);
+        dne(_Left, _Right, _Where);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dnf(std.ev* _Left, std.ev* _Right)
+    {
+        return dng((std.eb*)_Left, (std.eb*)_Right);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dng(std.eb* left, std.eb* right)
+    {
+        return true;
+    }
+
+    internal static unsafe void dne(std.ev* left, std.ev* right, std.bi where)
+    {
+    }
+
+    internal static unsafe void dnj(s_notice_message* self)
+    {
+        dhm((std.ext_string*)((nint)self + 4));
+    }
+
+    internal static unsafe void dnl(DeviceManager* self, int* DeviceConfigSendTime)
+    {
+        // Every DeviceManager setting in this file is written while holding the lock at offset
+        // 508. Readers need the same lock to see a whole value.
+        dly((YHLocker*)((nint)self + 508));
+        *(int*)((nint)self + 368) = *DeviceConfigSendTime;
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void dnm(DeviceManager* self, std.ext_string* DeviceConfigSsid)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        // The SSID is copied into the string owned by the manager, not referenced.
+        dnq((std.ext_string*)((nint)self + 372), DeviceConfigSsid);
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void dnn(DeviceManager* self, std.ext_string* DeviceConfigPassword)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        dnq((std.ext_string*)((nint)self + 396), DeviceConfigPassword);
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void dno(DeviceManager* self, int* DeviceConfigType)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        *(int*)((nint)self + 420) = *DeviceConfigType;
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void dnp(DeviceManager* self, int* TryDeviceConfigCount)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        *(int*)((nint)self + 424) = *TryDeviceConfigCount;
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe std.ext_string* dnq(std.ext_string* self, std.ext_string* right)
+    {
+        dmt((std.cl*)self, (std.cl*)right);
+        return self;
+    }
+
+    internal static unsafe void* dnr(ConfigData* self, uint flags)
+    {
+        dns(self);
+        if ((flags & 1u) != 0u)
+        {
+            // Storage is freed only when bit 0 of flags is set. The returned pointer must not be
+            // used after that.
+            delete((void*)self, 128u);
+        }
+        return self;
+    }
+
+    internal static unsafe void delete(void* pointer, void* place)
+    {
+    }
+
+    internal static unsafe void dnu(std._Container_base0* self)
+    {
+    }
+
+    internal static unsafe void dnv(std._Container_base0* self, std._Container_base0* right)
+    {
+    }
+
+    internal static unsafe void dnw(std._Iterator_base0* self, void* container)
+    {
+    }
+
+    internal static unsafe std._Container_base0* dnx(std._Iterator_base0* self)
+    {
+        return default(std._Container_base0*);
+    }
+
+    internal static unsafe std.ext_string* dhl(std.ext_string* self, std.cl* s, uint pos, uint n)
+    {
+        dhz((std.cl*)self, s, pos, n);
+        return self;
+    }
+
+    internal static unsafe void doe(DeviceManager* self, std.ext_string* LicFile)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        dnq((std.ext_string*)((nint)self + 428), LicFile);
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void dof(DeviceManager* self, std.ext_string* DevFile)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        dnq((std.ext_string*)((nint)self + 452), DevFile);
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void dog(DeviceManager* self, std.ext_string* Xml)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        dnq((std.ext_string*)((nint)self + 476), Xml);
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe void doh(DeviceManager* self, bool* sendDev)
+    {
+        dly((YHLocker*)((nint)self + 508));
+        *(byte*)((nint)self + 500) = *(byte*)sendDev;
+        dlz((YHLocker*)((nint)self + 508));
+    }
+
+    internal static unsafe WininetFtpClient* doi(WininetFtpClient* self)
+    {
+        return self;
+    }
+
+    internal static unsafe void doj(WininetFtpClient* self)
+    {
+        // A handle left null is skipped. The handle at offset 0 is closed before the one at offset
+        // 4.
+        if (*(void**)self != null)
+        {
+            InternetCloseHandle(*(void**)self);
+        }
+        if (*(void**)((nint)self + 4) != null)
+        {
+            InternetCloseHandle(*(void**)((nint)self + 4));
+        }
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool don(std.lt* self, std.lt* _Right)
+    {
+        return dpr(self, _Right) ? false : true;
+    }
+
+    internal static unsafe std.cl* doq(std.lv* self)
+    {
+        return dpq(dor(self));
+    }
+
+    internal static unsafe std.cl* dor(std.lv* self)
+    {
+        return dps((std.lt*)self);
+    }
+
+    internal static unsafe void dos(std.lu* self, std.cl* _Val)
+    {
+        if (dqf(self, dsx(_Val)))
+        {
+            // The index is taken before any growth because reallocation would leave _Val pointing
+            // into freed storage. A value 72 bytes past the start has index 72 / 24 = 3.
+            uint index = (uint)(((nint)dsx(_Val) - (nint)(*jat((std.mb*)self))) / 24);
+            // Storage grows by one slot only when last has reached the end of capacity.
+            if (*jas((std.mb*)self) == *dpw((std.mb*)self))
+            {
+                dqe(self, 1u);
+            }
+            dqc(self, *jas((std.mb*)self), *jas((std.mb*)self));
+            // The element is re-addressed from the possibly new buffer using the saved index.
+            dsy(jav((std.mb*)self), *jas((std.mb*)self), (std.cl*)((nint)(*jat((std.mb*)self)) + (nint)(index * 24u)));
+            *jas((std.mb*)self) = (std.cl*)((nint)(*jas((std.mb*)self)) + 24);
+        }
+        else
+        {
+            if (*jas((std.mb*)self) == *dpw((std.mb*)self))
+            {
+                dqe(self, 1u);
+            }
+            dqc(self, *jas((std.mb*)self), *jas((std.mb*)self));
+            dsz(jav((std.mb*)self), *jas((std.mb*)self), _Val);
+            *jas((std.mb*)self) = (std.cl*)((nint)(*jas((std.mb*)self)) + 24);
+        }
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dou(std.lu* self)
+    {
+        return *dpy((std.mb*)self) == *dpx((std.mb*)self) ? true : false;
+    }
+
+    internal static unsafe uint dov(std.lu* self)
+    {
+        // Size is the byte distance divided by the 24-byte element size, so 120 bytes means 5
+        // elements.
+        return (uint)(((nint)(*dpx((std.mb*)self)) - (nint)(*dpy((std.mb*)self))) / 24);
+    }
+
+    internal static unsafe std.lv* dow(std.lu* self, std.lv* result)
+    {
+        dpu(result, *jas((std.mb*)self), (std._Container_base0*)dpz((std.mb*)self));
+        return result;
+    }
+
+    internal static unsafe std.lv* dox(std.lu* self, std.lv* result)
+    {
+        dpu(result, *jat((std.mb*)self), (std._Container_base0*)dpz((std.mb*)self));
+        return result;
+    }
+
+    internal static unsafe void doy(std.lu* self)
+    {
+        dqd(self);
+    }
+
+    internal static unsafe std.ext_string* dpa(std.cu* self, uint _Pos)
+    {
+        return (std.ext_string*)((nint)(*jaz((std.el*)self)) + (nint)(_Pos * 24u));
+    }
+
+    internal static unsafe uint dpb(std.cu* self)
+    {
+        return (uint)(((nint)(*dqj((std.el*)self)) - (nint)(*dqk((std.el*)self))) / 24);
+    }
+
+    internal static unsafe void dpc(std.cu* self)
+    {
+        dqp(self);
+    }
+
+    internal static unsafe void dpd(std.cu* self, std.ext_string* _Val)
+    {
+        if (dqs(self, dtb(_Val)))
+        {
+            // Same rule as the 24-byte list above: the position is saved as an index so the source
+            // survives reallocation.
+            uint index = (uint)(((nint)dtb(_Val) - (nint)(*jaz((std.el*)self))) / 24);
+            if (*jay((std.el*)self) == *dqi((std.el*)self))
+            {
+                dqq(self, 1u);
+            }
+            dqn(self, *jay((std.el*)self), *jay((std.el*)self));
+            // The source address is rebuilt from the current buffer, not from _Val.
+            dte(dql((std.el*)self), *jay((std.el*)self), dtd((std.ext_string*)((nint)(*jaz((std.el*)self)) + (nint)(index * 24u))));
+            *jay((std.el*)self) = (std.ext_string*)((nint)(*jay((std.el*)self)) + 24);
+        }
+        else
+        {
+            if (*jay((std.el*)self) == *dqi((std.el*)self))
+            {
+                dqq(self, 1u);
+            }
+            dqn(self, *jay((std.el*)self), *jay((std.el*)self));
+            dte(dql((std.el*)self), *jay((std.el*)self), dtd(_Val));
+            *jay((std.el*)self) = (std.ext_string*)((nint)(*jay((std.el*)self)) + 24);
+        }
+    }
+
+    internal static unsafe std.cu* dpe(std.cu* self, std.cu* _Right)
+    {
+        // The allocator is copied from _Right before its storage is taken, so the freed block goes
+        // back to a matching allocator.
+        dqm((std.el*)self, (std.eo*)dtf(dql((std.el*)_Right)));
+        std.ax tag = default(std.ax);
+        dqv(self, dtg(_Right), tag);
+        return self;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dpf(std.av* self, std.av* _Right)
+    {
+        return dpg(self, _Right) ? false : true;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dpg(std.av* self, std.av* _Right)
+    {
+        // The pointers are handed to dqw only when the two iterators belong to different
+        // containers. Equality is then decided by the raw character pointer.
+        if (dnx((std._Iterator_base0*)self) != dnx((std._Iterator_base0*)_Right))
+        {
+            dqw(self, _Right);
+        }
+        return *(sbyte**)self == *(sbyte**)_Right ? true : false;
+    }
+
+    internal static unsafe sbyte* dpj(std.av* self)
+    {
+        return *(sbyte**)self;
+    }
+
+    internal static unsafe sbyte* dpk(std.bh* self)
+    {
+        return dpj((std.av*)self);
+    }
+
+    internal static unsafe int dpl(std.cl* self, std.cl* _Right)
+    {
+        // The whole of self, from 0 for its full length, is compared with the whole of _Right.
+        return dpl(self, 0u, (uint)(*(int*)did((std.ex*)self)), dih((std.ex*)_Right), dhu(_Right));
+    }
+
+    internal static unsafe uint dht(std.cl* self, std.cl* _Right, uint _Off)
+    {
+        return dht(self, dih((std.ex*)_Right), _Off, dhu(_Right));
+    }
+
+    internal static unsafe uint dpn(std.cl* self)
+    {
+        return (uint)(*(int*)did((std.ex*)self));
+    }
+
+    internal static unsafe std.av* dpo(std.cl* self, std.av* result)
+    {
+        // The end position is data plus length, one past the last character.
+        dqy(result, (sbyte*)((nint)dih((std.ex*)self) + *(int*)did((std.ex*)self)), (std._Container_base0*)die((std.ex*)self));
+        return result;
+    }
+
+    internal static unsafe std.bh* dpo(std.cl* self, std.bh* result)
+    {
+        dqz(result, (sbyte*)((nint)jaa((std.ex*)self) + *(int*)izw((std.ex*)self)), (std._Container_base0*)izx((std.ex*)self));
+        return result;
+    }
+
+    internal static unsafe std.av* dpp(std.cl* self, std.av* result)
+    {
+        dqy(result, dih((std.ex*)self), (std._Container_base0*)die((std.ex*)self));
+        return result;
+    }
+
+    internal static unsafe std.bh* dpp(std.cl* self, std.bh* result)
+    {
+        dqz(result, jaa((std.ex*)self), (std._Container_base0*)izx((std.ex*)self));
+        return result;
+    }
+
+    internal static unsafe std.cl* dip(std.cl* self, sbyte* _Ptr)
+    {
+        return dip(self, _Ptr, dgf(_Ptr));
+    }
+
+    internal static unsafe std.cl* dip(std.cl* self, std.cl* _Right)
+    {
+        return dip(self, _Right, 0u, apk);
+    }
+
+    internal static unsafe std.cl* izu(std.cl* self, std.cl* _Right)
+    {
+        dig((std.ex*)self, (std.eb*)dtj(izy((std.ex*)_Right)));
+        // Contents are cleared before drd runs, after the allocator has been taken from _Right.
+        dim(self, false, 0u);
+        drd(self, dti(_Right));
+        return self;
+    }
+
+    internal static unsafe std.cl* dhz(std.cl* self, std.cl* _Right, uint _Roff, uint _Count)
+    {
+        izz((std.ex*)self, (std.eb*)dif((std.ex*)_Right));
+        // The target is cleared through dim before the substring copy.
+        dim(self, false, 0u);
+        dio(self, _Right, _Roff, _Count);
+        return self;
+    }
+
+    internal static unsafe std.cl* dpq(std.cl* _Val)
+    {
+        return dtk(_Val);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dpr(std.lt* self, std.lt* _Right)
+    {
+        // Same rule for list iterators, with drg called on a container mismatch.
+        if (dnx((std._Iterator_base0*)self) != dnx((std._Iterator_base0*)_Right))
+        {
+            drg(self, _Right);
+        }
+        return *(std.cl**)self == *(std.cl**)_Right ? true : false;
+    }
+
+    internal static unsafe std.cl* dps(std.lt* self)
+    {
+        return *(std.cl**)self;
+    }
+
+    internal static unsafe std.lv* dpt(std.lv* self, int _Off)
+    {
+        // Stepping back by _Off is done as a forward step by -_Off.
+        return drj(self, -_Off);
+    }
+
+    internal static unsafe std.lv* dop(std.lv* self)
+    {
+        drh((std.lt*)self);
+        return self;
+    }
+
+    internal static unsafe std.lv* dpu(std.lv* self, std.cl* _Parg, std._Container_base0* _Pvector)
+    {
+        dri((std.lt*)self, _Parg, _Pvector);
+        return self;
+    }
+
+    internal static unsafe std.cl** dpw(std.mb* self)
+    {
+        return (std.cl**)((nint)dpz(self) + 8);
+    }
+
+    internal static unsafe std.cl** dpx(std.mb* self)
+    {
+        return (std.cl**)((nint)jau(self) + 4);
+    }
+
+    internal static unsafe std.cl** jas(std.mb* self)
+    {
+        return (std.cl**)((nint)dpz(self) + 4);
+    }
+
+    internal static unsafe std.cl** dpy(std.mb* self)
+    {
+        return (std.cl**)jau(self);
+    }
+
+    internal static unsafe std.cl** jat(std.mb* self)
+    {
+        return (std.cl**)dpz(self);
+    }
+
+    internal static unsafe std.mc* dpz(std.mb* self)
+    {
+        return dre((std.mi*)self);
+    }
+
+    internal static unsafe std.lz* dqa(std.mb* self)
+    {
+        return drf((std.mi*)self);
+    }
+
+    internal static unsafe std.lz* jav(std.mb* self)
+    {
+        return jbd((std.mi*)self);
+    }
+
+    internal static unsafe std.mb* dqb(std.mb* self, std.md* _Al)
+    {
+        std._One_then_variadic_args_t tag = default(std._One_then_variadic_args_t);
+        dtm((std.mi*)self, tag, dtl(_Al));
+        return self;
+    }
+
+    internal static unsafe std.mb* jaw(std.mb* self, std.md* _Al)
+    {
+        std._One_then_variadic_args_t tag = default(std._One_then_variadic_args_t);
+        dtn((std.mi*)self, tag, _Al);
+        return self;
+    }
+
+    internal static unsafe void dqc(std.lu* self, std.cl* first, std.cl* last)
+    {
+    }
+
+    internal static unsafe void dqd(std.lu* self)
+    {
+        if (*jat((std.mb*)self) != null)
+        {
+            dro((std.mb*)self);
+            // Elements are destroyed before the block is freed. The freed count is the full
+            // capacity, (end - first) / 24, not the size.
+            drs(self, *jat((std.mb*)self), *jas((std.mb*)self));
+            drl(jav((std.mb*)self), *jat((std.mb*)self), (uint)(((nint)(*dpw((std.mb*)self)) - (nint)(*jat((std.mb*)self))) / 24));
+            *jat((std.mb*)self) = null;
+            *jas((std.mb*)self) = null;
+            *dpw((std.mb*)self) = null;
+        }
+    }
+
+    internal static unsafe void dqe(std.lu* self, uint _Count)
+    {
+        // Growth happens only when the spare capacity is smaller than _Count, so existing capacity
+        // is reused.
+        if (dru(self) < _Count)
+        {
+            // If size plus _Count would pass the limit from drt, drp is called instead of
+            // computing a new capacity.
+            if (drt(self) - dov(self) < _Count)
+            {
+                drp(self);
+            }
+            drq(self, drr(self, dov(self) + _Count));
+        }
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dqf(std.lu* self, std.cl* _Ptr)
+    {
+        // True only when _Ptr lies in [first, last). A pointer equal to last counts as outside.
+        return !(_Ptr >= *dpx((std.mb*)self)) && !(*dpy((std.mb*)self) > _Ptr) ? true : false;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dqg(std.lu* self, uint _Capacity)
+    {
+        *jat((std.mb*)self) = *jas((std.mb*)self) = *dpw((std.mb*)self) = null;
+        // A zero capacity allocates nothing and reports false.
+        if (_Capacity == 0)
+        {
+            return false;
+        }
+        if (drt(self) < _Capacity)
+        {
+            drp(self);
+        }
+        else
+        {
+            *jat((std.mb*)self) = drm(jav((std.mb*)self), _Capacity);
+            *jas((std.mb*)self) = *jat((std.mb*)self);
+            *dpw((std.mb*)self) = (std.cl*)((nint)(*jat((std.mb*)self)) + (nint)(_Capacity * 24u));
+        }
+        return true;
+    }
+
+    internal static unsafe std.lt* dow(std.lu* self, std.lt* result)
+    {
+        dri(result, *dpx((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
+        return result;
+    }
+
+    internal static unsafe std.lt* dox(std.lu* self, std.lt* result)
+    {
+        dri(result, *dpy((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
+        return result;
+    }
+
+    internal static unsafe std.md* dqh(std.md* self)
+    {
+        return self;
+    }
+
+    internal static unsafe std.ext_string** dqi(std.el* self)
+    {
+        return (std.ext_string**)((nint)jbf(self) + 8);
+    }
+
+    internal static unsafe std.ext_string** dqj(std.el* self)
+    {
+        return (std.ext_string**)((nint)drz(self) + 4);
+    }
+
+    internal static unsafe std.ext_string** jay(std.el* self)
+    {
+        return (std.ext_string**)((nint)jbf(self) + 4);
+    }
+
+    internal static unsafe std.ext_string** dqk(std.el* self)
+    {
+        return (std.ext_string**)drz(self);
+    }
+
+    internal static unsafe std.ext_string** jaz(std.el* self)
+    {
+        return (std.ext_string**)jbf(self);
+    }
+
+    internal static unsafe std.em* dql(std.el* self)
+    {
+        return drv((std.fa*)self);
+    }
+
+    internal static unsafe std.el* dqm(std.el* self, std.eo* _Al)
+    {
+        std._One_then_variadic_args_t tag = default(std._One_then_variadic_args_t);
+        dtp((std.fa*)self, tag, dto(_Al));
+        return self;
+    }
+
+    internal static unsafe std.el* jbb(std.el* self, std.eo* _Al)
+    {
+        std._One_then_variadic_args_t tag = default(std._One_then_variadic_args_t);
+        dtq((std.fa*)self, tag, _Al);
+        return self;
+    }
+
+    internal static unsafe void dqn(std.cu* self, std.ext_string* first, std.ext_string* last)
+    {
+    }
+
+    internal static unsafe void dqp(std.cu* self)
+    {
+        if (*jaz((std.el*)self) != null)
+        {
+            dsb((std.el*)self);
+            // Elements are destroyed, then the whole capacity, (end - first) / 24 slots, is
+            // returned to the allocator.
+            dsd(self, *jaz((std.el*)self), *jay((std.el*)self));
+            drx(dql((std.el*)self), *jaz((std.el*)self), (uint)(((nint)(*dqi((std.el*)self)) - (nint)(*jaz((std.el*)self))) / 24));
+            *jaz((std.el*)self) = null;
+            *jay((std.el*)self) = null;
+            *dqi((std.el*)self) = null;
+        }
+    }
+
+    internal static unsafe void dqq(std.cu* self, uint _Count)
+    {
+        // Same growth rule as dqe: grow only when spare capacity is short, and go to dqo when the
+        // limit would be exceeded.
+        if (dse(self) < _Count)
+        {
+            if (dqt(self) - dpb(self) < _Count)
+            {
+                dqo(self);
+            }
+            dqr(self, dsc(self, dpb(self) + _Count));
+        }
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool dqs(std.cu* self, std.ext_string* _Ptr)
+    {
+        // Same half-open range test over the string list.
+        return !(_Ptr >= *dqj((std.el*)self)) && !(*dqk((std.el*)self) > _Ptr) ? true : false;
+    }
+
+    internal static unsafe uint dqt(std.cu* self)
+    {
+        std._Nil _Al = default(std._Nil);
+        return drw(jba((std.el*)self), _Al);
+    }
+
+    internal static unsafe uint dqu(std.cu* self)
+    {
+        return (uint)(((nint)(*jax((std.el*)self)) - (nint)(*dqk((std.el*)self))) / 24);
+    }
+
+    internal static unsafe void dqv(std.cu* self, std.cu* _Right, std.ax tag)
+    {
+        // The source's three pointers are taken over and then nulled, so releasing the source
+        // later does not free the moved buffer.
+        dsa((std.el*)self, (std.el*)_Right);
+        *jaz((std.el*)self) = *jaz((std.el*)_Right);
+        *jay((std.el*)self) = *jay((std.el*)_Right);
+        *dqi((std.el*)self) = *dqi((std.el*)_Right);
+        *jaz((std.el*)_Right) = *jay((std.el*)_Right) = *dqi((std.el*)_Right) = null;
+    }
+
+    internal static unsafe std.eo* dle(std.eo* self)
+    {
+        return self;
+    }
+
+    internal static unsafe void dqw(std.av* self, std.av* right)
+    {
+    }
+
+    internal static unsafe std.av* dqx(std.av* self, int _Off)
+    {
+        *(sbyte**)self += _Off;
+        return self;
+    }
+
+    internal static unsafe std.av* dpi(std.av* self)
+    {
+        ++*(sbyte**)self;
+        return self;
+    }
+
+    internal static unsafe std.av* dqy(std.av* self, sbyte* _Parg, std._Container_base0* _Pstring)
+    {
+        dnw((std._Iterator_base0*)self, _Pstring);
+        *(sbyte**)self = _Parg;
+        return self;
+    }
+
+    internal static unsafe std.bh* dqz(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
+    {
+        dqy((std.av*)self, _Parg, _Pstring);
+        return self;
+    }
+
+    internal static unsafe void dra(std.ex* self, std.ev* _Al)
+    {
+        dts(izy(self), _Al);
+    }
+
+    internal static unsafe std.eb* drb(std.cl* self, std.eb* result)
+    {
+        dia(result, (std.eb*)dif((std.ex*)self));
+        return result;
+    }
+
+    internal static unsafe int dpl(std.cl* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+    {
+        // An offset past the current length goes to dil before any bytes are read.
+        if ((uint)(*(int*)did((std.ex*)self)) < _Off)
+        {
+            dil(self);
+        }
+        // _N0 is clamped to the characters available after _Off. Length 5 with _Off 3 allows at
+        // most 2.
+        if ((uint)(*(int*)did((std.ex*)self)) - _Off < _N0)
+        {
+            _N0 = (uint)(*(int*)did((std.ex*)self)) - _Off;
+        }
+        // Only the shorter of the two spans is compared byte-wise.
+        uint count = _N0 < _Count ? _N0 : _Count;
+        uint compared = (uint)dge((sbyte*)((nint)dih((std.ex*)self) + (nint)_Off), _Ptr, count);
+        // On equal prefixes the lengths decide. Comparing "abc" with "abcd" compares 3 bytes,
+        // finds them equal, and returns -1 because 3 < 4.
+        return (compared != 0 ? ((int)compared) : (_N0 < _Count ? (-1) : ((_N0 > _Count) ? 1 : 0)));
+    }
+}

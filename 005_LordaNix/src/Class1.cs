@@ -1,0 +1,6 @@
+namespace LordaNix
+{
+    public class Class1
+    {
+    }
+}

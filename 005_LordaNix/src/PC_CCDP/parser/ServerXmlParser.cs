@@ -1,0 +1,75 @@
+using LordaNix.PC_CCDP.common;
+using LordaNix.PC_CCDP.log;
+using LordaNix.PC_CCDP.tools.YTool;
+using LordaNix.PC_CCDP.tools.YTool.YEncode;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml;
+
+namespace LordaNix.PC_CCDP.parser
+{
+	public class ServerXmlParser
+	{
+		public static List<YServer> Parse()
+		{
+			string filename = Resource.GetWebServerListFile();
+			if (!File.Exists(filename))
+			{
+				// A missing file gives null, while a malformed file gives an empty or partial
+				// list; callers must handle both.
+				return null;
+			}
+			string text;
+			using (StreamReader sr = new StreamReader(filename))
+			{
+				text = sr.ReadToEnd();
+				sr.Close();
+			}
+			MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(text));
+			List<YServer> list = new List<YServer>();
+			XmlDocument xmlDocument = new XmlDocument();
+			// Clearing the resolver stops the loader from fetching external DTDs or entities named
+			// in the settings file.
+			xmlDocument.XmlResolver = null;
+			try
+			{
+				xmlDocument.Load(memoryStream);
+				XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("globalserver");
+				// Every child of each globalserver element becomes one server, even if it lacks
+				// name, ip or webport, so absent fields keep their defaults.
+				foreach (XmlElement item in elementsByTagName)
+				{
+					foreach (XmlElement childNode in item.ChildNodes)
+					{
+						YServer yServer = new YServer();
+						XmlElement xmlElement = childNode["name"];
+						if (xmlElement != null)
+						{
+							yServer.Name = xmlElement.InnerText;
+						}
+						XmlElement xmlElement2 = childNode["ip"];
+						if (xmlElement2 != null)
+						{
+							yServer.Host = xmlElement2.InnerText;
+						}
+						XmlElement xmlElement3 = childNode["webport"];
+						if (xmlElement3 != null)
+						{
+							// A webport that does not parse becomes 0.
+							yServer.Port = YParser.ParseToInt(xmlElement3.InnerText, 0);
+						}
+						list.Add(yServer);
+					}
+				}
+			}
+			catch (Exception arg)
+			{
+				PCLogger.warn(arg.StackTrace);
+				PCLogger.warn(arg.Source);
+			}
+			return list;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using CCDPDeviceRefDll;
+
+namespace LordaNix.popup
+{
+
+
+    /// <summary>
+    /// Has no members. It exists only to implement IListener.
+    /// </summary>
+    class NotifyListener : IListener
+    {
+
+
+        public NotifyListener()
+        {
+        }
+
+
+    }
+}

@@ -1,0 +1,15 @@
+using LordaNix.PC_CCDP.tools.YTool;
+
+namespace LordaNix.popup
+{
+    public class Popup_00
+    {
+        /// <summary>
+        /// Returns YArray.AtItem(buffer, 2), the byte at index 2.
+        /// </summary>
+        public static int GetStatus(byte[] buffer)
+        {
+            return YArray.AtItem(buffer, 2);
+        }
+    }
+}
