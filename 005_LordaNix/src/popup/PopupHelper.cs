@@ -1,6 +1,6 @@
 using LordaNix.PC_CCDP.device;
-using LordaNix.PC_CCDP.device.DiagnosisResource;
-using LordaNix.PC_CCDP.tools.YTool;
+using static LordaNix.PC_CCDP.device.DiagnosisResource;
+using static PC_Update.tools.YTool;
 using System;
 using System.Collections.Generic;
 
@@ -10,7 +10,7 @@ namespace LordaNix.popup
     {
         public static String GetTip_(String supid, bool asIc)
         {
-            return MResource.QueryNameFromSupid_(supid);
+            return MResource.QueryNameFromSupid(supid);
         }
 
         public static AntistealTxt GetTipAntisteal(string supid, bool asIc)
@@ -20,7 +20,7 @@ namespace LordaNix.popup
 
         public static Dictionary<String, String> GetTips_(List<String> supids, bool asIc)
         {
-            return MResource.QueryNameFromSupid_(supids);
+            return MResource.QueryNameFromSupid(supids);
         }
 
         public static Dictionary<String, AntistealTxt> GetTips(List<String> supids, bool asIc)

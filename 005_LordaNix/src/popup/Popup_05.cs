@@ -12,7 +12,7 @@ using LordaNix.PC_CCDP.device;
 using LordaNix.PC_CCDP.net.http;
 using LordaNix.PC_CCDP.log;
 using LordaNix.tools;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 
 namespace LordaNix.popup
 {

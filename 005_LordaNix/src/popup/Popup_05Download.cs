@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using CCDPDeviceRefDll;
 using LordaNix.PC_CCDP.common;
 using LordaNix.PC_CCDP.net.http;

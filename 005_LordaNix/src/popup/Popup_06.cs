@@ -1,6 +1,6 @@
 using CCDPDeviceRefDll;
 using LordaNix.PC_CCDP.device;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -1,5 +1,5 @@
 using CCDPDeviceRefDll;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 using System.Runtime.InteropServices;
 

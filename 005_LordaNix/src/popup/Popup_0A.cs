@@ -1,4 +1,4 @@
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 
 namespace LordaNix.popup

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CCDPDeviceRefDll;
 using LordaNix.PC_CCDP.device;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 
 namespace LordaNix.popup
 {

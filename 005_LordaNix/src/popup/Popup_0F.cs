@@ -3,7 +3,7 @@ using System.Text;
 using CCDPDeviceRefDll;
 using LordaNix.PC_CCDP.CCDPCommon;
 using LordaNix.PC_CCDP.device;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 
 namespace LordaNix.popup
 {

@@ -1,4 +1,3 @@
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Zip;
 using LordaNix.tools;
 using System;
@@ -8,7 +7,7 @@ using LordaNix.PC_CCDP.common;
 using System.Threading;
 using System.Windows.Forms;
 using LordaNix.PC_CCDP.device;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 
 namespace LordaNix.tools
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using LordaNix.PC_CCDP.json;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using RestSharp.Deserializers;
 
 namespace LordaNix.tools {

@@ -1,5 +1,5 @@
 using LordaNix.PC_CCDP.json;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 
 namespace LordaNix.tools

@@ -1,7 +1,7 @@
 using LordaNix.tools;
 using LordaNix.PC_CCDP.common;
 using LordaNix.PC_CCDP.net.http;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-namespace LordaNix.CYDADEXFileReader.Zip
+namespace LordaNix.CCDPFileReader.Zip
 {
     /// <summary>
     /// Result of archive extraction. OK_BUT_MISS_FILES counts as partial success; UNKNOW is the

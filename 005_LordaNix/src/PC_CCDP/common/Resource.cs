@@ -1,5 +1,5 @@
 using LordaNix.PC_CCDP.CCDPCommon;
-using LordaNix.PC_CCDP.tools;
+using PC_Update.tools;
 using System;
 using System.IO;
 namespace LordaNix.PC_CCDP.common {

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Net;
 using System.Text;
 using System.Threading;
-using LordaNix.PC_CCDP.tools;
+using PC_Update.tools;
 
 namespace LordaNix.PC_CCDP.common {
 	public class Tools {

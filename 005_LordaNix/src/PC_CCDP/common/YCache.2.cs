@@ -11,8 +11,8 @@ using LordaNix.PC_CCDP.net.http;
 using LordaNix.PC_CCDP.parser;
 using LordaNix.PC_CCDP.tech;
 using LordaNix.PC_CCDP.tech.database;
-using LordaNix.PC_CCDP.tools;
-using LordaNix.PC_CCDP.tools.YTool;
+using PC_Update.tools;
+using static PC_Update.tools.YTool;
 using LordaNix.tools;
 
 namespace LordaNix.PC_CCDP.common

@@ -1,7 +1,6 @@
 using LordaNix.PC_CCDP.common;
 using LordaNix.PC_CCDP.log;
-using LordaNix.PC_CCDP.tools.YTool;
-using LordaNix.PC_CCDP.tools.YTool.YEncode;
+using static PC_Update.tools.YTool;
 using System;
 using System.Collections.Generic;
 using System.IO;

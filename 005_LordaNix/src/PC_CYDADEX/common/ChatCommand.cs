@@ -1,7 +1,7 @@
-using LordaNix.PC_CYDADEX.json;
+using LordaNix.PC_CCDP.json;
 using System.Collections.Generic;
 
-namespace LordaNix.PC_CYDADEX.common
+namespace LordaNix.PC_CCDP.common
 {
     public class ChatCommand
     {

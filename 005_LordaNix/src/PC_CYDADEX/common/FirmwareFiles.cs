@@ -1,9 +1,9 @@
-using LordaNix.PC_CYDADEX.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 using System.IO;
 using System.Text;
 
-namespace LordaNix.PC_CYDADEX.common
+namespace LordaNix.PC_CCDP.common
 {
     /// <summary>
     /// 某个软件的固件文件删除.

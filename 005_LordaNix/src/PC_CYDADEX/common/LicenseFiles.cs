@@ -1,12 +1,12 @@
-using LordaNix.PC_CYDADEX.CYDADEXCommon;
-using LordaNix.PC_CYDADEX.net.http;
-using LordaNix.PC_CYDADEX.tools.YTool;
+using LordaNix.PC_CCDP.CCDPCommon;
+using LordaNix.PC_CCDP.net.http;
+using static PC_Update.tools.YTool;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 
-namespace LordaNix.PC_CYDADEX.common
+namespace LordaNix.PC_CCDP.common
 {
     /// <summary>
     /// 授权模块名称查询.

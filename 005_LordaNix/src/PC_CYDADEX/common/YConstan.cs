@@ -1,4 +1,4 @@
-namespace LordaNix.PC_CYDADEX.common
+namespace LordaNix.PC_CCDP.common
 {
     /// <summary>
     /// 全局静态变量.

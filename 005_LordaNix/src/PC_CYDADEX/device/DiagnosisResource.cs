@@ -1,13 +1,13 @@
-using LordaNix.CYDADEXFileReader.ECU;
-using LordaNix.CYDADEXFileReader.XML;
-using LordaNix.PC_CYDADEX.common;
-using LordaNix.PC_CYDADEX.net.http;
-using LordaNix.PC_CYDADEX.tools.YTool;
+using LordaNix.CCDPFileReader.ECU;
+using LordaNix.CCDPFileReader.XML;
+using LordaNix.PC_CCDP.common;
+using LordaNix.PC_CCDP.net.http;
+using static PC_Update.tools.YTool;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 
-namespace LordaNix.PC_CYDADEX.device
+namespace LordaNix.PC_CCDP.device
 {
     /// <summary>
     /// 诊断资源文件.
@@ -336,7 +336,7 @@ namespace LordaNix.PC_CYDADEX.device
             _mXmlNode = null;
 
             // 从缓存文件中加载.
-            string cache = Path.Combine(Path.Combine(LordaNix.PC_CYDADEX.common.Resource.GetWebDiagnosisPath(), carType), "car-II.xml");
+            string cache = Path.Combine(Path.Combine(LordaNix.PC_CCDP.common.Resource.GetWebDiagnosisPath(), carType), "car-II.xml");
             if (!File.Exists(cache))
             {
                 // A missing file is downloaded only when online. Offline, or if the download
@@ -486,7 +486,7 @@ namespace LordaNix.PC_CYDADEX.device
         {
             Dictionary<string, string[]> map = new Dictionary<string, string[]>();
 
-            string path = Path.Combine(LordaNix.PC_CYDADEX.common.Resource.GetWebDiagnosisPath(), carType);
+            string path = Path.Combine(LordaNix.PC_CCDP.common.Resource.GetWebDiagnosisPath(), carType);
             // An empty file name means carType already names the file rather than a directory.
             string cache = string.IsNullOrEmpty(file) ? path : Path.Combine(path, file);
 

@@ -1,4 +1,4 @@
-namespace LordaNix.PC_CYDADEX.device
+namespace LordaNix.PC_CCDP.device
 { 
 	/// <summary>
 	/// Command codes sent to the service; the numbers are the wire values, so existing members must

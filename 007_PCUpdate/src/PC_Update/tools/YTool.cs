@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -571,6 +573,58 @@ namespace PC_Update.tools {
 
 				var fileInfo = new FileInfo(path);
 				return exclue ? YString.Substring(fileInfo.Name, 0, YString.LastIndexOf(fileInfo.Name, ".")) : fileInfo.Name;
+			}
+
+			public static bool Delete(string path) {
+				try {
+					if (File.Exists(path))
+						File.Delete(path);
+				} catch (Exception) {
+				}
+
+				return !File.Exists(path);
+			}
+
+			public static string FileVersion(string path) {
+				if (!File.Exists(path))
+					return "";
+
+				return FileVersionInfo.GetVersionInfo(path).FileVersion ?? "";
+			}
+		}
+
+		public class YImage {
+			public static Image FromFile(string path) {
+				if (!File.Exists(path))
+					return null;
+
+				return Image.FromFile(path);
+			}
+
+			// reads the whole file first, so the file stays free for the next download
+			public static Image FromResource(string path) {
+				if (!File.Exists(path))
+					return null;
+
+				return Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
+			}
+
+			// saves src as a JPEG of the given quality, width and height divided by scale
+			public static void Compress(string src, int quality, int scale, string dst) {
+				using (var image = Image.FromFile(src))
+				using (var bitmap = new Bitmap(image, Math.Max(1, image.Width / scale), Math.Max(1, image.Height / scale))) {
+					var codec = Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == ImageFormat.Jpeg.Guid);
+					var parameters = new EncoderParameters(1);
+					parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)quality);
+					bitmap.Save(dst, codec, parameters);
+				}
+			}
+		}
+
+		public class OSystem {
+			public static bool IsWin7() {
+				var os = Environment.OSVersion;
+				return os.Platform == PlatformID.Win32NT && os.Version.Major == 6 && os.Version.Minor == 1;
 			}
 		}
 	}

@@ -1,9 +1,11 @@
 using LordaNix.PC_CCDP.common;
-using LordaNix.PC_CCDP.common.YCache;
+using static LordaNix.PC_CCDP.common.YCache;
 using LordaNix.PC_CCDP.CCDPCommon;
 using LordaNix.PC_CCDP.json;
+using JsonObject = LordaNix.PC_CCDP.json.JsonObject;
+using JsonArray = LordaNix.PC_CCDP.json.JsonArray;
 using LordaNix.PC_CCDP.log;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using LordaNix.PC_CCDP.zip;
 using RestSharp;
 using System;
@@ -215,7 +217,7 @@ namespace LordaNix.PC_CCDP.net.http
             var serverType = ServerTypeQueryAuthorizeInformation;
             var json = new JsonObject();
             json.Put("deviceId", deviceId);
-            var dataPack = json.ToString().ToBase64();
+            var dataPack = YString.ToBase64(json.ToString());
             Post(serverType, "0", dataPack, true, result);
         }
         public static void QueryAuthorizedInformation2(string deviceId, Action<bool, string> result) {
@@ -271,7 +273,7 @@ namespace LordaNix.PC_CCDP.net.http
             var serverType = ServerTypeQueryAuthorizeFile;
             var json = new JsonObject();
             json.Put("deviceId", deviceId);
-            var dataPack = json.ToString().ToBase64();
+            var dataPack = YString.ToBase64(json.ToString());
             Post2(serverType, "0", dataPack, true, result);
         }
 
@@ -279,7 +281,7 @@ namespace LordaNix.PC_CCDP.net.http
         public static bool DownloadLicense(string deviceId, string functionId, string relativePath, Action<long, long> fnProgress = null, Action<string> fnError = null) {
             var path = Resource.GetLicensePath();
             //如果授权文件要求要将授权文件放在私有目录下
-            if (relativePath.Contain(deviceId, true)) {
+            if (YString.Contain(relativePath, deviceId, true)) {
                 path = Path.Combine(Resource.GetLicensePath(), deviceId);
                 if (!Directory.Exists(path)) {
                     Directory.CreateDirectory(path);
@@ -293,7 +295,7 @@ namespace LordaNix.PC_CCDP.net.http
         {
             var path = Resource.GetLicensePath();
             //如果授权文件要求要将授权文件放在私有目录下
-            if (relativePath.Contain(deviceId, true))
+            if (YString.Contain(relativePath, deviceId, true))
             {
                 path = Path.Combine(Resource.GetLicensePath(), deviceId);
                 if (!Directory.Exists(path))
@@ -390,9 +392,9 @@ namespace LordaNix.PC_CCDP.net.http
                     var status = false;
                     var msg = ResponseHelper.DecodeXmlResult(content, ref status);
                     if (status) {
-                        msg = msg.FromBase64();
+                        msg = YString.FromBase64(msg);
                         if (twiceBase64) {
-                            msg = msg.FromBase64();
+                            msg = YString.FromBase64(msg);
                         }
                     }
                     CallAction(status, msg, result);
@@ -427,9 +429,9 @@ namespace LordaNix.PC_CCDP.net.http
                     var status = false;
                     var msg = ResponseHelper.DecodeXmlResult(content, ref status);
                     if (status) {
-                        msg = msg.FromBase64();
+                        msg = YString.FromBase64(msg);
                         if (twiceBase64) {
-                            msg = msg.FromBase64();
+                            msg = YString.FromBase64(msg);
                         }
                     }
                     CallAction(status, msg, result);

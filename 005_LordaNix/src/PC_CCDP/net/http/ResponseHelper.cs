@@ -1,5 +1,5 @@
 using LordaNix.PC_CCDP.log;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System;
 
 namespace LordaNix.PC_CCDP.net.http {

@@ -10,10 +10,12 @@ using System.Threading;
 using Aliyun.OSS;
 using LordaNix.PC_CCDP.CCDPCommon;
 using LordaNix.PC_CCDP.common;
-using LordaNix.PC_CCDP.common.YCache;
+using static LordaNix.PC_CCDP.common.YCache;
 using LordaNix.PC_CCDP.json;
+using JsonObject = LordaNix.PC_CCDP.json.JsonObject;
+using JsonArray = LordaNix.PC_CCDP.json.JsonArray;
 using LordaNix.PC_CCDP.log;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using RestSharp;
 
 namespace LordaNix.PC_CCDP.net.http

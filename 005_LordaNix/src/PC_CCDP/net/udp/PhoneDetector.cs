@@ -7,8 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LordaNix.PC_CCDP.json;
 using LordaNix.PC_CCDP.log;
-using LordaNix.PC_CCDP.tools.YTool;
-using LordaNix.PC_CCDP.ui;
+using static PC_Update.tools.YTool;
 
 namespace LordaNix.PC_CCDP.net.udp
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using LordaNix.PC_CCDP.log;
-using LordaNix.PC_CCDP.tools.YTool;
+using static PC_Update.tools.YTool;
 using System.Data.SQLite;
 
 namespace LordaNix.PC_CCDP.tech.database

@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 using System.Net;
-using LordaNix.PC_CYDADEX.log;
+using LordaNix.PC_CCDP.log;
 
-namespace LordaNix.PC_CYDADEX.net.http
+namespace LordaNix.PC_CCDP.net.http
 {
     /// <summary>
     /// HTTP下载文件
@@ -101,7 +101,7 @@ namespace LordaNix.PC_CYDADEX.net.http
                 PCLogger.warn(ex.Source);
                 if (null != fnError)
                 {
-                    fnError(CYDADEXCommon.YTextMap.Get(CYDADEXCommon.YStrings.Tips.Incorrect.HttpDownloadError));
+                    fnError(CCDPCommon.YTextMap.Get(CCDPCommon.YStrings.Tips.Incorrect.HttpDownloadError));
                 }
             }
 
@@ -126,7 +126,7 @@ namespace LordaNix.PC_CYDADEX.net.http
                 {
                     if (null != fnError)
                     {
-                        fnError(CYDADEXCommon.YTextMap.Get(CYDADEXCommon.YStrings.Tips.Incorrect.HttpDownloadError));
+                        fnError(CCDPCommon.YTextMap.Get(CCDPCommon.YStrings.Tips.Incorrect.HttpDownloadError));
                     }
 
                     return false;
@@ -186,7 +186,7 @@ namespace LordaNix.PC_CYDADEX.net.http
             }
 
             // 删除
-            if (!tools.YTool.YFile.Delete(storePath))
+            if (!PC_Update.tools.YTool.YFile.Delete(storePath))
             {
                 return false;
             }
@@ -221,7 +221,7 @@ namespace LordaNix.PC_CYDADEX.net.http
                 PCLogger.warn(ex.Source);
                 if (null != fnError)
                 {
-                    fnError(CYDADEXCommon.YTextMap.Get(CYDADEXCommon.YStrings.Tips.Incorrect.HttpDownloadError));
+                    fnError(CCDPCommon.YTextMap.Get(CCDPCommon.YStrings.Tips.Incorrect.HttpDownloadError));
                 }
             }
             return false;

@@ -1,8 +1,8 @@
-using LordaNix.PC_CYDADEX.zip;
+using LordaNix.PC_CCDP.zip;
 using System;
 using System.IO;
 
-namespace LordaNix.PC_CYDADEX.net.http
+namespace LordaNix.PC_CCDP.net.http
 {
     /// <summary>
     /// HTTP下载图纸,视频,音频等资源
@@ -14,7 +14,7 @@ namespace LordaNix.PC_CYDADEX.net.http
         /// </summary>
         public static bool DownloadBin(string host, int port, string filename, string storePath)
         {
-            string url = ("http://" + host + ":" + port + "/CYDADEXWebServer/DevFileTmp/" + filename).Replace("\\", "/");
+            string url = ("http://" + host + ":" + port + "/CCDPWebServer/DevFileTmp/" + filename).Replace("\\", "/");
             FileInfo fi = new FileInfo(storePath);
             if (!string.IsNullOrEmpty(fi.DirectoryName))
             {

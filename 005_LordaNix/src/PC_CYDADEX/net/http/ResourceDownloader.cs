@@ -1,8 +1,8 @@
 using System;
-using LordaNix.PC_CYDADEX.common;
-using PCLogger = LordaNix.PC_CYDADEX.log.PCLogger;
+using LordaNix.PC_CCDP.common;
+using PCLogger = LordaNix.PC_CCDP.log.PCLogger;
 
-namespace LordaNix.PC_CYDADEX.net.http
+namespace LordaNix.PC_CCDP.net.http
 {
     /// <summary>
     /// 诊断数据的下载服务
@@ -70,28 +70,28 @@ namespace LordaNix.PC_CYDADEX.net.http
             String host = YCache.Cache.DiagnosisServer.Host;
             int port = YCache.Cache.DiagnosisServer.Port;
             String resource = relative.TrimStart("/\\".ToCharArray());
-            String url = "http://" + host + ":" + port + "/CYDADEXWebServer/" + resource;
+            String url = "http://" + host + ":" + port + "/CCDPWebServer/" + resource;
             // 判断CDN付费服务是否可用
             if (!host.Contains("192.168.")  && YCache.Cache.bOSS)
             {
-                if (YCache.Cache.Language == CYDADEXCommon.Lang.LanguageEng
+                if (YCache.Cache.Language == CCDPCommon.Lang.LanguageEng
                     && YPing.ping_host("www.diag-server.example",YCache.Cache.DiagnosisServer.Port))
                 {
-                    url = "http://cdn.mirror.example//CYDADEXWebServer/"+resource;  
+                    url = "http://cdn.mirror.example//CCDPWebServer/"+resource;  
                 }
                 else if (YPing.ping_host("cdn.diag-server.example",YCache.Cache.DiagnosisServer.Port))
                 {
-                    url = "http://cdn.diag-server.example//CYDADEXWebServer/" + resource;
+                    url = "http://cdn.diag-server.example//CCDPWebServer/" + resource;
                 }
                 else if (YPing.ping_host("www.diag-server.example", YCache.Cache.DiagnosisServer.Port))
                 {
-                    url = "http://www.diag-server.example:" + port + "/CYDADEXWebServer/" + resource;
+                    url = "http://www.diag-server.example:" + port + "/CCDPWebServer/" + resource;
                 }
             }
             
             
             
-            return PC_CYDADEX.net.http.FileDownloader.DownloadResource(url, storePath);
+            return PC_CCDP.net.http.FileDownloader.DownloadResource(url, storePath);
         }
       
     }

@@ -1,13 +1,14 @@
 using System;
 using System.IO;
 using System.Net;
-using LordaNix.PC_CYDADEX.json;
-using LordaNix.PC_CYDADEX.multi_lang;
-using LordaNix.PC_CYDADEX.common;
+using LordaNix.PC_CCDP.json;
+using JsonObject = LordaNix.PC_CCDP.json.JsonObject;
+using JsonArray = LordaNix.PC_CCDP.json.JsonArray;
+using LordaNix.PC_CCDP.common;
 using RestSharp;
 
 
-namespace LordaNix.PC_CYDADEX.net.http
+namespace LordaNix.PC_CCDP.net.http
 {
     /// <summary>
     /// 技师头像文件下载和上传类
@@ -18,17 +19,17 @@ namespace LordaNix.PC_CYDADEX.net.http
         /// <summary>
         /// 图片下载的基本路径地址,服务器WEB端的绝对路径
         /// </summary>
-        public static String IMG_ADDRESS = "http://203.0.113.10:8099/file/cydadex/file.get?fn=";
+        public static String IMG_ADDRESS = "http://203.0.113.10:8099/file/ccdp/file.get?fn=";
 
         /// <summary>
         /// 图片文件上传的绝对路径
         /// </summary>
-        public static String IMG_UPLOAD = "http://203.0.113.10:8099/file/cydadex/upload-icon.post";
+        public static String IMG_UPLOAD = "http://203.0.113.10:8099/file/ccdp/upload-icon.post";
 
         /// <summary>
         /// 一般文件上传的绝对路径
         /// </summary>
-        public static String FILE_UPLOAD = "http://203.0.113.10:8099/file/cydadex/upload-file.post";
+        public static String FILE_UPLOAD = "http://203.0.113.10:8099/file/ccdp/upload-file.post";
 
         /// <summary>
         /// 存取储存的路径
