@@ -143,7 +143,7 @@ namespace CCDPFileReader.XML
 
                 if (num == 0)
                 {
-                    bool Exist = false;
+                    XMLNode Exist = null;
 
                     if (upNode.Child.Count > 0)
                     {
@@ -151,17 +151,18 @@ namespace CCDPFileReader.XML
                         {
                             if (dt.Value.Equals(t_val))
                             {
-                                Exist = true;
+                                Exist = dt;
                                 break;
                             }
                         }
                     }
 
-                    // A repeated top-level value stops the line there and resets to the root, so
-                    // later tags on it are dropped.
-                    if (Exist)
+                    // A repeated top-level value is not added again; the existing node becomes
+                    // the current one.
+                    if (Exist != null)
                     {
-                        return this.root;
+                        curDataItem = Exist;
+                        continue;
                     }
                 }
 

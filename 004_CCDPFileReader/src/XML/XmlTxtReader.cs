@@ -13,8 +13,8 @@ namespace CCDPFileReader.xml
     }
 
     /// <summary>
-    /// Groups records by parent hash. Lines are split on "``" into four fields, so the text must
-    /// use that separator and not "|".
+    /// Groups records by parent hash. Lines are split on "|" into four fields, as Xml2Txt writes
+    /// them.
     /// </summary>
     public class XmlTxtReader
     {
@@ -36,7 +36,7 @@ namespace CCDPFileReader.xml
                 return;
             }
 
-            string[] items = Spliter.split(line, "``", 4);
+            string[] items = Spliter.split(line, "|", 4);
 
             // Assumes split always returns at least 4 items.
             string key = items[0];

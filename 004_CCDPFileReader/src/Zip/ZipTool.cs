@@ -278,9 +278,7 @@ namespace CCDPFileReader.Zip
             {
                 if (string.IsNullOrWhiteSpace(outPath))
                 {
-                    // Parent and name are joined without a separator. For example, C:\a\b gives
-                    // "C:\ab.zip".
-                    outPath = FileUtil.Parent(directory) + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
+                    outPath = Path.Combine(FileUtil.Parent(directory), FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION);
                 }
                 else if (FileUtil.IsDir(outPath))
                 {
@@ -335,7 +333,7 @@ namespace CCDPFileReader.Zip
             {
                 if (string.IsNullOrWhiteSpace(outPath))
                 {
-                    outPath = FileUtil.Parent(directory) + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
+                    outPath = Path.Combine(FileUtil.Parent(directory), FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION);
                 }
                 else if (FileUtil.IsDir(outPath))
                 {

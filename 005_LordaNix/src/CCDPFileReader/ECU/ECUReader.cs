@@ -57,10 +57,6 @@ namespace LordaNix.CCDPFileReader.ECU
             key.Startwith.Add(">END");
             key.Startwith.Add("END");
             key.SEquals.Add(">END");
-            // Contains ">END" and "END" also drop any data line holding that text anywhere, not
-            // only marker lines.
-            key.Contains.Add(">END");
-            key.Contains.Add("END");
 
             #region 索引
             /// 注意：添加需要转大写字段后，一定要添加到索引

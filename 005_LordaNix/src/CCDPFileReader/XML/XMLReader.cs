@@ -67,20 +67,20 @@ namespace LordaNix.CCDPFileReader.XML
                 if (num >= 0)
                 {
                     XMLNode parent = up(tmp, num - 1);
-                    // A level-0 entry whose value already exists at top level is ignored and
-                    // parsing jumps back to the root.
+                    // A level-0 entry whose value already exists at top level is not added again;
+                    // the existing entry becomes the current node.
                     if (num == 0 && parent.Child.Count > 0)
                     {
-                        bool exsits = false;
+                        XMLNode exsits = null;
                         foreach (var item in parent.Child)
                         {
                             if (item.Value.Equals(content))
                             {
-                                exsits = true;
+                                exsits = item;
                                 break;
                             }
                         }
-                        if (exsits) return this.root;
+                        if (exsits != null) { tmp = exsits; continue; }
                     }
                     XMLNode newNode = new XMLNode();
                     newNode.Parent = parent;

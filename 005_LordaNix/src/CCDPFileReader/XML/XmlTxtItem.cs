@@ -33,9 +33,9 @@ namespace LordaNix.CCDPFileReader.xml {
             if (string.IsNullOrEmpty(line)) {
                 return;
             }
-            // Lines must split into at least 4 parts on the "``" separators, or the index access
-            // below throws.
-            string[] ss = Spliter.split(line, "``", 4);
+            // Lines must split into at least 4 parts on the "|" separators Xml2Txt writes, or the
+            // index access below throws.
+            string[] ss = Spliter.split(line, "|", 4);
             string key = ss[0];
             XmlTxtItem item = new XmlTxtItem() {
                 Name = ss[1],

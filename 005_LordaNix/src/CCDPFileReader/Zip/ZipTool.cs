@@ -201,7 +201,7 @@ namespace LordaNix.CCDPFileReader.Zip {
             level = Level(level);
             try {
                 if (string.IsNullOrWhiteSpace(outPath)) {
-                    outPath = FileUtil.Parent(directory) + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
+                    outPath = Path.Combine(FileUtil.Parent(directory), FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION);
                 } else if (FileUtil.IsDir(outPath)) {
                     outPath = outPath + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
                 }
@@ -241,7 +241,7 @@ namespace LordaNix.CCDPFileReader.Zip {
             level = Level(level);
             try {
                 if (string.IsNullOrWhiteSpace(outPath)) {
-                    outPath = FileUtil.Parent(directory) + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
+                    outPath = Path.Combine(FileUtil.Parent(directory), FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION);
                 } else if (FileUtil.IsDir(outPath)) {
                     outPath = outPath + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
                 }

@@ -214,9 +214,7 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
             string template = LoadClassNameHtml(clzName);
             if (String.IsNullOrEmpty(template))
             {
-                // The message always names image-text.html, whichever class template failed to
-                // load.
-                ShowAction("加载" + Common.TemplateFileName.ImageTextTemplate + "模板失败");
+                ShowAction("加载" + clzName + ".html" + "模板失败");
                 return;
             }
             StringBuilder sb = new StringBuilder();
