@@ -289,11 +289,11 @@ namespace LordaNix.PC_CCDP.common
                 YCache.Cache.CurrentDevice.DeviceName = deviceName;
                 YCache.Cache.CurrentDevice.DeviceId = deviceId;
                 YCache.Cache.CurrentDevice.IsValid = false;
-                if (YCache.Cache.AutoConnectDevIp == null)
+                if (YCache.Cache.AutoConnectDevIp != null)
                 {
                     YCache.Cache.CurrentDevice.Ip = YCache.Cache.AutoConnectDevIp;
                 }
-                if (YCache.Cache.AutoConnectDevPort == 0)
+                if (YCache.Cache.AutoConnectDevPort != 0)
                 {
                     YCache.Cache.CurrentDevice.Port = YCache.Cache.AutoConnectDevPort;
                 }

@@ -151,21 +151,15 @@ namespace LordaNix.PC_CCDP.net.udp
 				{
 					if (mClient != null)
 					{
-						// The reply is read synchronously by Receive and passed as the state
-						// object; the callback reads it back from AsyncState.
-						mClient.BeginReceive(
-							new AsyncCallback(result =>
-							{
-								// Any datagram at all marks the peer as connected, which releases
-								// pending retries and HasConntect.
-								mEventConnected.Set();
+						string text = Encoding.UTF8.GetString(mClient.Receive(ref remoteIP));
+						// Any datagram at all marks the peer as connected, which releases
+						// pending retries and HasConntect.
+						mEventConnected.Set();
 
-								if (mFnCallback != null)
-								{
-									mFnCallback(result.AsyncState.ToString(), remoteIP);
-								}
-							}),
-						Encoding.UTF8.GetString(mClient.Receive(ref remoteIP)));
+						if (mFnCallback != null)
+						{
+							mFnCallback(text, remoteIP);
+						}
 					}
 				}
 				catch (Exception ex)

@@ -165,17 +165,12 @@ namespace LordaNix.PC_CCDP.net.udp
 				{
 					if (mClient != null)
 					{
-						// The received text travels as the async state; every datagram from any
-						// sender is reported with its source endpoint.
-						mClient.BeginReceive(
-							new AsyncCallback(result =>
-							{
-								if (mFnCallback != null)
-								{
-									mFnCallback(result.AsyncState.ToString(), remoteIP);
-								}
-							}),
-						   Encoding.UTF8.GetString(mClient.Receive(ref remoteIP)));
+						// Every datagram from any sender is reported with its source endpoint.
+						string text = Encoding.UTF8.GetString(mClient.Receive(ref remoteIP));
+						if (mFnCallback != null)
+						{
+							mFnCallback(text, remoteIP);
+						}
 					}
 				}
 				catch (Exception ex)
