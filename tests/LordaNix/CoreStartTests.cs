@@ -98,7 +98,7 @@ namespace Tests.LordaNix {
 
 				// without the declaration the root is not found: every key gets its default
 				c.StartDebug = true;
-				Write(Settings("HttpHost", "127.0.0.1", "StartDebug", "true").Substring(40));
+				Write(Settings("HttpHost", "127.0.0.1", "StartDebug", "true").Split('\n')[1]);
 				YCacheFunction.Configure.Load();
 				Assert.Equal("203.0.113.10", c.DiagnosisServer.Host);
 				Assert.False(c.StartDebug);
