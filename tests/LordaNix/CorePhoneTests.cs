@@ -39,27 +39,26 @@ namespace Tests.LordaNix {
 
 		[Fact]
 		public void ConnectorRetriesUntilThePeerAnswers() {
-			var connector = new FtpConnector();
+			var answered = new FtpConnector();
+			var unanswered = new FtpConnector();
 			using (var peer = Peer()) {
 				try {
-					connector.Start("127.0.0.1", null);
-					connector.Send("hello");
+					answered.Start("127.0.0.1", null);
+					unanswered.Start("127.0.0.1", null);
+					answered.Send("hello");
 					var from = new IPEndPoint(IPAddress.Any, 0);
 					Assert.Equal("hello", Receive(peer, ref from));
 					Assert.Equal("hello", Receive(peer, ref from));
 					peer.Send(Encoding.UTF8.GetBytes("ok"), 2, from);
-					Assert.True(connector.HasConntect());
+					Assert.True(answered.HasConntect());
+
+					// the peer holds port 6003 but never answers this one
+					unanswered.Send("hello");
+					Assert.False(unanswered.HasConntect());
 				} finally {
-					connector.Stop();
+					answered.Stop();
+					unanswered.Stop();
 				}
-			}
-			connector = new FtpConnector();
-			try {
-				connector.Start("127.0.0.1", null);
-				connector.Send("hello");
-				Assert.False(connector.HasConntect());
-			} finally {
-				connector.Stop();
 			}
 		}
 	}
