@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
-using LordaNix.PC_CYDADEX.CYDADEXCommon;
+using LordaNix.PC_CCDP.CCDPCommon;
 
 namespace ValtaNo
 {
@@ -66,8 +66,8 @@ namespace ValtaNo
             _mGraphics = this.CreateGraphics();
             _mLines = new List<string>();
 
+            TextFont = LordaNix.PC_CCDP.CCDPCommon.Common.YFont.TextFont12;
             MainText = "";
-            TextFont = LordaNix.PC_CYDADEX.CYDADEXCommon.Common.YFont.TextFont12;
             TextColor = SystemColors.ControlText;
             BackgroundColor = SystemColors.Control;
             SelectedBackground = Color.FromArgb(255, 156, 199, 230);
@@ -240,7 +240,7 @@ namespace ValtaNo
             {
                 using (var pen = new Pen(this.LineColor, this.LineWidth))
                 {
-                    graphics.DrawLine(pen, rc.Left, rc.Bottom, rc.Right, rc.Bottom);
+                    graphics.DrawLine(pen, rc.Left, rc.Bottom - 1, rc.Right, rc.Bottom - 1);
                 }
             }
 
@@ -264,7 +264,7 @@ namespace ValtaNo
             {
                 using (var pen = new Pen(this.LineColor, this.LineWidth))
                 {
-                    graphics.DrawLine(pen, rc.Right, rc.Top, rc.Right, rc.Bottom);
+                    graphics.DrawLine(pen, rc.Right - 1, rc.Top, rc.Right - 1, rc.Bottom);
                 }
             }
         }

@@ -1,4 +1,4 @@
-using LordaNix.PC_CYDADEX.CYDADEXCommon.Common;
+using static LordaNix.PC_CCDP.CCDPCommon.Common;
 using System.Drawing;
 using System.Windows.Forms;
 

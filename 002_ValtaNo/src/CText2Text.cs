@@ -1,4 +1,4 @@
-using LordaNix.PC_CYDADEX.CYDADEXCommon.Common;
+using static LordaNix.PC_CCDP.CCDPCommon.Common;
 using System;
 using System.Drawing;
 using System.Threading;
@@ -77,8 +77,7 @@ namespace ValtaNo
         private int mRetry = 0;
         /// <summary>
         /// Runs on the UI thread. param[0] is the tick count, starting at 1. The bar shows the
-        /// count modulo Maximum, so it wraps to 0 instead of staying full. The timer stops once
-        /// value / mMax, in integer division, exceeds mRetry.
+        /// count, and the timer stops once value / mMax, in integer division, reaches mRetry.
         /// </summary>
         private void InnerInvokeMessage(int what, params object[] param)
         {
@@ -86,8 +85,8 @@ namespace ValtaNo
             {
                 int value = (int)param[0];
 
-                ShowProgress(value % progressBar.Maximum);
-                if (value / mMax > mRetry) { StopTimeConsumingOperation(); }
+                ShowProgress(value);
+                if (value / mMax >= mRetry) { StopTimeConsumingOperation(); }
             }
         }
         /// <summary>
@@ -243,6 +242,7 @@ namespace ValtaNo
         {
             leftText.BackColor = clr;
             topText.BackColor = clr;
+            bottomText.BackColor = clr;
         }
 
         public delegate void DelegateOnItemClick(object item) ;

@@ -19,7 +19,7 @@ namespace ValtaNo
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Margin = new System.Windows.Forms.Padding(0);
-            this.Name = "CImageText";
+            this.Name = "CTitle";
             this.Size = new System.Drawing.Size(500, 48);
             this.ResumeLayout(false);
         }

@@ -87,14 +87,14 @@ namespace ValtaNo
         /// Builds an image item field by field. The image is resized to size×size, and rounded when
         /// round is true. posY -1 is passed through as the Y value, with yType Center.
         /// </summary>
-        public int SetImage(Image image, int posX, EItemXType xType = EItemXType.Left, int posY = -1, EItemYType yType = EItemYType.Center, int size = 24, bool round = true, Cursor cursor = null, System.Func<Item, bool, bool> fnClick = null)
+        public int SetImage(Image image, int posX, EItemXType xType = EItemXType.XLeft, int posY = -1, EItemYType yType = EItemYType.YMiddle, int size = 24, bool round = true, Cursor cursor = null, System.Func<Item, bool, bool> fnClick = null)
         {
             if (image == null)
                 return -1;
 
             ImageItem it = new ImageItem();
             it.ItemId = ItemIdentity.Id;
-            it.ItemType = EItemType.Image;
+            it.ItemType = EItemType.ItemImage;
             it.Visible = true;
             it.Image = ImageHelper.FmtImage(image, size, round);
             it.ItemHeight = size;
@@ -211,7 +211,7 @@ namespace ValtaNo
 
             TextItem ti = new TextItem();
             ti.ItemId = ItemIdentity.Id;
-            ti.ItemType = EItemType.Text;
+            ti.ItemType = EItemType.ItemText;
             ti.Visible = true;
             ti.Cursor = cursor;
             ti.ClickAction = fnClick;
@@ -292,13 +292,13 @@ namespace ValtaNo
                 return this;
             }
 
-            public Builder SetLeftText2(YText text, int posX = 12, System.Func<Item, bool, bool> fnClick = null)
+            public Builder SetLeftText2(YText text, int posX = 24, System.Func<Item, bool, bool> fnClick = null)
             {
                 Left2Id = _title.SetLeftText2(text, posX, fnClick);
                 return this;
             }
 
-            public Builder SetLeftText2(string text, int posX = 12, System.Func<Item, bool, bool> fnClick = null)
+            public Builder SetLeftText2(string text, int posX = 24, System.Func<Item, bool, bool> fnClick = null)
             {
                 Left2Id = _title.SetLeftText2(text, posX, fnClick);
                 return this;
@@ -398,9 +398,9 @@ namespace ValtaNo
                     var it = _title.FindItem(RightId);
                     if (it != null)
                     {
-                        if (it.ItemType == EItemType.Image)
+                        if (it.ItemType == EItemType.ItemImage)
                             width = it.ItemX + it.ItemWidth;
-                        else if (it.ItemType == EItemType.Text)
+                        else if (it.ItemType == EItemType.ItemText)
                         {
                             TextItem ti = it as TextItem;
                             int posX = it.ItemX;
@@ -438,7 +438,7 @@ namespace ValtaNo
                         var it3 = _title.FindItem(MiddleId);
                         // Only a text middle item is measured. This code reads it3.ItemType
                         // without a null check.
-                        if (it3.ItemType == TordeRix.EItemType.Text)
+                        if (it3.ItemType == TordeRix.EItemType.ItemText)
                         {
                             TextItem mti = it3 as TextItem;
                             Font middleFont = mti.TextFont;
@@ -481,9 +481,9 @@ namespace ValtaNo
                     var it = _title.FindItem(RightId);
                     if (it != null)
                     {
-                        if (it.ItemType == EItemType.Image)
+                        if (it.ItemType == EItemType.ItemImage)
                             width = it.ItemX + it.ItemWidth;
-                        else if (it.ItemType == EItemType.Text)
+                        else if (it.ItemType == EItemType.ItemText)
                         {
                             TextItem ti = it as TextItem;
                             int posX = it.ItemX;
@@ -517,7 +517,7 @@ namespace ValtaNo
                     if (MiddleId > 0)
                     {
                         var it3 = _title.FindItem(MiddleId);
-                        if (it3.ItemType == TordeRix.EItemType.Text)
+                        if (it3.ItemType == TordeRix.EItemType.ItemText)
                         {
                             TextItem mti = it3 as TextItem;
                             Font middleFont = mti.TextFont;
@@ -555,9 +555,9 @@ namespace ValtaNo
                     var it = _title.FindItem(RightId);
                     if (it != null)
                     {
-                        if (it.ItemType == EItemType.Image)
+                        if (it.ItemType == EItemType.ItemImage)
                             width = it.ItemX + it.ItemWidth;
-                        else if (it.ItemType == EItemType.Text)
+                        else if (it.ItemType == EItemType.ItemText)
                         {
                             TextItem ti = it as TextItem;
                             int posX = it.ItemX;
@@ -622,7 +622,7 @@ namespace ValtaNo
             {
                 ImageItem.Builer _builder = new ImageItem.Builer();
                 _title.SetImage(image, _builder.SetImage(image, size, false).SetX(x)
-                    .SetXType(EItemXType.Left).SetY(y).SetYType(EItemYType.Center).SetClick(fnClick)
+                    .SetXType(EItemXType.XLeft).SetY(y).SetYType(EItemYType.YMiddle).SetClick(fnClick)
                     .SetCursor(Cursors.Hand).SetVisible(true).Build());
                 
                 return this;
@@ -675,12 +675,12 @@ namespace ValtaNo
             }
 
             /// <summary>
-            /// Removes every item from the control. The slot ids kept by this Builder are not
-            /// cleared.
+            /// Removes every item from the control and clears the slot ids kept by this Builder.
             /// </summary>
             public void Reset()
             {
                 _title.RemoveAll();
+                MiddleId = LeftId = Left2Id = RightId = Right2Id = Right3Id = 0;
             }
         }
     }

@@ -98,10 +98,9 @@ namespace TordeRix
                     return Zoom(img, size, 0, ImageMode.FixWidth);
                 }
 
-                // When both sides exceed size this fixes the height even if the width is larger.
-                // Example: 100x50 with size 36 gives 72x36, so a wide image ends up wider than
-                // size.
-                if (width >= height)
+                // When both sides exceed size the longer side is fixed.
+                // Example: 100x50 with size 36 gives 36x18.
+                if (width < height)
                 {
                     return Zoom(img, 0, size, ImageMode.FixHeight);
                 }

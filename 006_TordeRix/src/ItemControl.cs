@@ -882,8 +882,9 @@ namespace TordeRix
                 return true;
             }
             // The fallback box uses the raw ItemX/ItemY/ItemWidth/ItemHeight, inclusive on all
-            // four edges, and covers items whose Rectangle was never set.
-            if (pt.X >= item.ItemX && pt.X <= item.ItemX + item.ItemWidth && pt.Y >= item.ItemY && pt.Y <= item.ItemY + item.ItemHeight)
+            // four edges, and covers items whose Rectangle was never set. Only left and top items
+            // hold positions there; the others hold margins or -1.
+            if (item.XType == EItemXType.XLeft && item.YType == EItemYType.YTop && pt.X >= item.ItemX && pt.X <= item.ItemX + item.ItemWidth && pt.Y >= item.ItemY && pt.Y <= item.ItemY + item.ItemHeight)
             {
                 return true;
             }

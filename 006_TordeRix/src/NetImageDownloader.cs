@@ -44,7 +44,7 @@ namespace TordeRix
                     if (e.Error != null)
                     {
                         // 组件刷新
-                        fnError?.Invoke(e.Result);
+                        fnError?.Invoke(parameters);
                     }
                     else
                     {

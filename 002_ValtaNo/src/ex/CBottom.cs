@@ -511,7 +511,11 @@ namespace ValtaNo.ex
             // 
             // images
             // 
-            this.images.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("images.ImageStream")));
+            // The .resx holds the ten images under their keys (no ImageListStreamer can be made for it).
+            this.images.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.images.ImageSize = new System.Drawing.Size(42, 42);
+            foreach (var key in new[] { "tool_no.png", "tool_selected.png", "tech_circle_no.png", "tech_circle_selected.png", "message_no.png", "message_selected.png", "user_info_no.png", "user_info_selected.png", "learn_no.png", "learn_yes.png" })
+                this.images.Images.Add(key, (System.Drawing.Image)resources.GetObject(key));
             this.images.TransparentColor = System.Drawing.Color.Transparent;
             this.images.Images.SetKeyName(0, "tool_no.png");
             this.images.Images.SetKeyName(1, "tool_selected.png");

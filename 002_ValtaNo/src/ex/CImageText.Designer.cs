@@ -24,7 +24,7 @@ namespace ValtaNo.ex
         public int SetLeftImage(Image image, int size = 36, bool round = true)
         {
             var b = new TordeRix.ImageItem.Builer();
-            return SetImage(b.Left(image, 36).Build());
+            return SetImage(b.Left(image, size, round).Build());
         }
 
         public int SetRightImage(Image image, int size = 24, bool visible = true)

@@ -27,7 +27,7 @@ namespace ValtaNo.ex
         public CImageTextBuilder SetLeftImage(Image image, int size = 36, bool round = true)
         {
             var b = new ImageItem.Builer();
-            return SetImage(b.Left(image, 36, round).Build());
+            return SetImage(b.Left(image, size, round).Build());
         }
 
         public CImageTextBuilder SetRightImage(Image image, int size = 24, bool visible = true)

@@ -26,13 +26,13 @@ namespace ValtaNo.ex
             // With the Opaque style set, the background is not erased before OnPaint, so the alpha
             // fill blends over whatever lies beneath.
             SetStyle(ControlStyles.Opaque, true);
-            CreateControl();
 
             _percent = 0;
             _alpha = alpha;
             _hint = "Uploading file...";
 
             InitializeControls();
+            CreateControl();
         }
 
         private void InitializeControls()
