@@ -7,7 +7,7 @@ namespace LordaNix.popup
     /// <summary>
     /// Has no members. It exists only to implement IListener.
     /// </summary>
-    class NotifyListener : IListener
+    public class NotifyListener : IListener
     {
 
 
