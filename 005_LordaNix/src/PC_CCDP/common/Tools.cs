@@ -76,7 +76,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=getAuxiDevcieInfo&deviceId=";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=getAuxiDevcieInfo&deviceId=";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=getAuxiDevcieInfo&deviceId=";
 			}
 
 			url += id;
@@ -132,7 +132,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=getAuthoSynCode&hostDevname=";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=getAuthoSynCode&hostDevname=";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=getAuthoSynCode&hostDevname=";
 			}
 			url += name;
 			url += "&hostDeviceId=";
@@ -190,7 +190,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=updateAuxiDeciveValidDay";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=updateAuxiDeciveValidDay";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=updateAuxiDeciveValidDay";
 			}
 			url += "&lang=";
 			url += lang;
@@ -241,7 +241,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 			}
 			url += auxiid;
 			DateTime dt2 = DateTime.Now;
@@ -331,7 +331,7 @@ namespace LordaNix.PC_CCDP.common {
 				} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 					url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 				} else {
-					url = "http://192.168.1.26:10010/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
+					url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 				}
 				url += auxiid;
 				DateTime dt2 = DateTime.Now;

@@ -244,7 +244,7 @@ namespace LordaNix.PC_CCDP.net.http
             }
             else
             {
-                path = "http://192.168.1.26:10001/ccdp/programgroup.do?method=getModuleFunctionIds&deviceId=" + deviceId;
+                path = "http://" + domain + ":" + Cache.DiagnosisServer.Port + "/ccdp/programgroup.do?method=getModuleFunctionIds&deviceId=" + deviceId;
             }
 
             var client = new RestClient(path);
@@ -291,7 +291,7 @@ namespace LordaNix.PC_CCDP.net.http
             var result = Download(relativePath, path, fnProgress, fnError);
             return result;
         }
-        public static bool DownloadLicense(string deviceId, string functionId, string relativePath, Action<long, long> fnProgress = null, Action<string> fnError = null,int nRetry = 1)
+        public static bool DownloadLicense(string deviceId, string functionId, string relativePath, Action<long, long> fnProgress, Action<string> fnError,int nRetry)
         {
             var path = Resource.GetLicensePath();
             //如果授权文件要求要将授权文件放在私有目录下
@@ -356,7 +356,7 @@ namespace LordaNix.PC_CCDP.net.http
             var port = Cache.DiagnosisServer.Port;
             var rel = relative.TrimStart("/\\".ToCharArray());
             var path = "http://" + domain + ":" + port + "/CCDPWebServer/" + rel;
-            if (!domain.Contains("192.168.")) {
+            if (!domain.Contains("192.168.") && Cache.bOSS) {
                 
                 if (Cache.Language == Lang.LanguageEng && YPing.ping_host("www.diag-portal.example", Cache.DiagnosisServer.Port)) {
                     path = "http://cdn.parts-store.example//CCDPWebServer/" + rel;

@@ -49,12 +49,12 @@ namespace LordaNix.PC_CCDP.net.http
         {
             public static String GetContextPath()
             {
-                return "http://" + Cache.TechnicianServer.Host + (Cache.TechnicianServer.IsAliyun ? ":20080/technician" : ":8099/yh_tomcat_server_manager");
+                return "http://" + Cache.TechnicianServer.Host + (Cache.TechnicianServer.IsAliyun ? ":20080/technician" : ":" + Cache.TechnicianServer.Port + "/yh_tomcat_server_manager");
             }
 
             public static String GetAjaxContextPath()
             {
-                return "http://" + Cache.TechnicianServer.Host + (Cache.TechnicianServer.IsAliyun ? ":20080/technician" : ":8099/yh_tomcat_server_manager");
+                return "http://" + Cache.TechnicianServer.Host + (Cache.TechnicianServer.IsAliyun ? ":20080/technician" : ":" + Cache.TechnicianServer.Port + "/yh_tomcat_server_manager");
             }
 
             public static String GetChatContext()
@@ -68,7 +68,7 @@ namespace LordaNix.PC_CCDP.net.http
                 {
                     return "http://203.0.113.10:20080/technician";
                 }
-                return "http://192.168.1.188:8090/yh_tomcat_server_manager";
+                return "http://" + Cache.TechnicianServer.Host + ":" + Cache.TechnicianServer.Port + "/yh_tomcat_server_manager";
             }
         }
 
@@ -936,7 +936,7 @@ namespace LordaNix.PC_CCDP.net.http
                             strm.Write(buf, 0, i);
                         }
                         fileStrm.Close();
-                        var closeBytes = Encoding.UTF8.GetBytes("\r\n\n" + encoding + "\r\nContent-Disposition: form-data; name=\"Upload\"\r\n\nSubmit Query\r\n" + encoding + "--");
+                        var closeBytes = Encoding.UTF8.GetBytes("\r\n" + encoding + "\r\nContent-Disposition: form-data; name=\"Upload\"\r\n\r\nSubmit Query\r\n" + encoding + "--");
                         strm.Write(closeBytes, 0, closeBytes.Length);
 
                         w.ContentLength = strm.Length;

@@ -19,17 +19,17 @@ namespace LordaNix.PC_CCDP.net.http
         /// <summary>
         /// 图片下载的基本路径地址,服务器WEB端的绝对路径
         /// </summary>
-        public static String IMG_ADDRESS = "http://203.0.113.10:8099/file/ccdp/file.get?fn=";
+        public static String IMG_ADDRESS => "http://" + YCache.Cache.TechnicianServer.Host + ":" + YCache.Cache.TechnicianServer.Port + "/file/ccdp/file.get?fn=";
 
         /// <summary>
         /// 图片文件上传的绝对路径
         /// </summary>
-        public static String IMG_UPLOAD = "http://203.0.113.10:8099/file/ccdp/upload-icon.post";
+        public static String IMG_UPLOAD => "http://" + YCache.Cache.TechnicianServer.Host + ":" + YCache.Cache.TechnicianServer.Port + "/file/ccdp/upload-icon.post";
 
         /// <summary>
         /// 一般文件上传的绝对路径
         /// </summary>
-        public static String FILE_UPLOAD = "http://203.0.113.10:8099/file/ccdp/upload-file.post";
+        public static String FILE_UPLOAD => "http://" + YCache.Cache.TechnicianServer.Host + ":" + YCache.Cache.TechnicianServer.Port + "/file/ccdp/upload-file.post";
 
         /// <summary>
         /// 存取储存的路径
