@@ -94,6 +94,7 @@ namespace LordaNix.PC_CCDP.common {
 					System.IO.Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					if (rJson.GetInt("state", 0) == 4) {
 						rret = msg;
@@ -154,6 +155,7 @@ namespace LordaNix.PC_CCDP.common {
 					System.IO.Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					if (rJson.GetInt("state", 0) == 4) {
 						rret = msg;
@@ -210,6 +212,7 @@ namespace LordaNix.PC_CCDP.common {
 					System.IO.Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					if (rJson.GetInt("state", 0) == 4) {
 						rret = msg;
@@ -254,6 +257,7 @@ namespace LordaNix.PC_CCDP.common {
 					Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					{
 						rtype = rJson.GetInt("type", 0);
@@ -344,6 +348,7 @@ namespace LordaNix.PC_CCDP.common {
 						Stream s1 = wResp1.GetResponseStream();
 						StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 						string result = sr1.ReadToEnd();
+						wResp1.Close();
 						JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 						{
 							rtype = rJson.GetInt("type", 0);

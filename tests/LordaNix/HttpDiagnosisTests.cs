@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using LordaNix.CCDPFileReader.Zip;
+using LordaNix.PC_CCDP.common;
+using LordaNix.PC_CCDP.json;
+using LordaNix.PC_CCDP.net.http;
+using LordaNix.PC_CCDP.parser;
+using Xunit;
+using static Tests.LordaNix.HttpStandIn;
+
+namespace Tests.LordaNix {
+	public class HttpDiagnosisTests {
+		[Fact]
+		public void VersionsZipsFilesAndServerList() => Use(data => {
+			var web = Path.Combine(data, "CCDPWebServer", "CCDP_Web", "zh-cn");
+			Write(Path.Combine(web, "ZipAll.ver"), "20240102\r\n");
+			var page = Write(Path.Combine(data, "k4", "k4page.txt"), "page");
+			Directory.CreateDirectory(Path.Combine(web, "Zip"));
+			ZipTool.ZipFile(page, Path.Combine(web, "Zip", "20240102.zip"));
+			ZipTool.ZipFile(page, Path.Combine(web, "Zip", "20231231.zip"));
+
+			var versions = Reply(f => DiagnosisClient.QueryResourceVersions("zh-cn", f));
+			Assert.True(versions.Item1);
+			Assert.Equal("20240102", new JsonObject(versions.Item2).Get("ZipAll.ver"));
+
+			string version = null;
+			JsonObject json;
+			Assert.True(DiagnosisClient.HasNewVersionZip("20240101", ref version, out json));
+			Assert.Equal("20240102", version);
+			Assert.Equal(1, json.GetArray("versions").Length());
+			Assert.True(DiagnosisClient.DownloadVersionZip2(json, null, null));
+			Assert.Equal("page", File.ReadAllText(Path.Combine(Resource.GetWebServerPath(), "k4page.txt")));
+			Assert.Equal("20240102", YCache.Cache.ResourceVersion);
+			Assert.False(DiagnosisClient.HasNewVersionZip("20240102", ref version, out json));
+
+			var got = Path.Combine(Resource.GetWebPath(), "got");
+			Assert.True(DiagnosisClient.DownloadVerFile("/CCDP_Web/zh-cn/ZipAll.ver", got));
+			Assert.Equal("20240102\r\n", File.ReadAllText(got));
+			Assert.True(DiagnosisClient.Download0Zip("CCDP_Web/zh-cn/Zip/20240102.zip", got, null, null));
+			Assert.Equal(File.ReadAllBytes(Path.Combine(web, "Zip", "20240102.zip")), File.ReadAllBytes(got));
+			Write(Path.Combine(data, "CCDPWebServer", "DevFileTmp", "dev", "f.bin"), "bin");
+			Assert.True(DiagnosisClient.DownloadBin("dev\\f.bin", Path.Combine(got + "dir", "f.bin")));
+			Assert.Equal("bin", File.ReadAllText(Path.Combine(got + "dir", "f.bin")));
+
+			Write(Path.Combine(web, "setting", "serverlist.xml"), "<?xml version=\"1.0\"?><root><globalserver><s><name>Local</name><ip>127.0.0.1</ip><webport>8091</webport></s></globalserver></root>");
+			Assert.True(DiagnosisClient.DownloadServerSetting());
+			var servers = ServerXmlParser.Parse();
+			Assert.Equal("Local|127.0.0.1|8091", servers[0].Name + "|" + servers[0].Host + "|" + servers[0].Port);
+
+			// a missing file and an html page are no downloads
+			Assert.False(DiagnosisClient.DownloadVerFile("CCDP_Web/zh-cn/missing.ver", got));
+			Assert.False(DiagnosisClient.DownloadBin("missing.bin", Path.Combine(got + "dir", "m.bin")));
+			Write(Path.Combine(web, "error.html"), "<html>not found</html>");
+			Assert.False(DiagnosisClient.DownloadVerFile("CCDP_Web/zh-cn/error.html", got));
+		});
+
+		[Fact]
+		public void LicencesAreRefused() => Use(data => {
+			Write(Path.Combine(data, "CCDPWebServer", "License", "dev1", "7.lic"), "key");
+			Assert.False(DiagnosisClient.DownloadLicense("dev1", "7", "License/dev1/7.lic"));
+			Assert.False(Reply(f => DiagnosisClient.QueryAuthorizedInformation("dev1", f)).Item1);
+			Assert.False(Reply(f => DiagnosisClient.QueryAuthorizedFile("dev1", f)).Item1);
+			Assert.Contains("refused", Reply(f => DiagnosisClient.QueryAuthorizedInformation2("dev1", f)).Item2);
+
+			string ret = null, name = null, id = null, code = null, host = null;
+			int type = 5, day = 0;
+			var started = DateTime.Now;
+			Tools.GetAuxiInfo("ACDP", "dev1", ref name, ref id, ref ret);
+			Assert.Equal("|refused", name + "|" + ret.Substring(ret.Length - 7));
+			Tools.GetAuxiCode("ACDP", "dev1", "AUX", "aux1", ref code, ref ret);
+			Assert.Equal("", code);
+			Tools.GetDevAuxiInfoList(true, "AUX", "aux1", ref ret, ref type, ref day, ref host, true, true, "dev1");
+			Assert.Equal(0, type);
+			Assert.True((DateTime.Now - started).TotalSeconds < 30, "a licence call waited for a connection");
+			Assert.Empty(Directory.GetFiles(Resource.GetLicensePath(), "*.lic", SearchOption.AllDirectories));
+		});
+	}
+}
