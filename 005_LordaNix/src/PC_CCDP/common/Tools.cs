@@ -76,7 +76,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=getAuxiDevcieInfo&deviceId=";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=getAuxiDevcieInfo&deviceId=";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=getAuxiDevcieInfo&deviceId=";
 			}
 
 			url += id;
@@ -94,6 +94,7 @@ namespace LordaNix.PC_CCDP.common {
 					System.IO.Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					if (rJson.GetInt("state", 0) == 4) {
 						rret = msg;
@@ -132,7 +133,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=getAuthoSynCode&hostDevname=";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=getAuthoSynCode&hostDevname=";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=getAuthoSynCode&hostDevname=";
 			}
 			url += name;
 			url += "&hostDeviceId=";
@@ -154,6 +155,7 @@ namespace LordaNix.PC_CCDP.common {
 					System.IO.Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					if (rJson.GetInt("state", 0) == 4) {
 						rret = msg;
@@ -190,7 +192,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=updateAuxiDeciveValidDay";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=updateAuxiDeciveValidDay";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=updateAuxiDeciveValidDay";
 			}
 			url += "&lang=";
 			url += lang;
@@ -210,6 +212,7 @@ namespace LordaNix.PC_CCDP.common {
 					System.IO.Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					if (rJson.GetInt("state", 0) == 4) {
 						rret = msg;
@@ -241,7 +244,7 @@ namespace LordaNix.PC_CCDP.common {
 			} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 				url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 			} else {
-				url = "http://192.168.1.26:10010/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
+				url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 			}
 			url += auxiid;
 			DateTime dt2 = DateTime.Now;
@@ -254,6 +257,7 @@ namespace LordaNix.PC_CCDP.common {
 					Stream s1 = wResp1.GetResponseStream();
 					StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 					string result = sr1.ReadToEnd();
+					wResp1.Close();
 					JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 					{
 						rtype = rJson.GetInt("type", 0);
@@ -331,7 +335,7 @@ namespace LordaNix.PC_CCDP.common {
 				} else if (YCache.Cache.DiagnosisServer.Host.ToString().Contains("ccdp")) {
 					url = "http://ccdp-service.example:10001/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 				} else {
-					url = "http://192.168.1.26:10010/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
+					url = "http://" + YCache.Cache.DiagnosisServer.Host + ":" + YCache.Cache.DiagnosisServer.Port + "/ccdp/financial.do?fn=findAuxiDeciveInfo&deviceId=";
 				}
 				url += auxiid;
 				DateTime dt2 = DateTime.Now;
@@ -344,6 +348,7 @@ namespace LordaNix.PC_CCDP.common {
 						Stream s1 = wResp1.GetResponseStream();
 						StreamReader sr1 = new StreamReader(s1, Encoding.UTF8);
 						string result = sr1.ReadToEnd();
+						wResp1.Close();
 						JsonObject rJson = new JsonObject(result); string msg = rJson.Get("massage");
 						{
 							rtype = rJson.GetInt("type", 0);
