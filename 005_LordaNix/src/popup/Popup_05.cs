@@ -165,8 +165,8 @@ namespace LordaNix.popup
                         // For example, a/b/x.bin becomes a/b/x.ERR. _mStorePath then points at the
                         // renamed file for the upload and the save message.
                         _mStorePath = _mStorePath.Remove( tempLen - YHLen, YHLen ) + ".ERR";
-                        string f = temp1.Replace( '/', '\\' );
-                        string t = _mStorePath.Replace( '/', '\\' );
+                        string f = temp1.Replace( '/', Path.DirectorySeparatorChar );
+                        string t = _mStorePath.Replace( '/', Path.DirectorySeparatorChar );
                         File.Move( f, t );
                     }
                     IntPtr intPtr_pop05Notify2 = Marshal.StringToHGlobalAnsi( "" );
@@ -280,7 +280,7 @@ namespace LordaNix.popup
                     if (fileNameLen > fileDataLenSup)
                     {
                         fileDataLenSup = fileNameLen - 26;
-                        byte[] FileNameByteArr =YArray.AtItem( data, rawDataBufferPtr, fileDataLenSup );
+                        byte[] FileNameByteArr =YArray.AtItem( data, rawDataBufferPtr, fileDataLenSup - 32 );
                         if (FileNameByteArr == null)
                         {
                             _mReply = "";
@@ -292,21 +292,8 @@ namespace LordaNix.popup
                         dwFilePath = dwFilePath.Trim( "\0".ToCharArray() );
                         dwFilePath = dwFilePath.Replace( "\0", "_" );
                         dwFilePath = dwFilePath.Replace( "/", "\\" );
-                        int dirPos = dwFilePath.LastIndexOf( "\\" );
-                        // The directory length is the width minus the 32-byte name, not the
-                        // position of the last separator found above.
-                        dirPos = fileDataLenSup - 32;
-                        if (dirPos >= 0)
-                        {
-                            dwFilePath = dwFilePath.Substring( 0, dirPos );
-                        }
-                        else
-                        {
-                            dwFilePath = _mRelativePath;
-                        }
-                        // The pointer advances by the trimmed, converted path length, so the name
-                        // read below starts at that point.
-                        rawDataBufferPtr += dwFilePath.Length;
+                        // The directory is the width minus the 32-byte name.
+                        rawDataBufferPtr += fileDataLenSup - 32;
                     }
                     else
                     {
@@ -382,6 +369,8 @@ namespace LordaNix.popup
                 savePath1 = savePath1.Replace( @"\WebResource\aliyun\devfile\fromdev\spfun", @"\spfun\" );
                 savePath1 = savePath1.Replace( @"\WebResource\aliyun\devfile\ic", @"\UserData\IC" );
                 savePath1 = savePath1.Replace( @"\WebResource\aliyun\devfile\isn", @"\UserData\ISN" );
+                // The file is written here and hashed under _mStorePath: one separator for both.
+                savePath1 = savePath1.Replace( '\\', Path.DirectorySeparatorChar );
                 if (!Directory.Exists( savePath1 ))
                 {
                     Directory.CreateDirectory( savePath1 );

@@ -240,7 +240,7 @@ namespace LordaNix.popup
 
                         int result = this.m_diagSel;
                         dialog.FileName = this.m_diagFile;
-                        if (!File.Exists(dialog.FileName) && result != 0)
+                        if (!File.Exists(dialog.FileName) && (result == (int)DialogResult.OK || result == (int)DialogResult.Yes))
                         {
                             unsafe
                             {
@@ -320,9 +320,6 @@ namespace LordaNix.popup
                         else
                         {
                             this.CloseStream();
-                            // StepOne
-                            this._mFileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                            this._mFileSize = (int)this._mFileStream.Length;
                         }
 
                         // StepOne

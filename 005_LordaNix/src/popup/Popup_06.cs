@@ -69,7 +69,7 @@ namespace LordaNix.popup
                     mGroupItems.Add(new GroupItem() { GroupId = groupid, GroupText = "", GroupValue = "" });
                 }
                 byte[] raw = YArray.AtItem(data, r, data.Length - r);
-                String[] strs = Encoding.ASCII.GetString(raw).Split('\0');
+                String[] strs = (raw != null ? Encoding.ASCII.GetString(raw) : "").Split('\0');
                 foreach (var item in mGroupItems) {
                     item.GroupValue = YArray.AtItem(strs, mGroupItems.IndexOf(item), "");
                 }
@@ -87,7 +87,7 @@ namespace LordaNix.popup
                     }
                     foreach (var item in mGroupItems)
                     {
-                        item.GroupText = dic[item.GroupId].Name;
+                        item.GroupText = YMap.GetValue(dic, item.GroupId, null)?.Name ?? "";
                     }
                     this.mTextLists = mGroupItems;
                     unsafe

@@ -78,7 +78,7 @@ namespace LordaNix.popup
                     mRowItems.Add(new RowItem() { RowId = YHex.BytesToHex(buttonIdInBytes, 0, -1), RowText = PopupHelper.GetTip_(hex, false), RowClick = (Byte)betterBeBold });
                 }
                 byte[] raw = YArray.AtItem(data, r, data.Length - r - 2);
-                String[] strs = Encoding.ASCII.GetString(raw).Split('\0');
+                String[] strs = (raw != null ? Encoding.ASCII.GetString(raw) : "").Split('\0');
 
                 List<String> strings = new List<String>();
                 strings.AddRange(strs);
@@ -116,7 +116,7 @@ namespace LordaNix.popup
                     colList.Add(new ColumnItem() { ColumnId = YHex.BytesToHex(aBuffer, 0, -1), ColumnText = PopupHelper.GetTip_(text, false) });
                 }
                 byte[] raw = YArray.AtItem(data, r, data.Length - r);
-                String[] strs = Encoding.ASCII.GetString(raw).Split('\0');
+                String[] strs = (raw != null ? Encoding.ASCII.GetString(raw) : "").Split('\0');
 
                 List<String> strings = new List<String>();
                 strings.AddRange(strs);

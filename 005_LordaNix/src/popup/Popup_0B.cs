@@ -243,7 +243,7 @@ namespace LordaNix.popup
                 var dataLength = YParser.ByteToInt32(bufps);
 
                 //此次包的数据
-                byte[] buff = YArray.AtItem(data, dataPosition, dataLength);
+                byte[] buff = YArray.AtItem(data, dataPosition, dataLength) ?? new byte[0];
                 _mReadStream.Write(buff, 0, buff.Length);
                 this._mAlreadyReceived += dataLength;
 

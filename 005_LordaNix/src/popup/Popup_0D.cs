@@ -82,7 +82,7 @@ namespace LordaNix.popup
 
                     var bufValue = YArray.AtItem(data, dataPosition, length);
                     dataPosition += length;
-                    var value = Encoding.ASCII.GetString(bufValue);
+                    var value = bufValue != null ? Encoding.ASCII.GetString(bufValue) : "";
 
 
                     this._mGroupItems.Add(new GroupItem

@@ -121,12 +121,12 @@ namespace LordaNix.popup
             int len;
             do
             {
-                len = position + data.Length <= lastLength - buffer.Length ? buffer.Length : lastLength - position;
+                len = position <= lastLength - buffer.Length ? buffer.Length : lastLength - position;
                 stream.Position = lastLength - len;
                 stream.Read(buffer, 0, len);
                 stream.Position = lastLength - len + data.Length;
                 stream.Write(buffer, 0, len);
-                lastLength -= ( len - data.Length);
+                lastLength -= len;
             } while (len >= buffer.Length);
             stream.Position = position;
             stream.Write(data, 0, data.Length);

@@ -29,8 +29,7 @@ namespace LordaNix.tools
             string stm8 = YArray.AtItem(items, 5, "");
             byte[] deviceName_byte = YHex.HexToBytes(deviceName);
             String deviceName_ascii = Encoding.ASCII.GetString(deviceName_byte).TrimEnd((char)0);
-            // Reads index 5, the same field as stm8, so fpga always equals stm8 here.
-            string fpga = YArray.AtItem(items, 5, "");
+            string fpga = YArray.AtItem(items, 6, "");
             return new DeviceInfo { deviceId = deviceId, deviceName = deviceName, ip = ip, port = port, stm8 = stm8, by = deviceName_byte, deviceNameAscii = deviceName_ascii, fpga = fpga, wifiS = wifiS};
         }
 

@@ -75,11 +75,13 @@ namespace LordaNix.tools
                 showName = showName.Replace("\n", "<br/>");
                 StringBuilder Buffer = new StringBuilder();
                 Buffer.Append("<html>");
+                Buffer.Append("<head></head>");
+                Buffer.Append("<body>");
                 Buffer.Append("<div id='showmedia' align='center'>");
                 Buffer.Append("<div id='playmedia'>");
 
                 Buffer.Append("<object id='test' width='100%' height='90%' classid='CLSID:6BF52A52-394A-11d3-B153-00C04F79FAA6'>");
-                Buffer.Append("<param name='url' value=' " + url + "'> ");
+                Buffer.Append("<param name='url' value='" + url + "'> ");
                 Buffer.Append("<param name='currentPosition' value='0'>");
                 Buffer.Append("<param name='ShowDisplay' value='1'>");
                 Buffer.Append("<param name='AutoSize' value='0'>");
@@ -88,9 +90,9 @@ namespace LordaNix.tools
 
 
                 Buffer.Append("<embed type='application/x-mplayer2' ");
-                Buffer.Append("pluginspage='http://www.microsoft.com/Windows/Downloads/Contents/Products/MediaPlayer/'");
+                Buffer.Append("pluginspage='http://www.microsoft.com/Windows/Downloads/Contents/Products/MediaPlayer/' ");
                 Buffer.Append("Name='wmp' id='wmp' ");
-                Buffer.Append("src='" + url + "'");
+                Buffer.Append("src='" + url + "' ");
                 Buffer.Append("HEIGHT='65' ");
                 Buffer.Append("WIDTH='280' ");
                 Buffer.Append("ShowControls='1' ");

@@ -68,7 +68,7 @@ namespace LordaNix.PC_CCDP.net.http
                 {
                     return "http://203.0.113.10:20080/technician";
                 }
-                return "http://192.168.1.188:8090/yh_tomcat_server_manager";
+                return "http://" + Cache.TechnicianServer.Host + ":" + Cache.TechnicianServer.Port + "/yh_tomcat_server_manager";
             }
         }
 

@@ -65,7 +65,10 @@ namespace LordaNix.PC_CCDP.net.http
                     return false;
                 }
                 var httpFileLength = response.ContentLength;
-
+                if (contentLength != httpFileLength)
+                {
+                    File.Delete(path);
+                }
                 return contentLength == httpFileLength;
                 
             }
