@@ -206,6 +206,8 @@ namespace LordaNix.popup
 
                 string pre = Resource.GetDevFromDevPath() + "\\";
                 string fileDirStart = Path.Combine(pre, directory);
+                // one separator, so the cached file is found and opened under the same path
+                fileDirStart = fileDirStart.Replace('\\', Path.DirectorySeparatorChar);
 
                 if (subType == (byte)0x02 || subType == (byte)0x0A)
                 {
