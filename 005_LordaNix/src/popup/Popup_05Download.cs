@@ -206,6 +206,8 @@ namespace LordaNix.popup
 
                 string pre = Resource.GetDevFromDevPath() + "\\";
                 string fileDirStart = Path.Combine(pre, directory);
+                // one separator, so the cached file is found and opened under the same path
+                fileDirStart = fileDirStart.Replace('\\', Path.DirectorySeparatorChar);
 
                 if (subType == (byte)0x02 || subType == (byte)0x0A)
                 {
@@ -240,7 +242,7 @@ namespace LordaNix.popup
 
                         int result = this.m_diagSel;
                         dialog.FileName = this.m_diagFile;
-                        if (!File.Exists(dialog.FileName) && result != 0)
+                        if (!File.Exists(dialog.FileName) && (result == (int)DialogResult.OK || result == (int)DialogResult.Yes))
                         {
                             unsafe
                             {
@@ -320,9 +322,6 @@ namespace LordaNix.popup
                         else
                         {
                             this.CloseStream();
-                            // StepOne
-                            this._mFileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                            this._mFileSize = (int)this._mFileStream.Length;
                         }
 
                         // StepOne
