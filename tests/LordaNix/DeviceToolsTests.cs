@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using LordaNix.PC_CCDP.CCDPCommon;
 using LordaNix.PC_CCDP.common;
 using LordaNix.PC_CCDP.device;
@@ -15,7 +16,7 @@ namespace Tests.LordaNix {
 		static DiagnosisResource Res => DiagnosisResource.MResource;
 
 		[Fact]
-		public void ResourceTablesAnswerQueries() => PopupKit.Run((rec, dir) => {
+		public void ResourceTablesAnswerQueries() => HttpStandIn.Use(data => PopupKit.Run((rec, dir) => {
 			File.WriteAllText(Path.Combine(dir, "car-II.xml"), "<0>BENZ</0>\n<1>ENGINE</1>\n<N>7E0,ecu.txt,pub.txt</N>\n<1>ABS</1>\n");
 			Res.SetCarTypeResource(PopupKit.Car);
 			Assert.Equal("7E0,ecu.txt,pub.txt", Res.QueryCarType(new List<string> { "benz", "Engine" }).Child.Single().Value);
@@ -39,7 +40,15 @@ namespace Tests.LordaNix {
 			Res.SetIcProgResource(Path.Combine(dir, "ic"), "p.txt", "e.txt");
 			Assert.Equal("Ic name", Res.QueryNameFromSupid("D0000001"));
 			Assert.Equal("", Res.QueryNameFromSupid("A0000004"));
-		});
+
+			// online, a missing table is fetched from the server into the cache
+			PopupKit.Table(Path.Combine(data, "CCDPWebServer", "CCDP_Web", "zh-cn", "Diagnosis", PopupKit.Car, "net.txt"), "E0000001", "Fetched");
+			YCache.Cache.Online = true;
+			Res.SetResource(PopupKit.Car, "pub.txt", "net.txt");
+			YCache.Cache.Online = false;
+			Assert.Equal("Fetched", Res.QueryNameFromSupid("E0000001"));
+			Assert.True(File.Exists(Path.Combine(dir, "net.txt")));
+		}));
 
 		[Fact]
 		public void DeviceRepliesAreParsed() {
@@ -74,6 +83,21 @@ namespace Tests.LordaNix {
 			var s = Wifi.GetWifiStrengthID("D1,50,12,11");
 			Assert.Equal("D1 50 12 11 0", string.Join(" ", s.id, s.strength, s.voltageH, s.voltageL, s.isBios));
 		}
+
+		[Fact]
+		public void BroadcastBindTellsTheDeviceAndAsksForAuxiliaryLicences() => HttpStandIn.Use(data => {
+			var dev = DeviceManager.Manager.Device;
+			var (binded, hostIp) = (dev.Binded, dev.HostIp);
+			try {
+				Device.broadcast_bind("D1", "127.0.0.1", 6002, "Box", false, "k13host");
+				Assert.Equal("broadcast_bind D1 127.0.0.1 6002 1000 2000 True", dev.LastCall + " " + string.Join(" ", dev.LastArgs) + " " + dev.Binded);
+				// the query goes to the configured host (the stand-in), which refuses; its answer is kept beside the licences
+				var aux = Path.Combine(Resource.GetLicensePath(), "k13host.auxilist");
+				Assert.True(SpinWait.SpinUntil(() => { try { return File.ReadAllText(aux).Contains("refused"); } catch (IOException) { return false; } }, 10000));
+			} finally {
+				(dev.Binded, dev.HostIp) = (binded, hostIp);
+			}
+		});
 
 		[Fact]
 		public void HomeMenuHelpLicenceAndFirmwareFiles() => PopupKit.Run((rec, dir) => {
