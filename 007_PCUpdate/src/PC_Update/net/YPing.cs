@@ -7,7 +7,7 @@ namespace PC_Update.net {
 			try {
 				bool pingStatus = false;
 				Ping ping = new Ping();
-				PingReply pr = ping.Send(host, port);
+				PingReply pr = ping.Send(host);
 				if (pr != null && pr.Status == IPStatus.Success) {
 					pingStatus = true;
 				}

@@ -31,9 +31,9 @@ namespace PC_Update.res {
 		public void LoadFromConfigureFile() {
 			Configure.LoadFromConfigureFile();
 
-			Server.DiagnosisServer.Host = Configure.GetValue(YString.KeyHttpHost);
-			Server.DiagnosisServer.Port = Configure.GetShortValue(YString.KeyHttpPort, 0);
-			Server.DiagnosisServer.Name = Configure.GetValue(YString.KeyHttpName);
+			Server.DiagnosisServer.Host = Configure.GetValue(YString.KeyHttpHost, Server.DiagnosisServer.Host);
+			Server.DiagnosisServer.Port = Configure.GetIntValue(YString.KeyHttpPort, Server.DiagnosisServer.Port);
+			Server.DiagnosisServer.Name = Configure.GetValue(YString.KeyHttpName, Server.DiagnosisServer.Name);
 
 			Language.CurrentLang = Configure.GetIntValue(YString.KeyLangName, (byte)Lang.LanguageChn);
 			YTextMap.TextMap.CurrentLang = Language.CurrentLang;

@@ -33,12 +33,13 @@ namespace PC_Update.net.http {
 		private static bool SaveBinaryFile(WebResponse response, string storePath, Action<long, long> progress, Action<string> fnError) {
 			const int bufferSize = 8192 * 25;
 			var buffer = new byte[bufferSize];
+			FileStream outStream = null;
 			try {
 				if (File.Exists(storePath)) {
 					File.Delete(storePath);
 				}
 
-				FileStream outStream = File.Create(storePath);
+				outStream = File.Create(storePath);
 				Stream inStream = response.GetResponseStream();
 				if (inStream == null) {
 					fnError?.Invoke(YTextMap.TextMap.Get(TextIndex.HttpDownloadError));
@@ -60,6 +61,7 @@ namespace PC_Update.net.http {
 				inStream.Close();
 				return true;
 			} catch (Exception ex) {
+				outStream?.Close();
 			}
 
 			return false;
