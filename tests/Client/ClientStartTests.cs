@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using CCDPDeviceRefDll;
 using Client;
@@ -19,23 +17,15 @@ using Xunit;
 
 namespace Tests.Client {
 	public class ClientStartTests {
-		static int FreePort() {
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
 		[Fact]
 		public void StartSetsThePartsGoingAndTheMainWindowOpens() {
-			int port = FreePort();
+			int port = HttpStandIn.FreePort();
 			var data = Path.Combine(Path.GetTempPath(), "ccdp-client-" + Guid.NewGuid().ToString("N"));
 			var ver = Path.Combine(data, "CCDPWebServer", "CCDP_Web", "zh-cn", "ZipAll.ver");
 			Directory.CreateDirectory(Path.GetDirectoryName(ver));
 			File.WriteAllText(ver, "20261201\n");
 			var server = new StandIn();
-			server.Start(port, FreePort(), data);
+			server.Start(port, HttpStandIn.FreePort(), data);
 			var listeners = (IList)typeof(ListenerManager).GetField("_listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ListenerManager.manager());
 			using (new CacheState()) {
 				try {

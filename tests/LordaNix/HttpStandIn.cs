@@ -60,7 +60,7 @@ namespace Tests.LordaNix {
 			return Reply<Tuple<bool, string>>(f => call((ok, text) => f(Tuple.Create(ok, text))));
 		}
 
-		static int FreePort() {
+		public static int FreePort() {
 			var l = new TcpListener(IPAddress.Loopback, 0);
 			l.Start();
 			var port = ((IPEndPoint)l.LocalEndpoint).Port;

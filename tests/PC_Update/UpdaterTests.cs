@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using ICSharpCode.SharpZipLib.Zip;
 using PC_Update;
 using PC_Update.i18n;
 using PC_Update.res;
+using Tests.LordaNix;
 using Xunit;
 
 namespace Tests.PC_Update {
@@ -48,14 +47,6 @@ namespace Tests.PC_Update {
 			return "<item><key>HttpHost</key><value>127.0.0.1</value></item><item><key>HttpPort</key><value>" + port + "</value></item>";
 		}
 
-		static int FreePort() {
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			var port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
 		static (bool, string) Update() {
 			var last = "";
 			return (UpdateForm.RunUpdate(s => last = s, (total, read) => { }), last);
@@ -71,8 +62,8 @@ namespace Tests.PC_Update {
 			new FastZip().CreateZip(Path.Combine(remote, "PC.zip"), Path.Combine(root, "src"), true, null);
 			File.WriteAllText(Path.Combine(remote, "PC.ver"), "1.2.0.0\r\n");
 			var server = new global::Server.StandIn();
-			int http = FreePort();
-			server.Start(http, http, Path.Combine(root, "data"), FreePort());
+			int http = HttpStandIn.FreePort();
+			server.Start(http, http, Path.Combine(root, "data"), HttpStandIn.FreePort());
 			try {
 				Use(Server(http), "1.1.9.9", () => {
 					Assert.True(Update().Item1);
@@ -91,7 +82,7 @@ namespace Tests.PC_Update {
 
 		[Fact]
 		public void UnreachableServerReportsTheNetwork() {
-			Use(Server(FreePort()), "1.0.0.0", () =>
+			Use(Server(HttpStandIn.FreePort()), "1.0.0.0", () =>
 				Assert.Equal((false, YTextMap.TextMap.Get(TextIndex.ResourceUpdateMessageNetLinkFail)), Update()));
 		}
 
