@@ -15,30 +15,26 @@ namespace Tests.LordaNix {
 	static class HttpStandIn {
 		public static void Use(Action<string> test) {
 			var c = YCache.Cache;
-			var saved = new object[] { c.DiagnosisServer, c.TechnicianServer, c.bOSS, YTextMap.CurrentLang, c.ResourceVersion, c.Self, Resource.WebResourcePath, OssClient.Root };
+			var saved = new[] { Resource.WebResourcePath, OssClient.Root };
 			var root = Path.Combine(Path.GetTempPath(), "ccdp-http-" + Guid.NewGuid().ToString("N"));
 			var server = new StandIn();
 			int http = FreePort(), tech = FreePort();
 			server.Start(http, tech, Path.Combine(root, "data"));
-			try {
-				c.DiagnosisServer = new YServer { Host = "127.0.0.1", Port = http, Name = "Local" };
-				c.TechnicianServer = new YServer { Host = "127.0.0.1", Port = tech };
-				c.bOSS = false;
-				YTextMap.CurrentLang = Lang.LanguageChn;
-				Resource.WebResourcePath = Path.Combine(root, "WebResource");
-				OssClient.Root = Path.Combine(root, "OSS");
-				test(Path.Combine(root, "data"));
-			} finally {
-				server.Stop();
-				c.DiagnosisServer = (YServer)saved[0];
-				c.TechnicianServer = (YServer)saved[1];
-				c.bOSS = (bool)saved[2];
-				YTextMap.CurrentLang = (int)saved[3];
-				c.ResourceVersion = (string)saved[4];
-				c.Self = (global::LordaNix.PC_CCDP.tech.TechnicianMySelf)saved[5];
-				Resource.WebResourcePath = (string)saved[6];
-				OssClient.Root = (string)saved[7];
-				Directory.Delete(root, true);
+			using (new CacheState()) {
+				try {
+					c.DiagnosisServer = new YServer { Host = "127.0.0.1", Port = http, Name = "Local" };
+					c.TechnicianServer = new YServer { Host = "127.0.0.1", Port = tech };
+					c.bOSS = false;
+					YTextMap.CurrentLang = Lang.LanguageChn;
+					Resource.WebResourcePath = Path.Combine(root, "WebResource");
+					OssClient.Root = Path.Combine(root, "OSS");
+					test(Path.Combine(root, "data"));
+				} finally {
+					server.Stop();
+					Resource.WebResourcePath = saved[0];
+					OssClient.Root = saved[1];
+					Directory.Delete(root, true);
+				}
 			}
 		}
 
