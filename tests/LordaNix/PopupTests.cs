@@ -34,7 +34,7 @@ namespace Tests.LordaNix {
 			return b.ToArray();
 		}
 
-		/// <summary>A table file of section D: name in column 4, supid in column 6.</summary>
+		/// <summary>A table file in the table format: name in column 4, supid in column 6.</summary>
 		public static void Table(string path, params string[] idNames) {
 			var sb = new StringBuilder("DBECUFILEVER\n");
 			for (int i = 0; i < idNames.Length; i += 2)
@@ -123,8 +123,11 @@ namespace Tests.LordaNix {
 			a.ReadHexContent(PopupKit.Frame(PopupKit.No), false);
 			var t = new Popup_10_1();
 			t.ReadHexContent(PopupKit.Frame(PopupKit.Temp), false);
+			var ten = new Popup_10();
+			ten.ReadHexContent(PopupKit.Frame(PopupKit.Speed));
 			Assert.Equal("No", a.GetTitle());
 			Assert.Equal("Line1\nLine2", t.GetTitle());
+			Assert.Equal("Speed", ten.GetTitle());
 		});
 
 		[Fact]

@@ -116,8 +116,9 @@ namespace Tests.LordaNix {
 				+ "</menu></root>");
 			Write("tpl/template.html", "<h1>{YHTitle}</h1><a href=\"{YHBack}\">back</a>{YHContent}");
 			string part = Write("tpl/text.html", "<a href=\"{YHLink}\">{YHText}</a>");
+			Write("tpl/res/css/a.css", "a{}");
 			List<FileItems> items = Loader.LoadFromFile(menu, null);
-			string pages = Path.Combine(dir, "pages");
+			string pages = Path.Combine(dir, "Pages");
 			Assert.True(new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "tpl"), PagePath = pages, Items = items }.Make());
 			string page1 = File.ReadAllText(Path.Combine(pages, "svc", "1.html"));
 			Assert.Contains("<h1>Service</h1>", page1);
@@ -127,6 +128,7 @@ namespace Tests.LordaNix {
 			Assert.Contains("<a href=\"1.html?key=static&entry=Service\">back</a>", page11);
 			Assert.Contains("nodeaddress=0x10&dbfilename=oil.txt", page11);
 			Assert.True(File.Exists(Path.Combine(pages, "svc", "static.xml")));
+			Assert.True(File.Exists(Path.Combine(pages, "svc", "res", "css", "a.css")));
 
 			File.Delete(part);
 			var said = new List<string>();

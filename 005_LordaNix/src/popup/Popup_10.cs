@@ -39,5 +39,10 @@ namespace LordaNix.popup
         {
             return this.mUrl;
         }
+
+        public string GetTitle()
+        {
+            return this.mTitle;
+        }
     }
 }

@@ -76,8 +76,8 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
         {
             string fullpath = MenuXml;
             FileInfo fi = new FileInfo(fullpath);
-            // The target path is lower-cased, which matters on case-sensitive file systems.
-            string itemPath = Path.Combine(PagePath, RelativeDirectory).ToLower().Replace("\\", "/");
+            // Only the part below PagePath is lower-cased.
+            string itemPath = Path.Combine(PagePath, RelativeDirectory.ToLower()).Replace("\\", "/");
             XCopy(fullpath, "", fi.Name, itemPath);
         }
         /// <summary>
@@ -93,7 +93,7 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
             resPath = resPath.Replace("\\", "/");
             if (Directory.Exists(resPath))
             {
-                string itemPath = Path.Combine(PagePath, RelativeDirectory).ToLower().Replace("\\", "/");
+                string itemPath = Path.Combine(PagePath, RelativeDirectory.ToLower()).Replace("\\", "/");
                 string[] all = Directory.GetFiles(resPath, "*.*", SearchOption.AllDirectories);
                 if (all.Length == 0)
                 {
