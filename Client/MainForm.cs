@@ -11,22 +11,22 @@ namespace Client
     /// </summary>
     public class MainForm : Form
     {
-        public CTitle Title { get; } = new CTitle { Dock = DockStyle.Top };
-        public CBottom Bottom { get; } = new CBottom { Dock = DockStyle.Bottom };
+        public CTitle TitleBar { get; } = new CTitle { Dock = DockStyle.Top };
+        public CBottom TabBar { get; } = new CBottom { Dock = DockStyle.Bottom };
 
         public MainForm()
         {
             Text = YTextMap.Get(YStrings.Global.Caption);
             ClientSize = new Size(480, 720);
-            Title.Xbuilder.SetTitle(YStrings.Global.Caption).Build();
-            Bottom.OnItemClick += id =>
+            TitleBar.Xbuilder.SetTitle(YStrings.Global.Caption).Build();
+            TabBar.OnItemClick += id =>
             {
-                Bottom.SetFocused(id);
-                Bottom.Invalidate();
+                TabBar.SetFocused(id);
+                TabBar.Invalidate();
             };
-            Bottom.SetFocused(Bottom.BoxItemId);
-            Controls.Add(Title);
-            Controls.Add(Bottom);
+            TabBar.SetFocused(TabBar.BoxItemId);
+            Controls.Add(TitleBar);
+            Controls.Add(TabBar);
         }
     }
 }

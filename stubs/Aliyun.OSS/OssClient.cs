@@ -1,7 +1,6 @@
 // Stand-in for the cloud storage SDK Aliyun.OSS (not served by NuGet): a small working replacement
 // with only what the client calls. PutObject copies the local file into a folder standing for the
-// bucket, <program folder>/OSS/<bucket>/<key>, and reports the status; the endpoint and keys are
-// kept but nothing is sent anywhere.
+// bucket, <program folder>/OSS/<bucket>/<key>, and reports the status; nothing is sent anywhere.
 using System;
 using System.IO;
 using System.Net;
@@ -17,13 +16,8 @@ namespace Aliyun.OSS
 	{
 		public static string Root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OSS");
 
-		private readonly string _endpoint, _accessKeyId, _accessKeySecret;
-
 		public OssClient(string endpoint, string accessKeyId, string accessKeySecret)
 		{
-			_endpoint = endpoint;
-			_accessKeyId = accessKeyId;
-			_accessKeySecret = accessKeySecret;
 		}
 
 		public PutObjectResult PutObject(string bucketName, string key, string fileToUpload)

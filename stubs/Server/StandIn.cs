@@ -65,10 +65,9 @@ namespace Server
 
 		public static void Main(string[] args)
 		{
-			// key=value lines of Server.cfg beside the exe (or of a file named on the command line), then key=value arguments
+			// key=value arguments
 			var set = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "HttpPort", "8091" }, { "TechPort", "8911" }, { "UdpPort", "6003" }, { "Data", "data" } };
-			var cfg = args.FirstOrDefault(a => !a.Contains("=")) ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Server.cfg");
-			foreach (var line in (File.Exists(cfg) ? File.ReadAllLines(cfg) : new string[0]).Concat(args))
+			foreach (var line in args)
 			{
 				var i = line.IndexOf('=');
 				if (i > 0) set[line.Substring(0, i).Trim()] = line.Substring(i + 1).Trim();
@@ -132,7 +131,6 @@ namespace Server
 						reply = Ok(user);
 						break;
 					case "/ajax/user/login.get":
-					case "/ajax/user/login-v2.get":
 						user = users.FirstOrDefault(u => !string.IsNullOrEmpty(p["account"]) && (string)u["token"] == p["account"]);
 						reply = user == null ? Error("token refused") : Ok(user);
 						break;
@@ -159,7 +157,6 @@ namespace Server
 						if (user != null && p["type"] == "1") { user["icon"] = icon; Save(user); }
 						reply = new JObject { ["status"] = "ok", ["message"] = icon }.ToString(Formatting.None);
 						break;
-					case "/file/ccdp/upload-file.post":
 					case "/chat-file/upload-img.post":
 					case "/chat-file/upload-file.post":
 						if (!files.ContainsKey("file")) { reply = Error("no file"); break; }

@@ -42,8 +42,8 @@ namespace Tests.Client {
 					using (var form = new MainForm()) {
 						form.Show();
 						Ui.Pump(50);
-						Assert.Equal(YTextMap.Get(YStrings.Global.Caption), ((TextItem)form.Title.FindItem(form.Title.Xbuilder.MiddleId)).Text);
-						var bottom = form.Bottom;
+						Assert.Equal(YTextMap.Get(YStrings.Global.Caption), ((TextItem)form.TitleBar.FindItem(form.TitleBar.Xbuilder.MiddleId)).Text);
+						var bottom = form.TabBar;
 						Assert.Equal(4, new[] { bottom.BoxItemId, bottom.TechItemId, bottom.LearnItemId, bottom.MineItemId }.Distinct().Count());
 						Ui.Click(bottom, bottom.Width * 5 / 8, 30);
 						Assert.Equal(bottom.LearnItemId, bottom.CurrentItem);

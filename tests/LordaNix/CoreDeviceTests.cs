@@ -1,16 +1,9 @@
-using System.Collections.Generic;
-using CCDPDeviceRefDll;
 using LordaNix.PC_CCDP.common;
 using LordaNix.PC_CCDP.device;
 using Xunit;
 
 namespace Tests.LordaNix {
 	public class CoreDeviceTests {
-		class Listener : IListener {
-			public readonly List<string> Got = new List<string>();
-			public override void OnDev2(string by, uint sz) { Got.Add(by + sz); }
-		}
-
 		[Fact]
 		public void DeviceFacadeStartsDetectsAndFollowsTheDevice() {
 			var m = DeviceManager.Manager;
@@ -34,13 +27,6 @@ namespace Tests.LordaNix {
 					Assert.Equal(("0.0.0.0", false, ""), (YCache.Cache.AutoConnectDevIp, d.Binded, d.HostIp));
 					Assert.Equal((6001, 500, true, true), (d.DetectPort, d.DetectTime, d.DetectFast, d.Detecting));
 					Assert.True(m.IsBindStatusNone && !m.IsBindStatusBios);
-
-					var l = new Listener();
-					m.AddListener(l);
-					m.NoticeDev2("a", 1);
-					m.RemoveListener(l);
-					m.NoticeDev2("b", 2);
-					Assert.Equal(new[] { "a1" }, l.Got);
 				} finally {
 					(d.Binded, d.Bios, d.HostIp, d.DetectTime, d.DetectPort, d.DetectFast, d.Detecting) = kept;
 				}

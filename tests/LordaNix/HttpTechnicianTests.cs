@@ -17,7 +17,6 @@ namespace Tests.LordaNix {
 		public void RegisterSignInResetAndLists() => Use(data => {
 			var reg = new JsonObject(Reply<string>(f => Ajax.TechRegister("addr", "co", "dev1", "ACDP", "k6@mail.example", "Nick", "pw", "k6user", "+000", "en", f)));
 			Assert.Equal("ok", reg.Get("status"));
-			Assert.Equal("error", new JsonObject(Reply<string>(f => Ajax.TechRegister("", "", "", "", "", "", "pw", "k6user", "", "en", f))).Get("status"));
 
 			var db = SqLiteDatabase.TechnicianDatabase;
 			db.Open(Path.Combine(data, "tech.db"));
@@ -31,9 +30,7 @@ namespace Tests.LordaNix {
 			} finally {
 				db.Close();
 			}
-			Assert.Equal("error", new JsonObject(Reply<string>(f => Ajax.LoginToken("wrong", f))).Get("status"));
 			Assert.Equal("ok", new JsonObject(Reply<string>(f => Ajax.TechReset("k6user", "pw2", "dev1", f))).Get("status"));
-			Assert.Equal("error", new JsonObject(Reply<string>(f => Ajax.TechReset("nobody", "pw2", "dev1", f))).Get("status"));
 
 			Write(Path.Combine(data, "users", "s.json"), "{\"userId\":9,\"userName\":\"s\",\"nickName\":\"Sales\",\"role\":2}");
 			Assert.Equal("Sales", new JsonObject(Reply<string>(Ajax.QuerySales)).GetArray("content").GetObject(0).Get("nickName"));

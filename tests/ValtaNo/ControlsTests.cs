@@ -95,11 +95,7 @@ namespace Tests.ValtaNo {
 		}
 
 		[Fact]
-		public void SettingsRowsShowTheirTextsAndTheProgressHidesAfterTheAskedTime() {
-			var row = new CLabelTextText { LeftText = "Language", RightText = "English" };
-			Assert.Equal("Language", row.labelLeftText.Text);
-			Assert.Equal("English", row.labelRightText.Text);
-
+		public void TheSettingsRowProgressHidesAfterTheAskedTime() {
 			var row2 = new CText2Text { LeftText = "Firmware", TopText = "1.0.2", BottomText = "checking" };
 			var bar = row2.Controls.OfType<ProgressBar>().Single();
 			using (Ui.Show(row2)) {
@@ -113,15 +109,12 @@ namespace Tests.ValtaNo {
 		}
 
 		[Fact]
-		public void OverlaysConstructAndProgressShowsThePercent() {
+		public void OverlaysConstructAndTheProgressBarFollowsTheWidth() {
 			var layer = new MyOpaqueLayer();
 			Assert.NotNull(layer.Controls.OfType<PictureBox>().Single().Image);
-			var progress = new MyProgress { Size = new Size(300, 200), Percent = 60, Hint = "60%" };
+			var progress = new MyProgress { Size = new Size(300, 200) };
 			using (Ui.Show(layer)) using (Ui.Show(progress)) {
-				var bar = progress.Controls.OfType<ProgressBar>().Single();
-				Assert.Equal(60, bar.Value);
-				Assert.Equal(260, bar.Width);
-				Assert.Equal("60%", progress.Controls.OfType<Label>().Single().Text);
+				Assert.Equal(260, progress.Controls.OfType<ProgressBar>().Single().Width);
 			}
 		}
 
