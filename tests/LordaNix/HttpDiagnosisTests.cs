@@ -47,11 +47,13 @@ namespace Tests.LordaNix {
 			var servers = ServerXmlParser.Parse();
 			Assert.Equal("Local|127.0.0.1|8091", servers[0].Name + "|" + servers[0].Host + "|" + servers[0].Port);
 
-			// a missing file and an html page are no downloads
+			// a missing file, an html page and a missing target folder are no downloads, and leave the connections free
 			Assert.False(DiagnosisClient.DownloadVerFile("CCDP_Web/zh-cn/missing.ver", got));
 			Assert.False(DiagnosisClient.DownloadBin("missing.bin", Path.Combine(got + "dir", "m.bin")));
 			Write(Path.Combine(web, "error.html"), "<html>not found</html>");
 			Assert.False(DiagnosisClient.DownloadVerFile("CCDP_Web/zh-cn/error.html", got));
+			Assert.False(DiagnosisClient.DownloadVerFile("CCDP_Web/zh-cn/ZipAll.ver", Path.Combine(got + "none", "got")));
+			Assert.True(DiagnosisClient.DownloadVerFile("CCDP_Web/zh-cn/ZipAll.ver", got));
 		});
 
 		[Fact]

@@ -50,6 +50,8 @@ namespace Tests.LordaNix {
 			Assert.Equal(bytes, web.DownloadData(TechnicianClient.FileImage.GetPictureUrl(icon.Item2)));
 			var chat = Reply(f => TechnicianClient.FileImage.UploadChatFile("k7.bin", pic, "2", "1", null, f));
 			Assert.True(chat.Item1);
+			Assert.True(Reply(f => TechnicianClient.FileImage.UploadChatImage("k7c.jpg", pic, "2", "1", null, f)).Item1);
+			Assert.Equal(0, new JsonObject(Reply<string>(Ajax.QueryTechSupports)).GetArray("content").Length());
 			Assert.Equal(bytes, web.DownloadData(chat.Item2));
 
 			var store = TechnicianHttp.StorePath;

@@ -123,7 +123,9 @@ namespace Tests.LordaNix {
 			b.ReadHexContent(PopupKit.Frame(5, (uint)5000, (uint)3072, (uint)1928, back.Skip(3072).ToArray()), false, null);
 			Assert.Equal("UpdateStream", b.GetReply());
 			Assert.Equal(back, b.ReadStream.ToArray());
+			b.ReadHexContent(PopupKit.Frame(4, (uint)100), false, null);
 			b.ReadHexContent(PopupKit.Frame(5, (uint)100, (uint)0, (uint)100, new byte[10]), false, null); // shorter than it says
+			Assert.Equal("00", b.GetReply());
 		});
 
 		[Fact]

@@ -245,7 +245,7 @@ namespace LordaNix.popup
                 //此次包的数据
                 byte[] buff = YArray.AtItem(data, dataPosition, dataLength) ?? new byte[0];
                 _mReadStream.Write(buff, 0, buff.Length);
-                this._mAlreadyReceived += dataLength;
+                this._mAlreadyReceived += buff.Length;
 
                 // Once the byte count reaches the announced total, the reply is "UpdateStream"
                 // rather than "00", so the caller can take the buffer in ReadStream.

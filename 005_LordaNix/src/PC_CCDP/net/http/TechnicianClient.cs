@@ -976,6 +976,7 @@ namespace LordaNix.PC_CCDP.net.http
 
                             responseResult.Append(Encoding.UTF8.GetString(buf, 0, i));
                         }
+                        allwDone.Close();
 
                         var respJson = new JsonObject(responseResult.ToString());
                         var status = respJson.Get("status");

@@ -97,6 +97,7 @@ namespace LordaNix.PC_CCDP.net.http
 
                 if (response.ContentType.ToLower().StartsWith("text/plain"))
                     return SaveBinaryFile(response, storePath, progress, fnError);
+                response.Close();
             }
             catch (Exception ex)
             {
@@ -173,6 +174,7 @@ namespace LordaNix.PC_CCDP.net.http
             {
                 PCLogger.warn(ex.StackTrace);
                 PCLogger.warn(ex.Source);
+                response.Close();
             }
 
             return false;
