@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using Aliyun.OSS;
@@ -62,6 +63,35 @@ namespace Tests.LordaNix {
 			} finally {
 				TechnicianHttp.StorePath = store;
 			}
+		});
+
+		[Fact]
+		public void FilesOfTheOpenTasksAreRegisteredListedAndReported() => Use(data => {
+			Directory.CreateDirectory(Path.Combine(data, "oss", "tasks", "taskA"));
+			Directory.CreateDirectory(Path.Combine(data, "oss", "tasks", "taskB"));
+			var fromDev = Path.Combine(Resource.GetWebRoot(), "devfile", "fromdev");
+			var files = new[] { Path.Combine(fromDev, "taskA", "a.txt"), Path.Combine(fromDev, "taskA", "sub", "b.txt"), Path.Combine(fromDev, "taskB", "c.txt") };
+			for (var i = 0; i < files.Length; i++)
+				Write(files[i], new string('x', i + 1));
+			Write(Path.Combine(fromDev, "taskC", "d.txt"), "no open task");
+			Ajax.InitUpFileIdList(null);
+			Ajax.InitGetDirectoryFileList(null);
+
+			Reply<string>(Ajax.OSSopentask);
+			Assert.Equal(new[] { "taskA", "taskB" }, Ajax.OSSUpDirList.Select(d => new DirectoryInfo(d).Name).OrderBy(n => n));
+			Ajax.GetDirectoryFileList(Ajax.OSSUpDirList);
+			Reply<string>(f => Ajax.OSSaddAppFileInfo(f, "dev9", "ACDP", Ajax.FilesinfoList));
+			var listed = new JsonArray(Reply<string>(f => Ajax.OSSfindUploadFile(f, "dev9")));
+			Assert.Equal(new[] { "/taskA/sub|b.txt|2", "/taskA|a.txt|1", "/taskB|c.txt|3" },
+				Enumerable.Range(0, listed.Length()).Select(i => listed.GetObject(i)).Select(o => o.Get("folderUrl") + "|" + o.Get("fileName") + "|" + o.Get("fileSize")).OrderBy(t => t, StringComparer.Ordinal));
+			Assert.Equal(files, Ajax.OSSUPFilesList.OrderBy(f => f));
+			Assert.Equal(new[] { 1, 2, 3 }, Ajax.OSSUpFileId.OrderBy(i => i));
+
+			Ajax.OSSUPFilesList.ForEach(f => Ajax.OSSUPFilesState.Add(HttpStatusCode.OK));
+			Reply<string>(f => Ajax.OSSaddOssFileInfo(f, "dev9", "ACDP", null, null));
+			var stored = new JsonArray(File.ReadAllText(Path.Combine(data, "oss", "dev9.json")));
+			Assert.Equal(new[] { "https://files.example/dev9/pc/taskA/a.txt|1|1", "https://files.example/dev9/pc/taskA/sub/b.txt|1|2", "https://files.example/dev9/pc/taskB/c.txt|1|3" },
+				Enumerable.Range(3, stored.Length() - 3).Select(i => stored.GetObject(i)).Select(o => o.Get("ossUrl") + "|" + o.Get("appState") + "|" + o.Get("fileSize")).OrderBy(t => t));
 		});
 
 		[Fact]

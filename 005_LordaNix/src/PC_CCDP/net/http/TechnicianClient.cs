@@ -83,6 +83,8 @@ namespace LordaNix.PC_CCDP.net.http
             public static List<int> OSSUpFileSize = new List<int>();
             public static List<HttpStatusCode> OSSUPFilesState = new List<HttpStatusCode>();
             public static List<int> OSSLocalFilesState = new List<int>();
+            // "\devfile\fromdev\" with this system's separator
+            private static readonly string FromDev = "\\devfile\\fromdev\\".Replace('\\', Path.DirectorySeparatorChar);
 
             public static void LoginToken(string token, Action<string> fnCallback)
             {
@@ -170,8 +172,8 @@ namespace LordaNix.PC_CCDP.net.http
                         var onlineArray = new JsonArray(content);
                         for (int i = 0; i < Convert.ToInt32(onlineArray.Length()); i++)
                         {
-                            string interpath = Resource.GetDevFromDevPath() + onlineArray.Get(i).ToString() + "\\";
-                            interpath = interpath.Replace("/", "\\");
+                            string interpath = Resource.GetDevFromDevPath() + "\\" + onlineArray.Get(i).ToString() + "\\";
+                            interpath = interpath.Replace("/", "\\").Replace('\\', Path.DirectorySeparatorChar);
                             OSSUpDirList.Add(interpath);
                         }
                         Callback.Call(fnCallback, content);
@@ -199,8 +201,8 @@ namespace LordaNix.PC_CCDP.net.http
                     UpFileInterpath = localPath;
                     OSSUpFileSize.Add((int)FileLong);
                     UpFileInterpath = Fname.DirectoryName;
-                    int index = UpFileInterpath.IndexOf("\\devfile\\fromdev\\");
-                    UpFileInterpath = UpFileInterpath.Substring(index + "\\devfile\\fromdev".Length);
+                    int index = UpFileInterpath.IndexOf(FromDev);
+                    UpFileInterpath = UpFileInterpath.Substring(index + FromDev.Length - 1);
                     JsonObject Filejson = new JsonObject();
                     Filejson.Put("folderUrl", UpFileInterpath);
                     Filejson.Put("fileName", FileShortname);
@@ -243,10 +245,10 @@ namespace LordaNix.PC_CCDP.net.http
                                 int OSSUpFileIdInt = jsonItem.GetInt("id", 0);
                                 string fileFolder = jsonItem.Get("folderUrl");
                                 string fileName = jsonItem.Get("fileName");
-                                int index = OSSUpDirList[0].IndexOf("\\devfile\\fromdev\\");
+                                int index = OSSUpDirList[0].IndexOf(FromDev);
                                 string pcpath = OSSUpDirList[0].Substring(0, index);
-                                string interpath = pcpath + "\\devfile\\fromdev" + fileFolder + "\\" + fileName;
-                                if (!IsInsideFolder(pcpath + "\\devfile\\fromdev", interpath))
+                                string interpath = (pcpath + "\\devfile\\fromdev" + fileFolder + "\\" + fileName).Replace('\\', Path.DirectorySeparatorChar);
+                                if (!IsInsideFolder(pcpath + FromDev, interpath))
                                 {
                                     continue;
                                 }
@@ -278,8 +280,8 @@ namespace LordaNix.PC_CCDP.net.http
                     var OssFileId = OSSUpFileId[i];
                     var OssState = "0";
                     var CurrentOssState = OSSUPFilesState[i];
-                    int index = localpath.IndexOf("\\devfile\\fromdev\\");
-                    var ossinterpath = localpath.Substring(index + "\\devfile\\fromdev\\".Length).Replace("\\", "/");
+                    int index = localpath.IndexOf(FromDev);
+                    var ossinterpath = localpath.Substring(index + FromDev.Length).Replace("\\", "/");
                     var OSSUrlFormat = "https://files.example/" + deviceId + "/pc/" + localpath;
                     OSSUrlFormat = "https://files.example/" + deviceId + "/pc/" + ossinterpath;
                     JsonObject OSSInfoJson = new JsonObject();
@@ -296,7 +298,7 @@ namespace LordaNix.PC_CCDP.net.http
                     }
 
                     OSSInfoJson.Put("ossUrl", OSSUrlFormat);
-                    OSSInfoJson.Put("fileName", localpath.Substring(localpath.LastIndexOf("\\") + 1));
+                    OSSInfoJson.Put("fileName", localpath.Substring(localpath.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                     OSSInfoJson.Put("fileSize", UPFileSize);
                     OSSInfoJson.Put("appState", OssState);
                     OSSInfoJson.Put("appFileInfoId", OssFileId);
@@ -528,7 +530,7 @@ namespace LordaNix.PC_CCDP.net.http
             {
                 try
                 {
-                    string root = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + "\\";
+                    string root = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
                     string full = Path.GetFullPath(path);
                     return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
                 }
