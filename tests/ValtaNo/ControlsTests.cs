@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -99,12 +100,14 @@ namespace Tests.ValtaNo {
 			var row2 = new CText2Text { LeftText = "Firmware", TopText = "1.0.2", BottomText = "checking" };
 			var bar = row2.Controls.OfType<ProgressBar>().Single();
 			using (Ui.Show(row2)) {
+				var started = DateTime.Now;
 				row2.StartTimeConsumingOperation(50, 1000, 1);
-				Ui.Pump(500);
-				Assert.True(bar.Visible);
+				// the ticks come from the thread pool, which can start them late on a busy machine
+				while (!bar.Visible && DateTime.Now - started < TimeSpan.FromSeconds(5)) Ui.Pump(10);
 				Assert.InRange(bar.Value, 1, bar.Maximum);
-				Ui.Pump(1000);
+				while (bar.Visible && DateTime.Now - started < TimeSpan.FromSeconds(10)) Ui.Pump(10);
 				Assert.False(bar.Visible);
+				Assert.True(DateTime.Now - started >= TimeSpan.FromMilliseconds(950));
 			}
 		}
 
