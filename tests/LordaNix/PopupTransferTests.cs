@@ -55,11 +55,12 @@ namespace Tests.LordaNix {
 			var bad = new Popup_05Upload("t", "up");
 			bad.ReadHexContent(Header(5, "", "bad.bin", 10, new byte[16]), null);
 			path = (string)DeviceManager.Manager.Device.LastArgs[0];
+			File.WriteAllText(path.Replace(".bin", ".ERR"), "an earlier failed attempt");
 			bad.ReadHexContent(PopupKit.Frame(1, new byte[8], (uint)10, Bytes(10)), null);
 			WaitOss("bad.ERR");
 			Assert.Equal("FF", bad.GetReply());
 			Assert.Contains((0x0502, false), rec.Notes);
-			Assert.True(File.Exists(path.Replace(".bin", ".ERR")));
+			Assert.Equal(Bytes(10), File.ReadAllBytes(path.Replace(".bin", ".ERR")));
 			Directory.Delete(Path.GetDirectoryName(path), true);
 		});
 
