@@ -505,12 +505,8 @@ namespace CCDPCommon
         public class Business
         {
             public static YText BoxSearching = new YText { Chn = "正在搜索设备...", Eng = "Searching device" };
-            /// <summary>
-            /// BoxNotBind and BoxOnBusy share the same Chinese text but differ in English, so the
-            /// two states look alike only in Chinese.
-            /// </summary>
             public static YText BoxNotBind = new YText { Chn = "设备未绑定", Eng = "No Device found" };
-            public static YText BoxOnBusy = new YText { Chn = "设备未绑定", Eng = "Device is in apply" };
+            public static YText BoxOnBusy = new YText { Chn = "设备正忙", Eng = "Device is in apply" };
             public static YText Help = new YText { Chn = "帮助", Eng = "Help" };
             public static YText TipBusiness2 = new YText { Chn = "获取的数据格式不正确，请重新尝试", Eng = "Data format incorrect, please retry" };
             public static YText TipBusiness3 = new YText { Chn = "请先选择设备并等待设备绑定", Eng = "Please select device and wait for device to bind" };

@@ -33,5 +33,11 @@ namespace Tests.CCDPCommon {
 				YTextMap.CurrentLang = Lang.LanguageChn;
 			}
 		}
+
+		[Fact]
+		public void BusyAndNotBoundReadApartInChinese() {
+			YTextMap.CurrentLang = Lang.LanguageChn;
+			Assert.NotEqual(YStrings.Get(YStrings.Business.BoxNotBind), YStrings.Get(YStrings.Business.BoxOnBusy));
+		}
 	}
 }

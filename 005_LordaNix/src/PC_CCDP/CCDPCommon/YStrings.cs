@@ -681,11 +681,7 @@ namespace LordaNix.PC_CCDP.CCDPCommon
 
             public static YText BoxNotBind = new YText {Chn = "设备未绑定", Eng = "No Device found"};
 
-            /// <summary>
-            /// The Chinese text is the same as BoxNotBind, while the English describes a busy
-            /// device.
-            /// </summary>
-            public static YText BoxOnBusy = new YText { Chn = "设备未绑定", Eng = "Device is in apply" };
+            public static YText BoxOnBusy = new YText { Chn = "设备正忙", Eng = "Device is in apply" };
             public static YText Help = new YText { Chn = "帮助", Eng = "Help" };
 
 
