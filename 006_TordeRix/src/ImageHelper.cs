@@ -137,13 +137,13 @@ namespace TordeRix
             switch (mode)
             {
                 case ImageMode.FixWidth:
-                    // Integer maths: 200x100 with width 50 gives height 25. A result of 0 makes
-                    // the Bitmap constructor throw.
-                    height2 = original.Height * width / original.Width;
+                    // Integer maths: 200x100 with width 50 gives height 25; a very flat image
+                    // keeps at least one row.
+                    height2 = Math.Max(1, original.Height * width / original.Width);
                     break;
 
                 case ImageMode.FixHeight:
-                    width2 = original.Width * height / original.Height;
+                    width2 = Math.Max(1, original.Width * height / original.Height);
                     break;
 
                 case ImageMode.Cut:

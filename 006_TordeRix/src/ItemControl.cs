@@ -660,13 +660,16 @@ namespace TordeRix
                     var w = Math.Min(size.Width, ClientRectangle.Width - left - titem.MaxX);
                     var rect = new RectangleF(left, 0, w, ClientRectangle.Height);
                     titem.Rectangle = new Rectangle(left, 0, (int)w, ClientRectangle.Height);
-                    graphics.DrawString(titem.Text, font, b, rect, new StringFormat
+                    using (var sf = new StringFormat
                     {
                         Alignment = StringAlignment.Center,
                         LineAlignment = StringAlignment.Center,
                         Trimming = StringTrimming.EllipsisWord,
                         FormatFlags = StringFormatFlags.LineLimit
-                    });
+                    })
+                    {
+                        graphics.DrawString(titem.Text, font, b, rect, sf);
+                    }
                 }
             }
         }
