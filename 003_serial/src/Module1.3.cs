@@ -792,8 +792,8 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Replaces every occurrence of needle with s. The search resumes one position past the start
-    /// of the last replacement.
+    /// Replaces every occurrence of needle with s. The search resumes just past the last
+    /// replacement, so a needle inside s is not replaced again.
     /// </summary>
     internal static ext_string* epo(ext_string* self, cl* needle, cl* s)
     {
@@ -807,7 +807,7 @@ internal unsafe partial class Module1
                 break;
             }
             drc((cl*)self, found, dpn(needle), s);
-            start = found + 1u;
+            start = found + dpn(s);
         }
         ext_string* result = self;
         return result;

@@ -1316,9 +1316,9 @@ internal partial class Module1
     internal static unsafe int ipv(TechMessageFactory* self, byte* buffer, uint sz, uint* pos, sbyte* chars, ushort sz_chars)
     {
         int result;
-        // The end must be strictly below sz. With sz = 10 and pos = 4, a length of 5 is copied (9
-        // < 10), while a length of 6 gives -1.
-        if (buffer != null && unchecked(sz != 0U) && chars != null && unchecked((uint)(*(int*)pos + (int)sz_chars)) < sz)
+        // The end must not pass sz. With sz = 10 and pos = 4, a length of 6 is copied (10 <= 10),
+        // while a length of 7 gives -1.
+        if (buffer != null && unchecked(sz != 0U) && chars != null && unchecked((uint)(*(int*)pos + (int)sz_chars)) <= sz)
         {
             void* dst = (void*)chars;
             void* src = (void*)(unchecked((nint)buffer + *(int*)pos));

@@ -80,8 +80,7 @@ internal partial class Module1
                 result = 0;
                 break;
             }
-            // The limit here is a fixed 200 ms, whatever ms holds.
-            if (GetTickCount() - start >= 200u)
+            if (GetTickCount() - start >= ms)
             {
                 break;
             }
