@@ -85,6 +85,13 @@ namespace Tests.LordaNix {
 			XmlTxtItem p = read[md5("XML+Engine")][0];
 			Assert.Equal(new[] { "Petrol", "img=\"a.png\"", "0x10, eng.txt ,pub.txt" }, new[] { p.Name, p.Attr, p.N });
 			Assert.Equal("Diesel", read[md5("XML+Engine")][1].Name);
+
+			string deep = string.Concat(Enumerable.Range(0, 11).Select(i => "<" + i + ">L" + i + "</" + i + ">"));
+			root = new XMLReader().readXML(Write("deep.xml", deep + "\n<0>Body</0><1>Doors</1><1>Seats</1>\n"));
+			XMLNode n = root.Child[0];
+			for (int i = 1; i <= 10; i++) n = n.Child.Single();
+			Assert.Equal(new[] { "L10", "1.1.1.1.1.1.1.1.1.1.1" }, new[] { n.Value, n.Mark });
+			Assert.Equal(new[] { "Doors", "Seats" }, root.Child[1].Child.Select(c => c.Value));
 		}
 
 		[Fact]

@@ -59,10 +59,10 @@ namespace CCDPFileReader.XML
     {
         /// <summary>
         /// Matches &lt;d&gt;text&lt;/d&gt;, &lt;db&gt;text&lt;/db&gt; or &lt;N&gt;text&lt;/N&gt;.
-        /// Group 1 must repeat in the closing tag. Attributes are everything after the tag letter
-        /// up to the last "&gt;" before the value.
+        /// Group 1 must repeat in the closing tag. Attributes are everything after the tag number
+        /// up to the first "&gt;", and the value ends at the first matching closing tag.
         /// </summary>
-        private Regex LinePattern = new Regex(@"<([\d+Nn])[bB]?(.*)>(.*)</\1[bB]?>");
+        private Regex LinePattern = new Regex(@"<(\d+|[Nn])[bB]?(.*?)>(.*?)</\1[bB]?>");
 
         /// <summary>
         /// Nodes from every file read by this instance are added to this one root, so use a new

@@ -10,7 +10,7 @@ namespace LordaNix.CCDPFileReader.XML
     public class XMLReader
     {
         ////此正则不识别<N3>、<N5>、<N8>三种写法的最后一个字符，因为他们分别与<N3b>、<N5B>、<N8B>的前四个与第一个字母“b”或“B”相同，暂时没有办法标记出来,后期需要注意一下兼容问题。
-        private Regex LinePattern = new Regex("<([\\d+Nn])[bB]?(.*)>(.*)</\\1[bB]?>");//<N>、<N1>或者<N1b>、<N1B>这样的结构匹配最终结果是<1N>除去<1B>、<1b>中的最后一个字符，
+        private Regex LinePattern = new Regex("<(\\d+|[Nn])[bB]?(.*?)>(.*?)</\\1[bB]?>");//<N>、<N1>或者<N1b>、<N1B>这样的结构匹配最终结果是<1N>除去<1B>、<1b>中的最后一个字符，
         /// <summary>
         /// The root is shared across calls, so reading twice with one reader appends to the same
         /// tree.
