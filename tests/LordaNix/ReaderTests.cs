@@ -142,5 +142,25 @@ namespace Tests.LordaNix {
 			new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "tpl"), PagePath = pages, Items = items, Action = said.Add }.Make();
 			Assert.Contains("加载text.html模板失败", said);
 		}
+
+		[Fact]
+		public void R5StaticPagesSkipCommentsAndKeepTheCaseOfFolders() {
+			string menu = Write("m/static.xml", "<root type=\"static-page\"><menu name=\"Service\" class=\"text\" dir=\"Svc\"><!-- menu -->"
+				+ "<item name=\"Brake\" class=\"data\"><!-- data --><node><!-- node --><address>0x20</address><ecu>brk.txt</ecu><pub>p.txt</pub></node></item>"
+				+ "</menu></root>");
+			Write("tpl/template.html", "{YHContent}");
+			Write("tpl/text.html", "<a href=\"{YHLink}\">{YHText}</a>");
+			Write("tpl/res/Css/A.css", "a{}");
+			List<FileItems> items = Loader.LoadFromFile(menu, null);
+			string pages = Path.Combine(dir, "Pages");
+			new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "tpl") + "/", PagePath = pages, Items = items }.Make();
+			Assert.Contains("nodeaddress=0x20&dbfilename=brk.txt", File.ReadAllText(Path.Combine(pages, "Svc", "1.html")));
+			Assert.True(File.Exists(Path.Combine(pages, "Svc", "static.xml")));
+			Assert.True(File.Exists(Path.Combine(pages, "Svc", "res", "Css", "A.css")));
+
+			var said = new List<string>();
+			new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "none"), PagePath = Path.Combine(dir, "Empty"), Items = items, Action = said.Add }.Make();
+			Assert.Contains("加载template.html模板失败", said);
+		}
 	}
 }

@@ -293,9 +293,8 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
                 return;
             }
             int nextIndex = 1;
-            // Every child node is cast to XmlElement. A comment or text node here throws
-            // InvalidCastException, and the whole load fails.
-            foreach (XmlElement child in children)
+            // Comments and text among the children are skipped; only elements become items.
+            foreach (XmlElement child in children.OfType<XmlElement>())
             {
                 FileItems fitl = new FileItems()
                 {
@@ -330,7 +329,7 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
             {
                 return null;
             }
-            foreach (XmlElement child in children)
+            foreach (XmlElement child in children.OfType<XmlElement>())
             {
                 if (child.Name.Equals(ItemMarks.MarkNode, StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -366,7 +365,7 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
             }
             return element
                         .ChildNodes
-                        .Cast<XmlElement>()
+                        .OfType<XmlElement>()
                         .Where(xC => Common.Compare(xC.Name, key))
                         .Select(xC => new ItemNode() { Text = ElementText(xC), Attributes = ElementAttributes(xC) })
                         .FirstOrDefault();

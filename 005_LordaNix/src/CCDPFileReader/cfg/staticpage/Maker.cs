@@ -76,8 +76,8 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
         {
             string fullpath = MenuXml;
             FileInfo fi = new FileInfo(fullpath);
-            // Only the part below PagePath is lower-cased.
-            string itemPath = Path.Combine(PagePath, RelativeDirectory.ToLower()).Replace("\\", "/");
+            string itemPath = Path.Combine(PagePath, RelativeDirectory).Replace("\\", "/");
+            Directory.CreateDirectory(itemPath);
             XCopy(fullpath, "", fi.Name, itemPath);
         }
         /// <summary>
@@ -89,11 +89,11 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
             string resPath = Path.Combine(TemplatePath, "res"); // 获取资源目录地址
             // Slashes are normalised so that the template prefix can be removed from each resource
             // path by string replacement.
-            string templatePath = TemplatePath.Replace("\\", "/");
+            string templatePath = TemplatePath.Replace("\\", "/").TrimEnd('/');
             resPath = resPath.Replace("\\", "/");
             if (Directory.Exists(resPath))
             {
-                string itemPath = Path.Combine(PagePath, RelativeDirectory.ToLower()).Replace("\\", "/");
+                string itemPath = Path.Combine(PagePath, RelativeDirectory).Replace("\\", "/");
                 string[] all = Directory.GetFiles(resPath, "*.*", SearchOption.AllDirectories);
                 if (all.Length == 0)
                 {
@@ -106,7 +106,7 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
                     // gives "/res/css/". Replace removes every occurrence of the file name, not
                     // only the last one.
                     string relativeName = one.Replace("\\", "/").Replace(templatePath, "").Replace(fileName, "");
-                    XCopy(one, relativeName.ToLower(), fileName.ToLower(), itemPath);
+                    XCopy(one, relativeName, fileName, itemPath);
                 }
             }
             return true;
