@@ -42,6 +42,12 @@ namespace Tests.LordaNix {
 			Assert.Equal(new[] { new[] { "A1", "Golf" } }, cars);
 			Assert.Equal("2.1.2", FileLevel.Level(Write("v.txt", "version: 2.1.2\nx")));
 			Assert.Equal("1.2", FileLevel.Level(car));
+
+			string latin = Path.Combine(dir, "latin.txt");
+			File.WriteAllBytes(latin, Encoding.GetEncoding(28591).GetBytes("SYSTEMFILEVER1.0\n1,Engine,0x10,Café"));
+			rows.Clear();
+			SystemReader.ReadTxt(latin, rows.Add);
+			Assert.Equal("Engine", rows.Single()[1]);
 		}
 
 		[Fact]

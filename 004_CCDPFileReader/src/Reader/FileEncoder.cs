@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace CCDPFileReader.Reader
@@ -29,7 +30,7 @@ namespace CCDPFileReader.Reader
                 }
                 int i;
                 int.TryParse(fs.Length.ToString(), out i);
-                return IsUTF8Bytes(r.ReadBytes(i)) ? Encoding.UTF8 : Encoding.Default;
+                return IsUTF8Bytes(ss.Concat(r.ReadBytes(i)).ToArray()) ? Encoding.UTF8 : Encoding.Default;
             }
         }
 
@@ -68,7 +69,7 @@ namespace CCDPFileReader.Reader
             }
             if (charByteCounter > 1)
             {
-                throw new Exception("非预期的byte格式!");
+                return false;
             }
             return true;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Linq;
 
 namespace LordaNix.CCDPFileReader.Reader {
     public class FileEncoder {
@@ -38,12 +39,11 @@ namespace LordaNix.CCDPFileReader.Reader {
                 reVal = Encoding.UTF8;
             } else {
                 int i;
-                // Files larger than int.MaxValue bytes leave i at 0, so no bytes are scanned and
-                // UTF-8 is reported.
+                // Files larger than int.MaxValue bytes leave i at 0, so only the first 4 bytes are
+                // scanned.
                 int.TryParse(fs.Length.ToString(), out i);
-                // Reading continues after the first 4 bytes, so the scan starts partway into the
-                // file.
-                ss = r.ReadBytes(i);
+                // The scan covers the first 4 bytes too.
+                ss = ss.Concat(r.ReadBytes(i)).ToArray();
                 if (IsUTF8Bytes(ss)) {
                     reVal = Encoding.UTF8;
                 }
@@ -84,9 +84,9 @@ namespace LordaNix.CCDPFileReader.Reader {
                     charByteCounter--;
                 }
             }
-            // A truncated final character throws instead of returning false.
+            // A truncated final character is not UTF-8.
             if (charByteCounter > 1) {
-                throw new Exception("非预期的byte格式!");
+                return false;
             }
             return true;
         }
