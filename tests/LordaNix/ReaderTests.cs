@@ -119,6 +119,14 @@ namespace Tests.LordaNix {
 			}
 			Assert.Equal(EnumZipResult.UNKNOW, ZipTool.UnZip(evil, Path.Combine(dir, "in")).EnumZipResult);
 			Assert.False(File.Exists(Path.Combine(dir, "escaped.txt")));
+
+			string locked = Write("lock/sub/c.txt", "gamma");
+			var include = new List<string> { "sub/c.txt" };
+			using (File.Open(locked, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) {
+				Assert.Equal(EnumZipResult.UNKNOW, ZipTool.ZipFile(locked, Path.Combine(dir, "c.zip")).EnumZipResult);
+				Assert.Equal(EnumZipResult.OK_BUT_MISS_FILES, ZipTool.ZipDirectory(Path.Combine(dir, "lock"), "").EnumZipResult);
+				Assert.Equal(EnumZipResult.OK_BUT_MISS_FILES, ZipTool.ZipFiles(Path.Combine(dir, "lock"), ref include, Path.Combine(dir, "l.zip")).EnumZipResult);
+			}
 		}
 
 		[Fact]

@@ -50,7 +50,10 @@ namespace CCDPFileReader.Zip
                 {
                     zipOut.SetLevel(level);
 
-                    Zip(zipOut, simpleFile);
+                    if (!Zip(zipOut, simpleFile))
+                    {
+                        return ZipResult.Unknow("压缩文件失败：" + simpleFile);
+                    }
                     zipOut.Finish();
                     zipOut.Close();
                 }
@@ -258,7 +261,7 @@ namespace CCDPFileReader.Zip
          
         /// <summary>
         /// includeFiles holds paths relative to directory and doubles as the entry names. Missing
-        /// or failed files are skipped silently, and the result is still OK.
+        /// files are skipped silently; a file that fails to add gives OK_BUT_MISS_FILES.
         /// </summary>
         public static ZipResult ZipFiles(string directory, ref List<string> includeFiles, string outPath, int level = 5)
         {
@@ -285,6 +288,7 @@ namespace CCDPFileReader.Zip
                     outPath = outPath + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
                 }
 
+                ZipResult result = ZipResult.Ok();
                 using (ZipOutputStream zipOut = new ZipOutputStream(File.Create(outPath)))
                 {
                     zipOut.SetLevel(level);
@@ -297,7 +301,10 @@ namespace CCDPFileReader.Zip
                         {
                             continue;
                         }
-                        Zip(zipOut, incluedFile, file, true);
+                        if (!Zip(zipOut, incluedFile, file, true))
+                        {
+                            result = ZipResult.Result(EnumZipResult.OK_BUT_MISS_FILES);
+                        }
                         zipOut.Flush();
                     }
 
@@ -305,7 +312,7 @@ namespace CCDPFileReader.Zip
                     zipOut.Close();
                 }
 
-                return ZipResult.Ok();
+                return result;
             }
             catch (Exception ex)
             {
@@ -345,7 +352,11 @@ namespace CCDPFileReader.Zip
                     zipOut.SetLevel(level);
 
 
-                    ZipDir(zipOut, directory);
+                    // A file or folder that could not be read gives OK_BUT_MISS_FILES.
+                    if (!ZipDir(zipOut, directory))
+                    {
+                        return ZipResult.Result(EnumZipResult.OK_BUT_MISS_FILES);
+                    }
 
                     zipOut.Finish();
                     zipOut.Close();
@@ -483,6 +494,7 @@ namespace CCDPFileReader.Zip
             {
                 root = root.TrimEnd('/').TrimEnd('\\') + "/";
                 string path = string.Empty;
+                bool whole = true;
                 if (string.IsNullOrWhiteSpace(relative))
                 {
                     path = root;
@@ -498,7 +510,7 @@ namespace CCDPFileReader.Zip
                 {
                     foreach (string file in files)
                     {
-                        Zip(zos, file, relative);
+                        whole = Zip(zos, file, relative) && whole;
                     }
                 }
 
@@ -515,11 +527,11 @@ namespace CCDPFileReader.Zip
                         ZipEntry entry = new ZipEntry(relative);
                         zos.PutNextEntry(entry);
 
-                        ZipDir(zos, root, relative);
+                        whole = ZipDir(zos, root, relative) && whole;
                     }
                 }
 
-                return true;
+                return whole;
             }
             catch (Exception ex)
             {

@@ -43,7 +43,7 @@ namespace LordaNix.CCDPFileReader.Zip {
                     zos.SetLevel(level);//设置压缩质量(0-9),如果太大，则把0-9改为0或9
                     // No relative path is passed, so the entry is stored under the bare file name
                     // at the archive root.
-                    Zip(zos, simpleFile);//压缩文件
+                    if (!Zip(zos, simpleFile)) return ZipResult.Unknow("压缩文件失败：" + simpleFile);//压缩文件
                     zos.Finish();
                     zos.Close();
                 }
@@ -206,6 +206,7 @@ namespace LordaNix.CCDPFileReader.Zip {
                     outPath = outPath + FileUtil.GetFileName(directory) + DEFAULT_ZIP_EXTENSION;
                 }
 
+                ZipResult result = ZipResult.Ok();
                 using (ZipOutputStream zos = new ZipOutputStream(File.Create(outPath))) {
                     zos.SetLevel(level);
 
@@ -214,9 +215,8 @@ namespace LordaNix.CCDPFileReader.Zip {
                     foreach (var item in includeFiles) {
                         file = Path.Combine(directory, item);
                         if (File.Exists(file)) {
-                            // The return value of Zip is ignored here, so missing or unreadable
-                            // files still give an Ok result.
-                            Zip(zos, file, item, true);
+                            // Missing files are skipped; an unreadable one gives OK_BUT_MISS_FILES.
+                            if (!Zip(zos, file, item, true)) result = ZipResult.Result(EnumZipResult.OK_BUT_MISS_FILES);
                             zos.Flush();
                         }
                     }
@@ -224,7 +224,7 @@ namespace LordaNix.CCDPFileReader.Zip {
                     zos.Finish();
                     zos.Close();
                 }
-                return ZipResult.Ok();
+                return result;
             } catch (Exception ex) {
                 return ZipResult.Unknow(ex.Message);
             }
@@ -249,7 +249,8 @@ namespace LordaNix.CCDPFileReader.Zip {
                     zos.SetLevel(level);
                     // Entries are relative to the folder itself, so the folder's own name is not a
                     // level inside the archive.
-                    ZipDir(zos, directory);//压缩文件
+                    // A file or folder that could not be read gives OK_BUT_MISS_FILES.
+                    if (!ZipDir(zos, directory)) return ZipResult.Result(EnumZipResult.OK_BUT_MISS_FILES);//压缩文件
                     zos.Finish();
                     zos.Close();
                 }
@@ -351,12 +352,13 @@ namespace LordaNix.CCDPFileReader.Zip {
                 // a relative name with no leading slash.
                 root = root.TrimEnd('/').TrimEnd('\\') + "/";
                 string realPath = string.Empty;
+                bool whole = true;
                 if (string.IsNullOrWhiteSpace(relative)) realPath = root;
                 else realPath = Path.Combine(root, relative);
                 string[] fileArr = Directory.GetFiles(realPath);
                 if (fileArr != null && fileArr.Length > 0) {
                     foreach (var file in fileArr) {
-                        Zip(zos, file, relative);
+                        whole = Zip(zos, file, relative) && whole;
                     }
                 }
 
@@ -371,10 +373,10 @@ namespace LordaNix.CCDPFileReader.Zip {
                         relative = relative.Replace("//", "/") + "/";
                         ZipEntry entry = new ZipEntry(relative);
                         zos.PutNextEntry(entry);
-                        ZipDir(zos, root, relative);
+                        whole = ZipDir(zos, root, relative) && whole;
                     }
                 }
-                return true;
+                return whole;
             } catch (Exception ex) {
                 // Errors stop this folder level and return false, but files already written stay
                 // in the archive.
