@@ -29,7 +29,7 @@ namespace CCDPFileReader.Reader
             {
                 if (i == 0)
                 {
-                    datas[i] = ToDbc(datas[i]).Replace(" ", "");
+                    datas[i] = ToDbc(datas[i]).Replace(" ", "").Replace("|||", ",");
                 }
                 else
                 {

@@ -63,13 +63,15 @@ namespace CCDPFileReader.Zip
                 }
 
                 // Any existing file at filePath is overwritten.
-                var fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                var binaryReader = new BinaryWriter(fileStream);
+                using (var fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                {
+                    var binaryReader = new BinaryWriter(fileStream);
 
-                binaryReader.Write(fileContent);
+                    binaryReader.Write(fileContent);
 
-                binaryReader.Close();
-                fileStream.Close();
+                    binaryReader.Close();
+                    fileStream.Close();
+                }
 
                 return true;
             }

@@ -49,7 +49,7 @@ namespace LordaNix.CCDPFileReader.Reader {
                     if (i == 0) {
                         // The first field is turned half-width and loses every space, even inner
                         // ones.
-                        datas[i] = ToDbc(datas[i]).Replace(" ", "");
+                        datas[i] = ToDbc(datas[i]).Replace(" ", "").Replace("|||", ",");
                     } else {
                         datas[i] = datas[i].Trim().Replace("|||", ",");
                         // A field of exactly "0" means empty.

@@ -50,11 +50,13 @@ namespace LordaNix.CCDPFileReader.Zip
                 {
                     Directory.CreateDirectory(@savePath);
                 }
-                FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                BinaryWriter bw = new BinaryWriter(fs);
-                bw.Write(fileContent);
-                bw.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                {
+                    BinaryWriter bw = new BinaryWriter(fs);
+                    bw.Write(fileContent);
+                    bw.Close();
+                    fs.Close();
+                }
                 return true;
             }
             catch (Exception)
