@@ -42,6 +42,12 @@ namespace Tests.LordaNix {
 			Assert.Equal(new[] { new[] { "A1", "Golf" } }, cars);
 			Assert.Equal("2.1.2", FileLevel.Level(Write("v.txt", "version: 2.1.2\nx")));
 			Assert.Equal("1.2", FileLevel.Level(car));
+
+			string latin = Path.Combine(dir, "latin.txt");
+			File.WriteAllBytes(latin, Encoding.GetEncoding(28591).GetBytes("SYSTEMFILEVER1.0\n1,Engine,0x10,Café"));
+			rows.Clear();
+			SystemReader.ReadTxt(latin, rows.Add);
+			Assert.Equal("Engine", rows.Single()[1]);
 		}
 
 		[Fact]
@@ -85,6 +91,13 @@ namespace Tests.LordaNix {
 			XmlTxtItem p = read[md5("XML+Engine")][0];
 			Assert.Equal(new[] { "Petrol", "img=\"a.png\"", "0x10, eng.txt ,pub.txt" }, new[] { p.Name, p.Attr, p.N });
 			Assert.Equal("Diesel", read[md5("XML+Engine")][1].Name);
+
+			string deep = string.Concat(Enumerable.Range(0, 11).Select(i => "<" + i + ">L" + i + "</" + i + ">"));
+			root = new XMLReader().readXML(Write("deep.xml", deep + "\n<0>Body</0><1>Doors</1><1>Seats</1>\n"));
+			XMLNode n = root.Child[0];
+			for (int i = 1; i <= 10; i++) n = n.Child.Single();
+			Assert.Equal(new[] { "L10", "1.1.1.1.1.1.1.1.1.1.1" }, new[] { n.Value, n.Mark });
+			Assert.Equal(new[] { "Doors", "Seats" }, root.Child[1].Child.Select(c => c.Value));
 		}
 
 		[Fact]
@@ -106,6 +119,14 @@ namespace Tests.LordaNix {
 			}
 			Assert.Equal(EnumZipResult.UNKNOW, ZipTool.UnZip(evil, Path.Combine(dir, "in")).EnumZipResult);
 			Assert.False(File.Exists(Path.Combine(dir, "escaped.txt")));
+
+			string locked = Write("lock/sub/c.txt", "gamma");
+			var include = new List<string> { "sub/c.txt" };
+			using (File.Open(locked, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) {
+				Assert.Equal(EnumZipResult.UNKNOW, ZipTool.ZipFile(locked, Path.Combine(dir, "c.zip")).EnumZipResult);
+				Assert.Equal(EnumZipResult.OK_BUT_MISS_FILES, ZipTool.ZipDirectory(Path.Combine(dir, "lock"), "").EnumZipResult);
+				Assert.Equal(EnumZipResult.OK_BUT_MISS_FILES, ZipTool.ZipFiles(Path.Combine(dir, "lock"), ref include, Path.Combine(dir, "l.zip")).EnumZipResult);
+			}
 		}
 
 		[Fact]
@@ -134,6 +155,26 @@ namespace Tests.LordaNix {
 			var said = new List<string>();
 			new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "tpl"), PagePath = pages, Items = items, Action = said.Add }.Make();
 			Assert.Contains("加载text.html模板失败", said);
+		}
+
+		[Fact]
+		public void R5StaticPagesSkipCommentsAndKeepTheCaseOfFolders() {
+			string menu = Write("m/static.xml", "<root type=\"static-page\"><menu name=\"Service\" class=\"text\" dir=\"Svc\"><!-- menu -->"
+				+ "<item name=\"Brake\" class=\"data\"><!-- data --><node><!-- node --><address>0x20</address><ecu>brk.txt</ecu><pub>p.txt</pub></node></item>"
+				+ "</menu></root>");
+			Write("tpl/template.html", "{YHContent}");
+			Write("tpl/text.html", "<a href=\"{YHLink}\">{YHText}</a>");
+			Write("tpl/res/Css/A.css", "a{}");
+			List<FileItems> items = Loader.LoadFromFile(menu, null);
+			string pages = Path.Combine(dir, "Pages");
+			new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "tpl") + "/", PagePath = pages, Items = items }.Make();
+			Assert.Contains("nodeaddress=0x20&dbfilename=brk.txt", File.ReadAllText(Path.Combine(pages, "Svc", "1.html")));
+			Assert.True(File.Exists(Path.Combine(pages, "Svc", "static.xml")));
+			Assert.True(File.Exists(Path.Combine(pages, "Svc", "res", "Css", "A.css")));
+
+			var said = new List<string>();
+			new Maker { MenuXml = menu, TemplatePath = Path.Combine(dir, "none"), PagePath = Path.Combine(dir, "Empty"), Items = items, Action = said.Add }.Make();
+			Assert.Contains("加载template.html模板失败", said);
 		}
 	}
 }
