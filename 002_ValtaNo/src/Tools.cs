@@ -164,7 +164,7 @@ namespace ValtaNo
                 {
                     // While the candidate fits, it grows one character at a time.
                     len++;
-                    if (len < n)
+                    if (len <= n)
                     {
                         continue;
                     }
@@ -182,10 +182,12 @@ namespace ValtaNo
                     }
                 }
 
+                // At least one character goes on each line, even one wider than the width.
+                len = Math.Max(len, 2);
                 int je = Math.Min(len - 1, n - start);
                 ss = s.Substring(start, je);
                 size = Tools.MeasureSize(graphics, font, ss);
-                if (size.Width > witdh)
+                if (size.Width > witdh && je > 1)
                 {
                     // If the last fitting length is still too wide, back off three characters and
                     // measure again.
@@ -302,7 +304,7 @@ namespace ValtaNo
                 n = n / 2;
                 tempStr = ss.Substring(0, n);
                 size = Tools.MeasureSize(graphics, font, tempStr);
-            } while (size.Width > width);
+            } while (n > 0 && size.Width > width);
 
             return n;
         }

@@ -131,6 +131,11 @@ namespace Tests.ValtaNo {
 				Assert.True(lines.Count > 2);
 				Assert.All(lines, l => Assert.True(Tools.MeasureSize(g, font, l).Width <= 120, l));
 				Assert.Equal(text, string.Join(" ", lines.Select(l => l.Trim())));
+				// a line as wide as the width keeps its last letter; a width under one letter puts one on each line
+				Assert.Equal(new[] { "abcdefg", "h" }, Tools.SplitLinesWithWidth(g, font, "abcdefgh", Tools.MeasureSize(g, font, "abcdefgh").Width));
+				var narrow = System.Threading.Tasks.Task.Run(() => Tools.SplitLinesWithWidth(g, font, "abc", 2));
+				Assert.True(narrow.Wait(5000));
+				Assert.Equal(new[] { "a", "b", "c" }, narrow.Result);
 			}
 		}
 	}
