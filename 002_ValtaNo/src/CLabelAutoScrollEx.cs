@@ -363,7 +363,7 @@ namespace ValtaNo
                             // The selection text is rebuilt on every paint while the button is
                             // held. Ctrl+C copies whatever the last such paint produced, even
                             // after the button is released.
-                            _mSelectedText = _mLines[line1].Substring(start);
+                            _mSelectedText = _mLines[line1].Substring(Math.Min(start, _mLines[line1].Length));
                         }
 
                         // 绘制中间行
@@ -439,11 +439,11 @@ namespace ValtaNo
                 int line = LocationLine(pt);
                 string str = _mLines[line];
 
-                for (int i = 0; i < str.Length - 1; i++)
+                for (int i = 0; i < str.Length; i++)
                 {
                     var size1 = Tools.MeasureSize(_mGraphics, TextFont, str.Substring(0, i));
                     var size2 = Tools.MeasureSize(_mGraphics, TextFont, str.Substring(0, i + 1));
-                    if (pt.X >= size1.Width && pt.X < size2.Width)
+                    if (pt.X - PaddingLeft >= size1.Width && pt.X - PaddingLeft < size2.Width)
                     {
                         pt.X = size1.Width + PaddingLeft + 1;
                         charIndex = i;

@@ -96,6 +96,25 @@ namespace Tests.ValtaNo {
 		}
 
 		[Fact]
+		public void SelectionFromPastALineEndOrFromTheLastLetterCopiesItsText() {
+			var label = new CLabelAutoScrollEx { Width = 200, MainText = "ab\ncdefgh" };
+			using (Ui.Show(label)) {
+				int y2 = label.Height - 8, xh = 3 + Tools.MeasureSize(label.CreateGraphics(), label.TextFont, "cdefgh").Width - 1;
+				string Drag(int x1, int ya, int x2, int yb) {
+					Clipboard.SetText("none");
+					Ui.Raise(label, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x1, ya, 0));
+					Ui.Raise(label, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, x2, yb, 0));
+					label.Refresh();
+					Ui.Raise(label, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, yb, 0));
+					Ui.Raise(label, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+					return Clipboard.GetText();
+				}
+				Assert.Equal("cdefgh", Drag(150, 8, 150, y2));
+				Assert.Equal("cdefg", Drag(xh, y2, 0, y2));
+			}
+		}
+
+		[Fact]
 		public void TheSettingsRowProgressHidesAfterTheAskedTime() {
 			var row2 = new CText2Text { LeftText = "Firmware", TopText = "1.0.2", BottomText = "checking" };
 			var bar = row2.Controls.OfType<ProgressBar>().Single();
