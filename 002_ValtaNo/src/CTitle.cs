@@ -436,9 +436,9 @@ namespace ValtaNo
                     if (MiddleId > 0)
                     {
                         var it3 = _title.FindItem(MiddleId);
-                        // Only a text middle item is measured. This code reads it3.ItemType
-                        // without a null check.
-                        if (it3.ItemType == TordeRix.EItemType.ItemText)
+                        // Only a text middle item is measured; one no longer on the control is
+                        // skipped.
+                        if (it3 != null && it3.ItemType == TordeRix.EItemType.ItemText)
                         {
                             TextItem mti = it3 as TextItem;
                             Font middleFont = mti.TextFont;
@@ -470,8 +470,7 @@ namespace ValtaNo
 
             /// <summary>
             /// Same layout rule as ModifyRightText, but width is computed before the image is
-            /// swapped or added. Text here is measured with a Graphics made from the new image
-            /// rather than from the control.
+            /// swapped or added. Text here is measured on the control too.
             /// </summary>
             public Builder ModifyRight2Image(Image image)
             {
@@ -489,7 +488,8 @@ namespace ValtaNo
                             int posX = it.ItemX;
                             var size = SizeF.Empty;
                             var font = ti.TextFont;
-                            using (var g = System.Drawing.Graphics.FromImage(image))
+                            if (!_title.IsDisposed)
+                            using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
                             {
                                 size = g.MeasureString(ti.Text, font);
                                 if (posX == -1) posX = 12;
@@ -517,7 +517,7 @@ namespace ValtaNo
                     if (MiddleId > 0)
                     {
                         var it3 = _title.FindItem(MiddleId);
-                        if (it3.ItemType == TordeRix.EItemType.ItemText)
+                        if (it3 != null && it3.ItemType == TordeRix.EItemType.ItemText)
                         {
                             TextItem mti = it3 as TextItem;
                             Font middleFont = mti.TextFont;
@@ -563,7 +563,8 @@ namespace ValtaNo
                             int posX = it.ItemX;
                             var size = SizeF.Empty;
                             var font = ti.TextFont;
-                            using (var g = System.Drawing.Graphics.FromImage(image))
+                            if (!_title.IsDisposed)
+                            using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
                             {
                                 size = g.MeasureString(ti.Text, font);
                                 if (posX == -1) posX = 12;

@@ -34,6 +34,14 @@ namespace Tests.ValtaNo {
 				title.Refresh();
 				Assert.Equal("New title", TextOf(title, b.MiddleId));
 				Assert.Equal("New right", TextOf(title, b.RightId));
+
+				// the middle item removed on the control itself, and an icon with a palette
+				b.ModifyRight2Image(Ui.Solid(Color.Green, 20, 20));
+				title.RemoveItem(b.MiddleId);
+				var icon = new Bitmap(20, 20, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+				b.ModifyRightText("Right").ModifyRight2Image(icon).ModifyRight3Image(icon);
+				Assert.Same(icon, (title.FindItem(b.Right2Id) as ImageItem).Image);
+				Assert.NotNull(title.FindItem(b.Right3Id));
 			}
 		}
 
