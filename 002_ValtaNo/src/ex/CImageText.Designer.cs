@@ -71,10 +71,17 @@ namespace ValtaNo.ex
                 string u = dt["uri"].ToString();
                 try
                 {
-                    Stream stream = WebRequest.Create(u).GetResponse().GetResponseStream();
-                    if (stream != null)
+                    using (WebResponse response = WebRequest.Create(u).GetResponse())
                     {
-                        dt.Add("image", Image.FromStream(stream));
+                        Stream stream = response.GetResponseStream();
+                        if (stream != null)
+                        {
+                            // Copied, since an image needs its stream, which closes with the response.
+                            using (Image img = Image.FromStream(stream))
+                            {
+                                dt.Add("image", new Bitmap(img));
+                            }
+                        }
                     }
                 }
                 catch (Exception)
