@@ -491,13 +491,21 @@ namespace ValtaNo.ex
         #endregion
 
         /// <summary>
-        /// Disposing components also disposes the images list created in InitializeComponent.
+        /// Disposing components also disposes the images list created in InitializeComponent; the
+        /// spinner timer, badge fonts and background brush go too.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                StopLoadMessage();
+                _fontTip.Dispose();
+                _fontTip2.Dispose();
+                _brushBk.Dispose();
             }
             base.Dispose(disposing);
         }

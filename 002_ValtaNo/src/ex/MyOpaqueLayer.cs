@@ -108,6 +108,8 @@ namespace ValtaNo.ex
             float y = Size.Height;
             e.Graphics.DrawRectangle(p, 0, 0, x, y);
             e.Graphics.FillRectangle(b, 0, 0, x, y);
+            p.Dispose();
+            b.Dispose();
         }
 
         protected override CreateParams CreateParams

@@ -80,6 +80,7 @@ namespace ValtaNo.ex
             // roughly half opaque by default.
             SolidBrush brush = new SolidBrush(Color.FromArgb(_alpha, BackColor));
             g.FillRectangle(brush, rect);
+            brush.Dispose();
         }
 
         protected override CreateParams CreateParams
