@@ -34,6 +34,14 @@ namespace Tests.ValtaNo {
 				title.Refresh();
 				Assert.Equal("New title", TextOf(title, b.MiddleId));
 				Assert.Equal("New right", TextOf(title, b.RightId));
+
+				// the middle item removed on the control itself, and an icon with a palette
+				b.ModifyRight2Image(Ui.Solid(Color.Green, 20, 20));
+				title.RemoveItem(b.MiddleId);
+				var icon = new Bitmap(20, 20, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+				b.ModifyRightText("Right").ModifyRight2Image(icon).ModifyRight3Image(icon);
+				Assert.Same(icon, (title.FindItem(b.Right2Id) as ImageItem).Image);
+				Assert.NotNull(title.FindItem(b.Right3Id));
 			}
 		}
 
@@ -96,6 +104,25 @@ namespace Tests.ValtaNo {
 		}
 
 		[Fact]
+		public void SelectionFromPastALineEndOrFromTheLastLetterCopiesItsText() {
+			var label = new CLabelAutoScrollEx { Width = 200, MainText = "ab\ncdefgh" };
+			using (Ui.Show(label)) {
+				int y2 = label.Height - 8, xh = 3 + Tools.MeasureSize(label.CreateGraphics(), label.TextFont, "cdefgh").Width - 1;
+				string Drag(int x1, int ya, int x2, int yb) {
+					Clipboard.SetText("none");
+					Ui.Raise(label, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x1, ya, 0));
+					Ui.Raise(label, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, x2, yb, 0));
+					label.Refresh();
+					Ui.Raise(label, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, yb, 0));
+					Ui.Raise(label, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+					return Clipboard.GetText();
+				}
+				Assert.Equal("cdefgh", Drag(150, 8, 150, y2));
+				Assert.Equal("cdefg", Drag(xh, y2, 0, y2));
+			}
+		}
+
+		[Fact]
 		public void TheSettingsRowProgressHidesAfterTheAskedTime() {
 			var row2 = new CText2Text { LeftText = "Firmware", TopText = "1.0.2", BottomText = "checking" };
 			var bar = row2.Controls.OfType<ProgressBar>().Single();
@@ -131,6 +158,11 @@ namespace Tests.ValtaNo {
 				Assert.True(lines.Count > 2);
 				Assert.All(lines, l => Assert.True(Tools.MeasureSize(g, font, l).Width <= 120, l));
 				Assert.Equal(text, string.Join(" ", lines.Select(l => l.Trim())));
+				// a line as wide as the width keeps its last letter; a width under one letter puts one on each line
+				Assert.Equal(new[] { "abcdefg", "h" }, Tools.SplitLinesWithWidth(g, font, "abcdefgh", Tools.MeasureSize(g, font, "abcdefgh").Width));
+				var narrow = System.Threading.Tasks.Task.Run(() => Tools.SplitLinesWithWidth(g, font, "abc", 2));
+				Assert.True(narrow.Wait(5000));
+				Assert.Equal(new[] { "a", "b", "c" }, narrow.Result);
 			}
 		}
 	}
