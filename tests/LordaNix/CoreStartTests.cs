@@ -72,7 +72,7 @@ namespace Tests.LordaNix {
 				c.TechnicianServer = new YServer { Host = "127.0.0.1", Port = 8124 };
 				c.Language = Lang.LanguageEng;
 				c.AutoConnectDevId = "D1";
-				c.AutoConnectDevName = "N1";
+				c.AutoConnectDevName = "N1 <&>";
 				c.StartDebug = c.bOSS = c.bAutoCheckUp = true;
 				YCacheFunction.Configure.Flush();
 				c.DiagnosisServer = new YServer();
@@ -83,7 +83,7 @@ namespace Tests.LordaNix {
 				YCacheFunction.Configure.Load();
 				Assert.Equal(("127.0.0.1", 8123, "Local"), (c.DiagnosisServer.Host, c.DiagnosisServer.Port, c.DiagnosisServer.Name));
 				Assert.Equal(("127.0.0.1", 8124), (c.TechnicianServer.Host, c.TechnicianServer.Port));
-				Assert.Equal((Lang.LanguageEng, "D1", "N1", "D1", true), (c.Language, c.AutoConnectDevId, c.AutoConnectDevName, c.readConfigDeviceId, c.bNeedBind));
+				Assert.Equal((Lang.LanguageEng, "D1", "N1 <&>", "D1", true), (c.Language, c.AutoConnectDevId, c.AutoConnectDevName, c.readConfigDeviceId, c.bNeedBind));
 				Assert.True(c.StartDebug && c.bOSS && c.bAutoCheckUp);
 
 				// flags left out once false, an empty device id reads as absent, language 3 is saved as 1

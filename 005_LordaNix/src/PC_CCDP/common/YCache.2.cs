@@ -611,10 +611,9 @@ namespace LordaNix.PC_CCDP.common
             foreach(KeyValuePair<string, object> item in keyValuePairs)
             {
                 stringBuilder.Append("\t\t<item>\r\n");
-                // Keys and values are written without XML escaping, so a value containing '<' or
-                // '&' makes the file unreadable to Load.
+                // Values are XML-escaped, so a '<' or '&' in a name or host reads back as written.
                 stringBuilder.Append("\t\t\t<key>" + item.Key + "</key>\r\n");
-                stringBuilder.Append("\t\t\t<value>" + item.Value + "</value>\r\n");
+                stringBuilder.Append("\t\t\t<value>" + System.Security.SecurityElement.Escape(Convert.ToString(item.Value)) + "</value>\r\n");
                 stringBuilder.Append("\t\t</item>\r\n");
             }
             stringBuilder.Append("\t</keyvalue>\r\n");
