@@ -319,6 +319,15 @@ namespace Server
 		{
 			try
 			{
+				if ((ctx.Request.Headers["Accept-Encoding"] ?? "").Contains("gzip"))
+				{
+					// as a server with compression on: gzipped for a client that asks for it
+					var zipped = new MemoryStream();
+					using (var gz = new System.IO.Compression.GZipStream(zipped, System.IO.Compression.CompressionMode.Compress))
+						gz.Write(data, 0, data.Length);
+					data = zipped.ToArray();
+					ctx.Response.AddHeader("Content-Encoding", "gzip");
+				}
 				ctx.Response.StatusCode = status;
 				ctx.Response.ContentType = type;
 				ctx.Response.ContentLength64 = data.Length;

@@ -892,6 +892,7 @@ namespace LordaNix.PC_CCDP.net.http
                     w.KeepAlive = true;
                     w.Headers.Add("Accept-Language", "zh-cn");
                     w.Headers.Add("Accept-Encoding", "gzip, deflate");
+                    w.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                     w.Credentials = CredentialCache.DefaultCredentials;
 
                     var postValues = new NameValueCollection
