@@ -289,6 +289,7 @@ namespace LordaNix.PC_CCDP.net.http
                     if (fileInfo.Exists == true)
                     {
                         OssState = "1";
+                        UPFileSize = (int)fileInfo.Length;
                     }
                     else
                     {
