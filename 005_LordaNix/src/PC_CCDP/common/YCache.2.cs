@@ -664,7 +664,7 @@ namespace LordaNix.PC_CCDP.common
             try
             {
                 bool result = false;
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
@@ -692,7 +692,7 @@ namespace LordaNix.PC_CCDP.common
                 System.Net.NetworkInformation.PingOptions options = new System.Net.NetworkInformation.PingOptions();
                 options.Ttl = 128;
                 byte[] buff2 = new byte[32];
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buff2, options);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
@@ -714,7 +714,7 @@ namespace LordaNix.PC_CCDP.common
             try
             {
                 bool result = false;
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
@@ -742,7 +742,7 @@ namespace LordaNix.PC_CCDP.common
                 System.Net.NetworkInformation.PingOptions options = new System.Net.NetworkInformation.PingOptions();
                 options.Ttl = 128;
                 byte[] buff2 = new byte[32];
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buff2, options);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)

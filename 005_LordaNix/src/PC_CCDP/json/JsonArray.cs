@@ -26,7 +26,7 @@ namespace LordaNix.PC_CCDP.json
         public JsonArray(string s)
         {
             S = s;
-            _jarr = (JArray)JsonConvert.DeserializeObject(s);
+            _jarr = (JArray)JsonConvert.DeserializeObject(s) ?? throw new JsonReaderException("No JSON array in the text.");
         }
 
         public JsonArray(JToken token)

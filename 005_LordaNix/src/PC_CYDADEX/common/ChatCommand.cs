@@ -103,14 +103,14 @@ namespace LordaNix.PC_CCDP.common
 
         public static bool IsSaleSupportGroup(int groupId)
         {
-            // Both bounds are exclusive. 100000000 and 200000000 are not sale groups.
-            return groupId > PrivateSaleGroupBenchmark && groupId < PrivateTechGroupBenchmark;
+            // 100000000 is the first sale group; 200000000 is the first tech group.
+            return groupId >= PrivateSaleGroupBenchmark && groupId < PrivateTechGroupBenchmark;
         }
 
         public static bool IsTechSupportGroup(int groupId)
         {
-            // The bound is exclusive, so 200000000 is not a tech group.
-            return groupId > PrivateTechGroupBenchmark;
+            // The bound is inclusive, so 200000000 is the first tech group.
+            return groupId >= PrivateTechGroupBenchmark;
         }
 
         public class H5Command

@@ -20,8 +20,8 @@ namespace LordaNix.PC_CCDP.net.ftp
             try
             {
                 bool pingable = false;
-                Ping pinger = new Ping();
-                PingReply reply = pinger.Send(host, port);
+                using Ping pinger = new Ping();
+                PingReply reply = pinger.Send(host);
                 if (reply != null && reply.Status == IPStatus.Success)
                 {
                     pingable = true;
