@@ -611,10 +611,9 @@ namespace LordaNix.PC_CCDP.common
             foreach(KeyValuePair<string, object> item in keyValuePairs)
             {
                 stringBuilder.Append("\t\t<item>\r\n");
-                // Keys and values are written without XML escaping, so a value containing '<' or
-                // '&' makes the file unreadable to Load.
+                // Values are XML-escaped, so a '<' or '&' in a name or host reads back as written.
                 stringBuilder.Append("\t\t\t<key>" + item.Key + "</key>\r\n");
-                stringBuilder.Append("\t\t\t<value>" + item.Value + "</value>\r\n");
+                stringBuilder.Append("\t\t\t<value>" + System.Security.SecurityElement.Escape(Convert.ToString(item.Value)) + "</value>\r\n");
                 stringBuilder.Append("\t\t</item>\r\n");
             }
             stringBuilder.Append("\t</keyvalue>\r\n");
@@ -665,7 +664,7 @@ namespace LordaNix.PC_CCDP.common
             try
             {
                 bool result = false;
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
@@ -693,7 +692,7 @@ namespace LordaNix.PC_CCDP.common
                 System.Net.NetworkInformation.PingOptions options = new System.Net.NetworkInformation.PingOptions();
                 options.Ttl = 128;
                 byte[] buff2 = new byte[32];
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buff2, options);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
@@ -715,7 +714,7 @@ namespace LordaNix.PC_CCDP.common
             try
             {
                 bool result = false;
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
@@ -743,7 +742,7 @@ namespace LordaNix.PC_CCDP.common
                 System.Net.NetworkInformation.PingOptions options = new System.Net.NetworkInformation.PingOptions();
                 options.Ttl = 128;
                 byte[] buff2 = new byte[32];
-                System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
                 System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buff2, options);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)

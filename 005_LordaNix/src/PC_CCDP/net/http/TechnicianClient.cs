@@ -289,6 +289,7 @@ namespace LordaNix.PC_CCDP.net.http
                     if (fileInfo.Exists == true)
                     {
                         OssState = "1";
+                        UPFileSize = (int)fileInfo.Length;
                     }
                     else
                     {
@@ -892,6 +893,7 @@ namespace LordaNix.PC_CCDP.net.http
                     w.KeepAlive = true;
                     w.Headers.Add("Accept-Language", "zh-cn");
                     w.Headers.Add("Accept-Encoding", "gzip, deflate");
+                    w.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                     w.Credentials = CredentialCache.DefaultCredentials;
 
                     var postValues = new NameValueCollection
