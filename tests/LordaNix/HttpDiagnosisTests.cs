@@ -57,6 +57,21 @@ namespace Tests.LordaNix {
 		});
 
 		[Fact]
+		public void FailedVersionZipsAndReplyFramesAfterADeclaration() => Use(data => {
+			// a version zip that cannot be fetched is not unpacked and leaves the version
+			var version = YCache.Cache.ResourceVersion;
+			var json = new JsonObject("{\"versions\":[{\"path\":\"CCDP_Web/zh-cn/Zip/20240103.zip\",\"FileSize\":3}]}");
+			Assert.False(DiagnosisClient.DownloadVersionZip(json, null, null));
+			Assert.False(DiagnosisClient.DownloadVersionZip2(json, null, null));
+			Assert.Equal(version, YCache.Cache.ResourceVersion);
+
+			// a reply frame after an xml declaration
+			var status = false;
+			Assert.Equal("abc", ResponseHelper.DecodeXmlResult("<?xml version=\"1.0\"?>\r\n<Root><CodeType>0</CodeType><CodeData>abc</CodeData></Root>", ref status));
+			Assert.True(status);
+		});
+
+		[Fact]
 		public void LicencesAreRefused() => Use(data => {
 			Write(Path.Combine(data, "CCDPWebServer", "License", "dev1", "7.lic"), "key");
 			Assert.False(DiagnosisClient.DownloadLicense("dev1", "7", "License/dev1/7.lic"));

@@ -131,12 +131,15 @@ namespace LordaNix.PC_CCDP.net.http
                     Callback(callback, String.Format(YTextMap.Get(YStrings.Fmt.FmtDownloadZip), fi.Name, "0%"));
 
                     var zipPath =  Path.Combine(storePath, fi.Name);
-                    Download(path, zipPath, (total, current) =>
+                    if (!Download(path, zipPath, (total, current) =>
                     {
                         var per = current * 100f / total;
                         Callback(callback, String.Format(YTextMap.Get(YStrings.Fmt.FmtDownloadZip), fi.Name,
                             per.ToString("F2") + "%"));
-                    }, fnError);
+                    }, fnError))
+                    {
+                        return false;
+                    }
 
                     Callback(callback, String.Format(YTextMap.Get(YStrings.Fmt.FmtUnZip), fi.Name));
                     ZipHelper.UnZip0(zipPath, Resource.GetWebServerPath());
@@ -167,7 +170,10 @@ namespace LordaNix.PC_CCDP.net.http
                     var jver = jarray.GetObject(i);
                     if (!InnerDownloadVersionZip(storePath, jver, callback, fnError))
                     {
-                        InnerDownloadVersionZip(storePath, jver, callback, fnError);//重复一次
+                        if (!InnerDownloadVersionZip(storePath, jver, callback, fnError))//重复一次
+                        {
+                            return false;
+                        }
                     }
                 }
             }

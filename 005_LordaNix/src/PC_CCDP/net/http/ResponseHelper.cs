@@ -50,6 +50,9 @@ namespace LordaNix.PC_CCDP.net.http {
             var vr = new int[sz];
             var i = 0;
             foreach (var str in v.Split(".".ToCharArray())) {
+                if (i == sz) {
+                    break;
+                }
                 vr[i] = YParser.ParseToInt(str);
                 i++;
             }
@@ -72,7 +75,7 @@ namespace LordaNix.PC_CCDP.net.http {
                 return s;
             }
 
-            var rtstr = s.Substring(index + RootS.Length, s.Length - RootE.Length - RootS.Length);
+            var rtstr = s.Substring(index + RootS.Length, s.Length - RootE.Length - RootS.Length - index);
             index = YString.IndexOf(rtstr, CodeTypeS, true);
             if (index == -1) {
                 return rtstr;
