@@ -72,6 +72,28 @@ namespace Tests.LordaNix {
 		});
 
 		[Fact]
+		public void CutStalledOrErrorRepliesAreNoDownloads() => Use(data => {
+			// a stalled reply leaves its file closed; a reply cut short or an error page is no download
+			var got = Path.Combine(Resource.GetWebPath(), "got");
+			const string cut = "HTTP/1.1 200 OK\r\nContent-Type: application/zip\r\nContent-Length: 10\r\n\r\nabc";
+			Assert.False(FileDownloader.Download(Raw(cut, 3000), got, null, null));
+			File.ReadAllText(got); // opens again
+			Assert.False(FileDownloader.Download(Raw(cut), got, null, null));
+			const string page = "HTTP/1.1 404 Not Found\r\nContent-Type: text/html\r\nContent-Length: 9\r\n\r\nnot found";
+			Assert.False(FileDownloader.DownloadRest(Raw(page), got, null, null));
+			Assert.False(FileDownloader.DownloadBin(Raw(page), got, ""));
+			Assert.False(HTTP.DownloadBin("127.0.0.1", YCache.Cache.DiagnosisServer.Port, "missing.bin", got));
+
+			// a chunked reply, and a resource fetched again over its earlier copy
+			Assert.True(FileDownloader.DownloadResource(Raw("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nTransfer-Encoding: chunked\r\n\r\n3\r\nabc\r\n0\r\n\r\n"), got));
+			Assert.Equal("abc", File.ReadAllText(got));
+			Write(Path.Combine(data, "CCDPWebServer", "CCDP_Web", "zh-cn", "ZipAll.ver"), "20240102");
+			var ver = Write(Path.Combine(Resource.GetWebPath(), "ZipAll.ver"), "20240101");
+			Assert.True(ResourceDownloader.DownloadResource(ver));
+			Assert.Equal("20240102", File.ReadAllText(ver));
+		});
+
+		[Fact]
 		public void LicencesAreRefused() => Use(data => {
 			Write(Path.Combine(data, "CCDPWebServer", "License", "dev1", "7.lic"), "key");
 			Assert.False(DiagnosisClient.DownloadLicense("dev1", "7", "License/dev1/7.lic"));

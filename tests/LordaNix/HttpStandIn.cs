@@ -44,6 +44,24 @@ namespace Tests.LordaNix {
 			return path;
 		}
 
+		// answers one request with the raw reply given (status line, headers, body), holds the
+		// connection open for holdMs, then closes it; returns the url to ask
+		public static string Raw(string reply, int holdMs = 0) {
+			var l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			Task.Run(() => {
+				using (var c = l.AcceptTcpClient()) {
+					var s = c.GetStream();
+					s.Read(new byte[8192], 0, 8192);
+					var b = System.Text.Encoding.UTF8.GetBytes(reply);
+					s.Write(b, 0, b.Length);
+					System.Threading.Thread.Sleep(holdMs);
+				}
+				l.Stop();
+			});
+			return "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/f";
+		}
+
 		// waits for the reply an asynchronous call hands to its callback
 		public static T Reply<T>(Action<Action<T>> call) {
 			var done = new TaskCompletionSource<T>();

@@ -44,7 +44,7 @@ namespace LordaNix.PC_CCDP.net.http
 
                     // 读取数据
                     byte[] buffer = new byte[1024];
-                    using (var fs = new FileStream(path, FileMode.CreateNew))
+                    using (var fs = new FileStream(path, FileMode.Create))
                     {
                         int i;
                         while ((i = resStream.Read(buffer, 0, buffer.Length)) > 0)
@@ -65,6 +65,11 @@ namespace LordaNix.PC_CCDP.net.http
                     return false;
                 }
                 var httpFileLength = response.ContentLength;
+                // 未声明长度(分块传输)时以读到的长度为准
+                if (httpFileLength < 0)
+                {
+                    httpFileLength = contentLength;
+                }
                 if (contentLength != httpFileLength)
                 {
                     File.Delete(path);
@@ -118,13 +123,14 @@ namespace LordaNix.PC_CCDP.net.http
         private static bool SaveBinaryFile(WebResponse response, string storePath,Action<long,long>progress, Action<string> fnError)
         {
             var buffer = new byte[1024 * 200];
+            FileStream outStream = null;
             try
             {
                 if (File.Exists(storePath))
                 {
                     File.Delete(storePath);
                 }
-                FileStream outStream = File.Create(storePath);
+                outStream = File.Create(storePath);
                 Stream inStream = response.GetResponseStream();
                 if (null == inStream)
                 {
@@ -133,6 +139,8 @@ namespace LordaNix.PC_CCDP.net.http
                         fnError(CCDPCommon.YTextMap.Get(CCDPCommon.YStrings.Tips.Incorrect.HttpDownloadError));
                     }
 
+                    outStream.Close();
+                    response.Close();
                     return false;
                 }
 
@@ -160,7 +168,7 @@ namespace LordaNix.PC_CCDP.net.http
                 // 校验文件
                 FileInfo fileInfo = new FileInfo(storePath);
                 var fileLength = fileInfo.Length;
-                if (fileLength <= 0)
+                if (fileLength <= 0 || (file_len > 0 && fileLength != file_len))
                 {
                     // 删除文件重新下载
                     File.Delete(storePath);
@@ -174,6 +182,10 @@ namespace LordaNix.PC_CCDP.net.http
             {
                 PCLogger.warn(ex.StackTrace);
                 PCLogger.warn(ex.Source);
+                if (null != outStream)
+                {
+                    outStream.Close();
+                }
                 response.Close();
             }
 
@@ -202,15 +214,16 @@ namespace LordaNix.PC_CCDP.net.http
                 var request= new RestSharp.RestRequest(RestSharp.Method.GET);
                 request.AddHeader("Accept", "*/*");
                 
+                bool ok;
                 using (FileStream writer = File.OpenWrite(storePath))
                 {
                     request.ResponseWriter = responseStream => responseStream.CopyTo(writer);
-                    client.DownloadData(request);
+                    ok = client.Execute(request).IsSuccessful;
                 }
                 // 校验文件
                 FileInfo fileInfo = new FileInfo(storePath);
                 var fileLength = fileInfo.Length;
-                if (fileLength <= 0)
+                if (!ok || fileLength <= 0)
                 {
                     // 删除文件重新下载
                     File.Delete(storePath);
@@ -260,16 +273,17 @@ namespace LordaNix.PC_CCDP.net.http
                     File.Delete(_storePath);
                 }
                 
+                bool ok;
                 using (FileStream writer = File.OpenWrite(_storePath))
                 {
                     request.ResponseWriter = responseStream => responseStream.CopyTo(writer);
-                    client.DownloadData(request);
+                    ok = client.Execute(request).IsSuccessful;
                 }
 
                 // 校验文件
                 FileInfo fileInfo = new FileInfo(_storePath);
                 var fileLength = fileInfo.Length;
-                if (fileLength <= 0)
+                if (!ok || fileLength <= 0)
                 {
                     // 删除文件重新下载
                     File.Delete(_storePath);

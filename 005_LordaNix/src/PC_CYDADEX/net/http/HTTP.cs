@@ -56,10 +56,17 @@ namespace LordaNix.PC_CCDP.net.http
                 {
                     File.Delete(_storePath);
                 }
+                bool ok;
                 using (var writer = File.OpenWrite(_storePath))
                 {
                     request.ResponseWriter = responseStream => responseStream.CopyTo(writer);
-                    client.DownloadData(request);
+                    ok = client.Execute(request).IsSuccessful;
+                }
+                // 错误状态或空文件不算下载成功
+                if (!ok || new FileInfo(_storePath).Length <= 0)
+                {
+                    File.Delete(_storePath);
+                    return false;
                 }
                 return true;
             }
