@@ -4,6 +4,7 @@ using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using PC_Update;
 using PC_Update.i18n;
+using PC_Update.net.http;
 using PC_Update.res;
 using Tests.LordaNix;
 using Xunit;
@@ -74,6 +75,15 @@ namespace Tests.PC_Update {
 					Assert.Equal((false, YTextMap.TextMap.Get(TextIndex.AlreayNewest)), Update());
 					Assert.False(File.Exists(Path.Combine(YResources.WebPcUpdatePath, "PC.zip")));
 				});
+
+				// a reply cut short and html pages are no downloads, and leave the connections free
+				var got = Path.Combine(root, "got");
+				Assert.False(FileDownloader.Download(HttpStandIn.Raw("HTTP/1.1 200 OK\r\nContent-Type: application/zip\r\nContent-Length: 10\r\n\r\nabc"), got, null, null));
+				File.WriteAllText(Path.Combine(remote, "error.html"), "<html>not found</html>");
+				var url = "http://127.0.0.1:" + http + "/CCDPWebServer/PCUpdate/";
+				Assert.False(FileDownloader.Download(url + "error.html", got, null, null));
+				Assert.False(FileDownloader.Download(url + "error.html", got, null, null));
+				Assert.True(FileDownloader.Download(url + "PC.ver", got, null, null));
 			} finally {
 				server.Stop();
 				Directory.Delete(root, true);

@@ -22,6 +22,7 @@ namespace PC_Update.net.http {
 				} else {
 					return SaveBinaryFile(response, storePath, progress, fnError);
 				}
+				response.Close();
 			} catch (Exception ex) {
 				fnError?.Invoke(YTextMap.TextMap.Get(TextIndex.HttpDownloadError));
 			}
@@ -43,6 +44,7 @@ namespace PC_Update.net.http {
 				Stream inStream = response.GetResponseStream();
 				if (inStream == null) {
 					fnError?.Invoke(YTextMap.TextMap.Get(TextIndex.HttpDownloadError));
+					outStream.Close();
 					return false;
 				}
 				inStream.ReadTimeout = 1000;
@@ -59,9 +61,10 @@ namespace PC_Update.net.http {
 				} while (!(totalDownloadedByte > 0 && readCount >= totalDownloadedByte));
 				outStream.Close();
 				inStream.Close();
-				return true;
+				return totalDownloadedByte <= 0 || readCount >= totalDownloadedByte;
 			} catch (Exception ex) {
 				outStream?.Close();
+				response.Close();
 			}
 
 			return false;
