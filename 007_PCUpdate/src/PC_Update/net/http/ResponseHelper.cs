@@ -56,6 +56,8 @@ namespace PC_Update.net.http {
 
 			var count = 0;
 			foreach (var s in v.Split(".".ToCharArray())) {
+				if (count == sz)
+					break;
 				rs[count] = YTool.YParser.ParseToInt(s);
 				count++;
 			}
