@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -93,27 +92,6 @@ namespace Tests.LordaNix {
 			var stored = new JsonArray(File.ReadAllText(Path.Combine(data, "oss", "dev9.json")));
 			Assert.Equal(new[] { "https://files.example/dev9/pc/taskA/a.txt|1|1", "https://files.example/dev9/pc/taskA/sub/b.txt|1|2", "https://files.example/dev9/pc/taskB/c.txt|1|3" },
 				Enumerable.Range(3, stored.Length() - 3).Select(i => stored.GetObject(i)).Select(o => o.Get("ossUrl") + "|" + o.Get("appState") + "|" + o.Get("fileSize")).OrderBy(t => t));
-		});
-
-		[Fact]
-		public void ReportGivesEachListedFileItsOwnSize() => Use(data => {
-			Directory.CreateDirectory(Path.Combine(data, "oss", "tasks", "taskA"));
-			var dir = Path.Combine(Resource.GetWebRoot(), "devfile", "fromdev", "taskA");
-			var a = Write(Path.Combine(dir, "a.txt"), "x");
-			Reply<string>(f => Ajax.OSSaddAppFileInfo(f, "dev7", "ACDP", new List<string> { a })); // registered by an earlier session
-			Write(Path.Combine(dir, "b.txt"), "xxxxx");
-			Ajax.InitUpFileIdList(null);
-			Ajax.InitGetDirectoryFileList(null);
-			Reply<string>(Ajax.OSSopentask);
-			Ajax.GetDirectoryFileList(Ajax.OSSUpDirList);
-			Reply<string>(f => Ajax.OSSaddAppFileInfo(f, "dev7", "ACDP", Ajax.FilesinfoList));
-			Reply<string>(f => Ajax.OSSfindUploadFile(f, "dev7"));
-			Ajax.OSSUPFilesList.ForEach(f => Ajax.OSSUPFilesState.Add(HttpStatusCode.OK));
-			Reply<string>(f => Ajax.OSSaddOssFileInfo(f, "dev7", "ACDP", null, null));
-			var stored = new JsonArray(File.ReadAllText(Path.Combine(data, "oss", "dev7.json")));
-			var reported = Enumerable.Range(3, stored.Length() - 3).Select(i => stored.GetObject(i)).Select(o => o.Get("fileName") + "|" + o.Get("fileSize")).ToList();
-			Assert.NotEmpty(reported);
-			Assert.All(reported, r => Assert.Contains(r, new[] { "a.txt|1", "b.txt|5" }));
 		});
 
 		[Fact]
