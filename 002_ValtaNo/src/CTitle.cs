@@ -489,12 +489,14 @@ namespace ValtaNo
                             var size = SizeF.Empty;
                             var font = ti.TextFont;
                             if (!_title.IsDisposed)
-                            using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
                             {
-                                size = g.MeasureString(ti.Text, font);
-                                if (posX == -1) posX = 12;
-                                posX = (int)System.Math.Ceiling(size.Width) + posX;
-                                width = posX;
+                                using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
+                                {
+                                    size = g.MeasureString(ti.Text, font);
+                                    if (posX == -1) posX = 12;
+                                    posX = (int)System.Math.Ceiling(size.Width) + posX;
+                                    width = posX;
+                                }
                             }
                         }
                     }
@@ -564,12 +566,14 @@ namespace ValtaNo
                             var size = SizeF.Empty;
                             var font = ti.TextFont;
                             if (!_title.IsDisposed)
-                            using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
                             {
-                                size = g.MeasureString(ti.Text, font);
-                                if (posX == -1) posX = 12;
-                                posX = (int)System.Math.Ceiling(size.Width) + posX;
-                                width = posX;
+                                using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
+                                {
+                                    size = g.MeasureString(ti.Text, font);
+                                    if (posX == -1) posX = 12;
+                                    posX = (int)System.Math.Ceiling(size.Width) + posX;
+                                    width = posX;
+                                }
                             }
                         }
                     }
