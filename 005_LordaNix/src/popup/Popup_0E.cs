@@ -68,6 +68,7 @@ namespace LordaNix.popup
 
             var mode = YArray.AtItem(data, dataPosition);
             dataPosition += 1;
+            this.mTitle = titleId;
             if (mode == 1)
             {
                 _mContentType = mode;
@@ -125,7 +126,7 @@ namespace LordaNix.popup
 
                 var dMaps = PopupHelper.GetTips(buttonIds, false);
                 // Rows and title are replaced only when the lookup is not null. Otherwise the
-                // previous table and title remain.
+                // previous table remains and the title holds the hex id.
                 if (dMaps != null)
                 {
                     var dTitle = YMap.GetValue(dMaps, titleId);
