@@ -840,7 +840,7 @@ namespace LordaNix.PC_CCDP.CCDPCommon
             public static readonly YText Cancel = new YText { Chn = "取消", Eng = "Cancel" };
             public static readonly YText OK = new YText { Chn = "确定", Eng = "OK" };
             public static readonly YText Retry = new YText { Chn = "重试", Eng = "Retry" };
-            public static readonly YText About = new YText { Chn = "中止", Eng = "Abort" };
+            public static readonly YText Abort = new YText { Chn = "中止", Eng = "Abort" };
             public static readonly YText Ignore = new YText { Chn = "忽略", Eng = "Ignore" };
         }
 
