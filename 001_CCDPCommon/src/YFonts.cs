@@ -10,10 +10,10 @@ namespace CCDPCommon {
 		/// Each font passes character set 134 explicitly, so text drawn with it is mapped through
 		/// that character set rather than the system default.
 		/// </summary>
-		public static Font EnF9 = new Font("Times New Roman", 9, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-		public static Font EnF10 = new Font("Times New Roman", 10, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-		public static Font EnF12 = new Font("Times New Roman", 12, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-		public static Font EnF14 = new Font("Times New Roman", 14, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+		public static Font EnF9 = new Font("Times New Roman", 9, FontStyle.Regular, GraphicsUnit.Point, 134);
+		public static Font EnF10 = new Font("Times New Roman", 10, FontStyle.Regular, GraphicsUnit.Point, 134);
+		public static Font EnF12 = new Font("Times New Roman", 12, FontStyle.Regular, GraphicsUnit.Point, 134);
+		public static Font EnF14 = new Font("Times New Roman", 14, FontStyle.Regular, GraphicsUnit.Point, 134);
 	}
 
 	public class Common {
