@@ -34,8 +34,8 @@ namespace ValtaNo
             if (image == null)
                 return -1;
 
-            ImageItem.Builer _builder = new ImageItem.Builer();
-            return SetImage(_builder.Left(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            ImageItem.Builer builder = new ImageItem.Builer();
+            return SetImage(builder.Left(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         public int SetRightImage(Image image, int size = 20, System.Func<Item, bool, bool> fnClick = null)
@@ -43,8 +43,8 @@ namespace ValtaNo
             if (image == null)
                 return -1;
 
-            ImageItem.Builer _builder = new ImageItem.Builer();
-            return SetImage(_builder.Right(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            ImageItem.Builer builder = new ImageItem.Builer();
+            return SetImage(builder.Right(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         public int SetRight2Image(Image image, int size = 20, System.Func<Item, bool, bool> fnClick = null)
@@ -52,8 +52,8 @@ namespace ValtaNo
             if (image == null)
                 return -1;
 
-            ImageItem.Builer _builder = new ImageItem.Builer();
-            return SetImage(_builder.Right2(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            ImageItem.Builer builder = new ImageItem.Builer();
+            return SetImage(builder.Right2(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         public int SetRight3Image(Image image, int size = 20, System.Func<Item, bool, bool> fnClick = null)
@@ -61,8 +61,8 @@ namespace ValtaNo
             if (image == null)
                 return -1;
 
-            ImageItem.Builer _builder = new ImageItem.Builer();
-            return SetImage(_builder.Right3(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            ImageItem.Builer builder = new ImageItem.Builer();
+            return SetImage(builder.Right3(image, size, false, true).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace ValtaNo
             if (string.IsNullOrEmpty(text))
                 return -1;
 
-            TextItem.Builer _builder = new TextItem.Builer();
-            return SetText(_builder.Middle(text, minX, maxX).SetTextFont(YFont.EnF12).SetTextColor(Color.White).Build());
+            TextItem.Builer builder = new TextItem.Builer();
+            return SetText(builder.Middle(text, minX, maxX).SetTextFont(YFont.EnF12).SetTextColor(Color.White).Build());
         }
 
         /// <summary>
@@ -146,8 +146,8 @@ namespace ValtaNo
             if (string.IsNullOrEmpty(text))
                 return -1;
 
-            TextItem.Builer _builer = new TextItem.Builer();
-            return SetText(_builer.Left(text, posX).SetTextFont(Common.YFont.TextFont10).SetTextColor(Color.White).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            TextItem.Builer builder = new TextItem.Builer();
+            return SetText(builder.Left(text, posX).SetTextFont(Common.YFont.TextFont10).SetTextColor(Color.White).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         /// <summary>
@@ -159,8 +159,8 @@ namespace ValtaNo
             if (string.IsNullOrEmpty(text))
                 return -1;
 
-            TextItem.Builer _builer = new TextItem.Builer();
-            return SetText(_builer.Left(text, posX).SetTextFont(Common.YFont.TextFont10).SetTextColor(Color.White).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            TextItem.Builer builder = new TextItem.Builer();
+            return SetText(builder.Left(text, posX).SetTextFont(Common.YFont.TextFont10).SetTextColor(Color.White).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         public int SetRightText(YText text, int marginX = 12, System.Func<Item, bool, bool> fnClick = null)
@@ -173,8 +173,8 @@ namespace ValtaNo
             if (string.IsNullOrEmpty(text))
                 return -1;
 
-            TextItem.Builer _builder = new TextItem.Builer();
-            return SetText(_builder.Right(text, marginX).SetTextFont(Common.YFont.TextFont10).SetTextColor(Color.White).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
+            TextItem.Builer builder = new TextItem.Builer();
+            return SetText(builder.Right(text, marginX).SetTextFont(Common.YFont.TextFont10).SetTextColor(Color.White).SetClick(fnClick).SetCursor(Cursors.Hand).Build());
         }
 
         public int SetText(YText text, TextItem ti)
@@ -435,12 +435,12 @@ namespace ValtaNo
                     r2.ItemX = width + r2.ItemWidth - 5;
                     if (MiddleId > 0)
                     {
-                        var it3 = _title.FindItem(MiddleId);
+                        var middleItem = _title.FindItem(MiddleId);
                         // Only a text middle item is measured; one no longer on the control is
                         // skipped.
-                        if (it3 != null && it3.ItemType == TordeRix.EItemType.ItemText)
+                        if (middleItem != null && middleItem.ItemType == TordeRix.EItemType.ItemText)
                         {
-                            TextItem mti = it3 as TextItem;
+                            TextItem mti = middleItem as TextItem;
                             Font middleFont = mti.TextFont;
                             if (!_title.IsDisposed)
                             {
@@ -518,10 +518,10 @@ namespace ValtaNo
                     r2.ItemX = width + r2.ItemWidth - 5;
                     if (MiddleId > 0)
                     {
-                        var it3 = _title.FindItem(MiddleId);
-                        if (it3 != null && it3.ItemType == TordeRix.EItemType.ItemText)
+                        var middleItem = _title.FindItem(MiddleId);
+                        if (middleItem != null && middleItem.ItemType == TordeRix.EItemType.ItemText)
                         {
-                            TextItem mti = it3 as TextItem;
+                            TextItem mti = middleItem as TextItem;
                             Font middleFont = mti.TextFont;
 
                             if (!_title.IsDisposed)
@@ -625,8 +625,8 @@ namespace ValtaNo
             /// </summary>
             public Builder SetImage(Image image, int x, int y = -1, int size = 20, System.Func<Item, bool, bool> fnClick = null)
             {
-                ImageItem.Builer _builder = new ImageItem.Builer();
-                _title.SetImage(image, _builder.SetImage(image, size, false).SetX(x)
+                ImageItem.Builer builder = new ImageItem.Builer();
+                _title.SetImage(image, builder.SetImage(image, size, false).SetX(x)
                     .SetXType(EItemXType.XLeft).SetY(y).SetYType(EItemYType.YMiddle).SetClick(fnClick)
                     .SetCursor(Cursors.Hand).SetVisible(true).Build());
                 
