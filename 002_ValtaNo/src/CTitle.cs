@@ -526,7 +526,6 @@ namespace ValtaNo
 
                             if (!_title.IsDisposed)
                             {
-                                var hdc = _title.Handle;
                                 using (var g = System.Drawing.Graphics.FromHwnd(_title.Handle))
                                 {
                                     var size = g.MeasureString(mti.Text, middleFont);

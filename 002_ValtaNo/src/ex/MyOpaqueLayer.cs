@@ -86,11 +86,10 @@ namespace ValtaNo.ex
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            var opq = TransparentBg;
             Pen p;
             SolidBrush b;
 
-            if (opq)
+            if (TransparentBg)
             {
                 // Alpha must be within 0 to 255, or Color.FromArgb throws ArgumentException.
                 var c = Color.FromArgb(_alpha, BackColor);
