@@ -421,7 +421,7 @@ namespace ValtaNo
             }
         }
 
-        private Point NormalizePoint(Point pt, int widht, int height, ref int charIndex)
+        private Point NormalizePoint(Point pt, int width, int height, ref int charIndex)
         {
             // 修正开始点的位置
             if (pt.X < PaddingLeft)
@@ -429,9 +429,9 @@ namespace ValtaNo
                 pt.X = PaddingLeft + 1;
                 charIndex = 0;
             }
-            else if (pt.X > widht - PaddingRight)
+            else if (pt.X > width - PaddingRight)
             {
-                pt.X = widht - PaddingRight + 1;
+                pt.X = width - PaddingRight + 1;
                 charIndex = int.MaxValue;
             }
             else

@@ -116,10 +116,10 @@ namespace ValtaNo
             mMax = count;
             mRetry = retry;
             // Captured by this start's callback, so every start counts from 0 again.
-            int tmpValue = 0;
+            int ticks = 0;
             TimerCallback cb = new TimerCallback((object state) => 
             {
-                HandleMessage(WhatTimer, ++tmpValue);
+                HandleMessage(WhatTimer, ++ticks);
             });
             // The first tick comes after 1 ms. A period of 0 would fire only once, so the period
             // is kept at least 1.

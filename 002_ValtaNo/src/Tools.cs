@@ -139,10 +139,10 @@ namespace ValtaNo
             return list;
         }
 
-        private static List<string> SplitLongString(IDeviceContext graphics, Font font, string longStr, int witdh)
+        private static List<string> SplitLongString(IDeviceContext graphics, Font font, string longStr, int width)
         {
             var size = Tools.MeasureSize(graphics, font, longStr);
-            if (size.Width < witdh)
+            if (size.Width < width)
             {
                 return new List<string> { longStr };
             }
@@ -152,15 +152,15 @@ namespace ValtaNo
             int n = longStr.Length;
             // The halving result is the starting length for each output line; len resets to it
             // after every emitted line.
-            int fenci = Tools.FindPositionWithWidth(graphics, font, longStr, witdh);
-            int len = fenci;
+            int guessLen = Tools.FindPositionWithWidth(graphics, font, longStr, width);
+            int len = guessLen;
             int start = 0;
             while (true)
             {
                 int index = Math.Min(len, n - start);
                 string ss = s.Substring(start, index);
                 size = Tools.MeasureSize(graphics, font, ss);
-                if (size.Width < witdh)
+                if (size.Width < width)
                 {
                     // While the candidate fits, it grows one character at a time.
                     len++;
@@ -184,10 +184,10 @@ namespace ValtaNo
 
                 // At least one character goes on each line, even one wider than the width.
                 len = Math.Max(len, 2);
-                int je = Math.Min(len - 1, n - start);
-                ss = s.Substring(start, je);
+                int cutLen = Math.Min(len - 1, n - start);
+                ss = s.Substring(start, cutLen);
                 size = Tools.MeasureSize(graphics, font, ss);
-                if (size.Width > witdh && je > 1)
+                if (size.Width > width && cutLen > 1)
                 {
                     // If the last fitting length is still too wide, back off three characters and
                     // measure again.
@@ -198,7 +198,7 @@ namespace ValtaNo
                 // A cut between two ASCII letters would split a word, so the line ends at the last
                 // non-letter instead. For "hello world" cut after "hello wo", the line becomes
                 // "hello" and the next line starts at " world".
-                if (IsLetter(ss, ss.Length - 1) && IsLetter(s, start + je))
+                if (IsLetter(ss, ss.Length - 1) && IsLetter(s, start + cutLen))
                 {
                     int i = 0;
                     for (int j = ss.Length - 1; j >= 0; j--)
@@ -220,7 +220,7 @@ namespace ValtaNo
                         }
                         list.Add(ss);
                         start += i;
-                        len = fenci;
+                        len = guessLen;
                         if (start >= n)
                         {
                             break;
@@ -235,7 +235,7 @@ namespace ValtaNo
                         }
                         list.Add(ss);
                         start += Math.Min(len - 1, n - start);
-                        len = fenci;
+                        len = guessLen;
                         if (start >= n)
                         {
                             break;
@@ -251,7 +251,7 @@ namespace ValtaNo
                     }
                     list.Add(ss);
                     start += Math.Min(len - 1, n - start);
-                    len = fenci;
+                    len = guessLen;
                     if (start >= n)
                     {
                         break;

@@ -54,7 +54,7 @@ namespace ValtaNo.ex
 
         private readonly List<Item> _items = new List<Item>();
         private readonly Font _fontTip = new Font("Consolas", 9f);
-        private readonly Font _fontTip2 = new Font("Consolas", 7f);
+        private readonly Font _fontTipSmall = new Font("Consolas", 7f);
         /// <summary>
         /// Static, so ids are unique across every CBottom in the process and never reused. The
         /// first id handed out is 1.
@@ -406,7 +406,7 @@ namespace ValtaNo.ex
                 int offY = item.PosY + ImageY;
                 Rectangle rc = new Rectangle(offX, offY, 16, 16);
                 graphics.FillEllipse(Brushes.Red, rc);
-                graphics.DrawString("99+", _fontTip2, Brushes.White,
+                graphics.DrawString("99+", _fontTipSmall, Brushes.White,
                     new Point(rc.Left, rc.Top + 1));
             }
         }
@@ -504,7 +504,7 @@ namespace ValtaNo.ex
             {
                 StopLoadMessage();
                 _fontTip.Dispose();
-                _fontTip2.Dispose();
+                _fontTipSmall.Dispose();
                 _brushBk.Dispose();
             }
             base.Dispose(disposing);

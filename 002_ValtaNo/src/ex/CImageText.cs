@@ -96,9 +96,9 @@ namespace ValtaNo.ex
                 {
                     Image img = (Image) dt["image"];
                     TordeRix.ImageItem it = (TordeRix.ImageItem)dt["item"];
-                    int itv = it.ItemWidth;
+                    int size = it.ItemWidth;
                     bool round = it.IsRound;
-                    it.Image = TordeRix.ImageHelper.FmtImage(img, itv, round);
+                    it.Image = TordeRix.ImageHelper.FmtImage(img, size, round);
                 }
                 else
                 {
