@@ -148,7 +148,6 @@ namespace ValtaNo
             }
 
             var list = new List<string>();
-            string s = longStr;
             int n = longStr.Length;
             // The halving result is the starting length for each output line; len resets to it
             // after every emitted line.
@@ -158,7 +157,7 @@ namespace ValtaNo
             while (true)
             {
                 int index = Math.Min(len, n - start);
-                string ss = s.Substring(start, index);
+                string ss = longStr.Substring(start, index);
                 size = Tools.MeasureSize(graphics, font, ss);
                 if (size.Width < width)
                 {
@@ -170,7 +169,7 @@ namespace ValtaNo
                     }
                     else
                     {
-                        ss = s.Substring(start, index);
+                        ss = longStr.Substring(start, index);
                         // A leading space before a letter is dropped, so a line that starts at a
                         // word break does not begin with a space.
                         if (ss.StartsWith(" ") && IsLetter(ss, 1))
@@ -185,7 +184,7 @@ namespace ValtaNo
                 // At least one character goes on each line, even one wider than the width.
                 len = Math.Max(len, 2);
                 int cutLen = Math.Min(len - 1, n - start);
-                ss = s.Substring(start, cutLen);
+                ss = longStr.Substring(start, cutLen);
                 size = Tools.MeasureSize(graphics, font, ss);
                 if (size.Width > width && cutLen > 1)
                 {
@@ -198,7 +197,7 @@ namespace ValtaNo
                 // A cut between two ASCII letters would split a word, so the line ends at the last
                 // non-letter instead. For "hello world" cut after "hello wo", the line becomes
                 // "hello" and the next line starts at " world".
-                if (IsLetter(ss, ss.Length - 1) && IsLetter(s, start + cutLen))
+                if (IsLetter(ss, ss.Length - 1) && IsLetter(longStr, start + cutLen))
                 {
                     int i = 0;
                     for (int j = ss.Length - 1; j >= 0; j--)
@@ -213,7 +212,7 @@ namespace ValtaNo
                     // and is cut at the width.
                     if (i > 0)
                     {
-                        ss = s.Substring(start, i);
+                        ss = longStr.Substring(start, i);
                         if (ss.StartsWith(" ") && IsLetter(ss, 1))
                         {
                             ss = ss.Substring(1);
@@ -292,8 +291,7 @@ namespace ValtaNo
                 return 0;
             }
 
-            string ss = s;
-            int n = ss.Length;
+            int n = s.Length;
             string tempStr;
             Size size;
             do
@@ -302,7 +300,7 @@ namespace ValtaNo
                 // 50-character prefix is too wide but whose 25-character prefix fits, this returns
                 // 25.
                 n = n / 2;
-                tempStr = ss.Substring(0, n);
+                tempStr = s.Substring(0, n);
                 size = Tools.MeasureSize(graphics, font, tempStr);
             } while (n > 0 && size.Width > width);
 
