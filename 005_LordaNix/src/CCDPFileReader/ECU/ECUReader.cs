@@ -61,13 +61,13 @@ namespace LordaNix.CCDPFileReader.ECU
             #region 索引
             /// 注意：添加需要转大写字段后，一定要添加到索引
             /// 需要转大写字段
-            int o_pak_id = 8;              // 物理flash ID
+            int o_pak_id = Columns.ECU.PosPakId;              // 物理flash ID
             // Every index listed here must be below ElementCount, or ToUpper throws.
-            int o_pak_pos = 10;            // 物理flash 地址
-            int o_pro_id = 7;              // 诊断协议
-            int o_sup_id = 6;              // 诊断系统
-            int o_type_id = 2;             // 功能类型
-            int o_group_id = 3;            // 系列类型
+            int o_pak_pos = Columns.ECU.PosPakPos;            // 物理flash 地址
+            int o_pro_id = Columns.ECU.PosPid;              // 诊断协议
+            int o_sup_id = Columns.ECU.PosSupid;              // 诊断系统
+            int o_type_id = Columns.ECU.PosType;             // 功能类型
+            int o_group_id = Columns.ECU.PosGroup;            // 系列类型
             #endregion
 
             // The callback gets the line number from LineReader and the split, upper-cased
