@@ -21,7 +21,7 @@ namespace CCDPFileReader.SYSTEM
 
             LineReader.ReadLine(path, key, (int lineNum, string line) =>
             {
-                string[] items = Spliter.split(line, ",", -1);
+                string[] items = Splitter.split(line, ",", -1);
 
                 if( proc != null )
                 proc(items);

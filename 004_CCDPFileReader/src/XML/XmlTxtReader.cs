@@ -36,7 +36,7 @@ namespace CCDPFileReader.xml
                 return;
             }
 
-            string[] items = Spliter.split(line, "|", 4);
+            string[] items = Splitter.split(line, "|", 4);
 
             // Assumes split always returns at least 4 items.
             string key = items[0];

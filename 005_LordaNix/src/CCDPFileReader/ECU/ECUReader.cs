@@ -80,7 +80,7 @@ namespace LordaNix.CCDPFileReader.ECU
                 {
                     // et is passed as the split limit. Lines with fewer than et columns are
                     // dropped, not padded.
-                    string[] items = Spliter.split(line, ",", et);
+                    string[] items = Splitter.split(line, ",", et);
                     if (proc != null && items.Length >= et)
                     {
                         proc(lineNum, ToUpper(items, o_pro_id, o_sup_id, o_type_id, o_group_id, o_pak_id, o_pak_pos));

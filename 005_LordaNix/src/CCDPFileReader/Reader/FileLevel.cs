@@ -8,7 +8,7 @@ namespace LordaNix.CCDPFileReader.Reader
             // missing file, gives "1.2".
             string line = LineReader.ReadLine(path, 1);
             //version:2.1.2
-            string[] datas = Spliter.split(line, ":");
+            string[] datas = Splitter.split(line, ":");
             if (datas == null || datas.Length < 2) return "1.2";
             else {
                 return datas[1].Trim();

@@ -17,7 +17,7 @@ namespace LordaNix.CCDPFileReader.SYSTEM {
             LineReader.ReadLine(path, excludeKey, (lineNum, line) => {
                 // Split can change the first field and turn "0" fields into "", so proc sees
                 // cleaned values.
-                string[] data = Spliter.split(line);
+                string[] data = Splitter.split(line);
                 if (proc != null) {
                     proc(data);
                 }

@@ -35,7 +35,7 @@ namespace LordaNix.CCDPFileReader.xml {
             }
             // Lines must split into at least 4 parts on the "|" separators Xml2Txt writes, or the
             // index access below throws.
-            string[] ss = Spliter.split(line, "|", 4);
+            string[] ss = Splitter.split(line, "|", 4);
             string key = ss[0];
             XmlTxtItem item = new XmlTxtItem() {
                 Name = ss[1],

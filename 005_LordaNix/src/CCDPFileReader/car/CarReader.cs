@@ -49,7 +49,7 @@ namespace LordaNix.CCDPFileReader.car
                 {
                     // A limit of -1 is passed, so the column count is not fixed. Every remaining
                     // line reaches proc.
-                    string[] items = Spliter.split(line, ",", -1);
+                    string[] items = Splitter.split(line, ",", -1);
                     if (proc != null)
                     {
                         proc(items);

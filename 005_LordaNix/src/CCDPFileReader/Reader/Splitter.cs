@@ -5,8 +5,8 @@ namespace LordaNix.CCDPFileReader.Reader {
     /// <summary>
     /// 字符串分割器
     /// </summary>
-    public class Spliter {
-        static Spliter() {
+    public class Splitter {
+        static Splitter() {
             xml_separator = new List<string>();
             xml_separator.Add("</N>");
             // Closing tags for levels 0 to 30 are covered, each in plain, B and b form.

@@ -3,7 +3,7 @@ namespace CCDPFileReader.Reader
     /// <summary>
     /// 字符串分割器
     /// </summary>
-    public class Spliter
+    public class Splitter
     {
         /// <summary>
         /// 遇到空行则返回null。第一项转为半角并去掉空格，其余各项去掉首尾空白，值为“0”的项置为“”。
