@@ -286,9 +286,7 @@ namespace LordaNix.CCDPFileReader.cfg.staticpage
                 }
                 writer.WriteEndElement();
 
-                String result = sw.ToString();
-
-                fit.NodesXml = result;
+                fit.NodesXml = sw.ToString();
 
                 return;
             }
