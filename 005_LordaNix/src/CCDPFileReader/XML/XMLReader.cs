@@ -43,7 +43,7 @@ namespace LordaNix.CCDPFileReader.XML
             // An empty line leaves the current node unchanged, so the next line continues under
             // it.
             if (line == null || string.IsNullOrEmpty(line)) return root;
-            XMLNode tmp = root;
+            XMLNode current = root;
             for (var match = LinePattern.Match(line); match.Success; match = match.NextMatch())
             {
                 var grp = match.Groups;
@@ -53,20 +53,20 @@ namespace LordaNix.CCDPFileReader.XML
                 if (N.StartsWith("N", StringComparison.CurrentCultureIgnoreCase))
                 {
                     XMLNode newNode = new XMLNode();
-                    newNode.Parent = tmp;
+                    newNode.Parent = current;
                     // N nodes get int.MaxValue as their level so that up never stops at them.
                     newNode.Number = int.MaxValue;
-                    newNode.Mark = tmp.Mark + "." + N;
+                    newNode.Mark = current.Mark + "." + N;
                     newNode.Value = content;
-                    tmp.Child.Add(newNode);
+                    current.Child.Add(newNode);
                     // N children do not become the current node; they only mark their parent.
-                    tmp.N = true;
+                    current.N = true;
                     continue;
                 }
                 int num = number(N);
                 if (num >= 0)
                 {
-                    XMLNode parent = up(tmp, num - 1);
+                    XMLNode parent = up(current, num - 1);
                     // A level-0 entry whose value already exists at top level is not added again;
                     // the existing entry becomes the current node.
                     if (num == 0 && parent.Child.Count > 0)
@@ -80,7 +80,7 @@ namespace LordaNix.CCDPFileReader.XML
                                 break;
                             }
                         }
-                        if (exsits != null) { tmp = exsits; continue; }
+                        if (exsits != null) { current = exsits; continue; }
                     }
                     XMLNode newNode = new XMLNode();
                     newNode.Parent = parent;
@@ -91,10 +91,10 @@ namespace LordaNix.CCDPFileReader.XML
                     newNode.Mark = (string.IsNullOrEmpty(parent.Mark) ? "" : parent.Mark + ".") + (parent.Child.Count + 1);
                     newNode.Attr = attr;
                     parent.Child.Add(newNode);
-                    tmp = newNode;
+                    current = newNode;
                 }
             }
-            return tmp;
+            return current;
         }
 
         private string group(GroupCollection grp, int index)

@@ -35,12 +35,12 @@ namespace LordaNix.CCDPFileReader.xml {
             }
             // Lines must split into at least 4 parts on the "|" separators Xml2Txt writes, or the
             // index access below throws.
-            string[] ss = Splitter.split(line, "|", 4);
-            string key = ss[0];
+            string[] items = Splitter.split(line, "|", 4);
+            string key = items[0];
             XmlTxtItem item = new XmlTxtItem() {
-                Name = ss[1],
-                Attr = ss[2],
-                N = ss[3]
+                Name = items[1],
+                Attr = items[2],
+                N = items[3]
             };
             // Rows with the same key keep file order, which gives the children in their original
             // order.
