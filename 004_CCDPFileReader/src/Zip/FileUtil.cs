@@ -65,11 +65,11 @@ namespace CCDPFileReader.Zip
                 // Any existing file at filePath is overwritten.
                 using (var fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
                 {
-                    var binaryReader = new BinaryWriter(fileStream);
+                    var binaryWriter = new BinaryWriter(fileStream);
 
-                    binaryReader.Write(fileContent);
+                    binaryWriter.Write(fileContent);
 
-                    binaryReader.Close();
+                    binaryWriter.Close();
                     fileStream.Close();
                 }
 

@@ -586,13 +586,13 @@ namespace CCDPFileReader.Zip
                 var buffer = new byte[4096];
                 while (true)
                 {
-                    int reader = decompress.Read(buffer, 0, buffer.Length);
-                    if (reader <= 0)
+                    int readLen = decompress.Read(buffer, 0, buffer.Length);
+                    if (readLen <= 0)
                     {
                         break;
                     }
 
-                    output.Write(buffer, 0, reader);
+                    output.Write(buffer, 0, readLen);
                 }
                 decompress.Close();
                 input.Close();

@@ -413,22 +413,22 @@ namespace LordaNix.CCDPFileReader.Zip {
             try {
                 MemoryStream ms = new MemoryStream(data);
                 GZipStream zip = new GZipStream(ms, CompressionMode.Decompress, true);
-                MemoryStream msreader = new MemoryStream();
+                MemoryStream output = new MemoryStream();
                 // Output grows in 4096-byte steps, so the decompressed size does not need to be
                 // known in advance.
                 byte[] buffer = new byte[0x1000];
                 while (true) {
-                    int reader = zip.Read(buffer, 0, buffer.Length);
-                    if (reader <= 0) {
+                    int readLen = zip.Read(buffer, 0, buffer.Length);
+                    if (readLen <= 0) {
                         break;
                     }
-                    msreader.Write(buffer, 0, reader);
+                    output.Write(buffer, 0, readLen);
                 }
                 zip.Close();
                 ms.Close();
-                msreader.Position = 0;
-                buffer = msreader.ToArray();
-                msreader.Close();
+                output.Position = 0;
+                buffer = output.ToArray();
+                output.Close();
                 return buffer;
             } catch (Exception ex) {
                 throw new Exception(ex.Message);
