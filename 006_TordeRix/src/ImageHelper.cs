@@ -78,34 +78,33 @@ namespace TordeRix
 
             try
             {
-                var img = original;
-                var height = img.Height;
-                var width = img.Width;
+                var height = original.Height;
+                var width = original.Width;
 
                 // Example: with size 36, a 30x20 image is returned unchanged.
                 if (height <= size && width <= size)
                 {
-                    return img;
+                    return original;
                 }
 
                 if (height > size && width <= size)
                 {
-                    return Zoom(img, 0, size, ImageMode.FixHeight);
+                    return Zoom(original, 0, size, ImageMode.FixHeight);
                 }
 
                 if (width > size && height <= size)
                 {
-                    return Zoom(img, size, 0, ImageMode.FixWidth);
+                    return Zoom(original, size, 0, ImageMode.FixWidth);
                 }
 
                 // When both sides exceed size the longer side is fixed.
                 // Example: 100x50 with size 36 gives 36x18.
                 if (width < height)
                 {
-                    return Zoom(img, 0, size, ImageMode.FixHeight);
+                    return Zoom(original, 0, size, ImageMode.FixHeight);
                 }
 
-                return Zoom(img, size, 0, ImageMode.FixWidth);
+                return Zoom(original, size, 0, ImageMode.FixWidth);
             }
             catch (Exception)
             {
@@ -127,49 +126,49 @@ namespace TordeRix
                 return null;
             }
 
-            var width2 = width;
-            var height2 = height;
+            var targetWidth = width;
+            var targetHeight = height;
             var startX = 0;
             var startY = 0;
-            var width3 = original.Width;
-            var height3 = original.Height;
+            var sourceWidth = original.Width;
+            var sourceHeight = original.Height;
 
             switch (mode)
             {
                 case ImageMode.FixWidth:
                     // Integer maths: 200x100 with width 50 gives height 25; a very flat image
                     // keeps at least one row.
-                    height2 = Math.Max(1, original.Height * width / original.Width);
+                    targetHeight = Math.Max(1, original.Height * width / original.Width);
                     break;
 
                 case ImageMode.FixHeight:
-                    width2 = Math.Max(1, original.Width * height / original.Height);
+                    targetWidth = Math.Max(1, original.Width * height / original.Height);
                     break;
 
                 case ImageMode.Cut:
                     // Source wider than target: keep the full height and crop the sides equally.
-                    if (original.Width / (double)original.Height > width2 / (double)height2)
+                    if (original.Width / (double)original.Height > targetWidth / (double)targetHeight)
                     {
-                        height3 = original.Height;
-                        width3 = original.Height * width2 / height2;
+                        sourceHeight = original.Height;
+                        sourceWidth = original.Height * targetWidth / targetHeight;
                         startY = 0;
                         // Example: 200x100 to 50x50 takes the 100x100 block starting at x 50.
-                        startX = (original.Width - width3) / 2;
+                        startX = (original.Width - sourceWidth) / 2;
                     }
                     else
                     {
-                        width3 = original.Width;
+                        sourceWidth = original.Width;
                         // Source taller or equal: keep the full width and crop the top and bottom
                         // equally.
-                        height3 = original.Width * height / width2;
+                        sourceHeight = original.Width * height / targetWidth;
                         startX = 0;
-                        startY = (original.Height - height3) / 2;
+                        startY = (original.Height - sourceHeight) / 2;
                     }
 
                     break;
             }
 
-            var bitmap = new Bitmap(width2, height2);
+            var bitmap = new Bitmap(targetWidth, targetHeight);
             // The Graphics object here is not disposed, unlike in Round.
             var graphics = Graphics.FromImage(bitmap);
             graphics.InterpolationMode = InterpolationMode.High;
@@ -177,8 +176,8 @@ namespace TordeRix
             // Clears to transparent so any unpainted area does not show as black.
             graphics.Clear(Color.Transparent);
 
-            graphics.DrawImage(original, new Rectangle(0, 0, width2, height2),
-                new Rectangle(startX, startY, width3, height3), GraphicsUnit.Pixel);
+            graphics.DrawImage(original, new Rectangle(0, 0, targetWidth, targetHeight),
+                new Rectangle(startX, startY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
 
             return bitmap;
         }
