@@ -15,7 +15,7 @@ namespace TordeRix
         /// <summary>
         /// 元素单击事件托管
         /// </summary>
-        public delegate void DelegateOnItemClick(object item, bool leftButton = true);
+        public delegate void DelegateOnItemClick(object sender, bool leftButton = true);
 
         /// <summary>
         /// 事件
@@ -417,8 +417,7 @@ namespace TordeRix
 
         private void ItemControl_Paint(object sender, PaintEventArgs e)
         {
-            var graphics = e.Graphics;
-            DrawItems(graphics);
+            DrawItems(e.Graphics);
         }
 
         /// <summary>
