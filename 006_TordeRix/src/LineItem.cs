@@ -14,7 +14,7 @@ namespace TordeRix
         public Color LineColor { get; set; }
 
         /// <summary>
-        /// PtA and PtB appear to be the two ends of the divider; no code here sets them.
+        /// PtA and PtB are the two ends of the divider; int.MinValue and int.MaxValue mean an edge.
         /// </summary>
         public Point PtA { get; set; }
 

@@ -45,7 +45,7 @@ namespace TordeRix
         public Color LineColor { get; set; }
 
         /// <summary>
-        /// A second colour kept next to LineColor; none of the code here reads it.
+        /// Colour of the highlighted spoke; LineColor paints the others.
         /// </summary>
         public Color LineFocusedColor { get; set; }
     }
