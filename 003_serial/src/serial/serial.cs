@@ -85,14 +85,12 @@ namespace serial
         [return: MarshalAs(UnmanagedType.U1)]
         public bool isOpen()
         {
-            bool r = pimpl_.isOpen();
-            return r;
+            return pimpl_.isOpen();
         }
 
         public UInt32 available()
         {
-            uint r = pimpl_.available();
-            return r;
+            return pimpl_.available();
         }
 
         public void waitReadable()
@@ -111,8 +109,7 @@ namespace serial
         /// </summary>
         public unsafe UInt32 read(byte* buffer, UInt32 size)
         {
-            uint r = pimpl_.read(buffer, size);
-            return r;
+            return pimpl_.read(buffer, size);
         }
 
         /// <summary>
@@ -121,8 +118,7 @@ namespace serial
         /// </summary>
         public unsafe UInt32 write(byte* data, UInt32 length)
         {
-            uint r = pimpl_.write(data, length);
-            return r;
+            return pimpl_.write(data, length);
         }
 
         public void setTimeout(Timeout timeout)
@@ -132,8 +128,7 @@ namespace serial
 
         public Timeout getTimeout()
         {
-            Timeout t = pimpl_.getTimeout();
-            return t;
+            return pimpl_.getTimeout();
         }
 
         public void setBaudrate(UInt32 baudrate)
@@ -143,8 +138,7 @@ namespace serial
 
         public uint getBaudrate()
         {
-            uint r = pimpl_.getBaudrate();
-            return r;
+            return pimpl_.getBaudrate();
         }
 
         public void setBytesize(bytesize_t bytesize)
@@ -154,8 +148,7 @@ namespace serial
 
         public bytesize_t getBytesize()
         {
-            bytesize_t r = pimpl_.getBytesize();
-            return r;
+            return pimpl_.getBytesize();
         }
 
         public void setParity(parity_t parity)
@@ -165,8 +158,7 @@ namespace serial
 
         public parity_t getParity()
         {
-            parity_t r = pimpl_.getParity();
-            return r;
+            return pimpl_.getParity();
         }
 
         public void setStopbits(stopbits_t stopbits)
@@ -176,8 +168,7 @@ namespace serial
 
         public stopbits_t getStopbits()
         {
-            stopbits_t r = pimpl_.getStopbits();
-            return r;
+            return pimpl_.getStopbits();
         }
 
         public void setFlowcontrol(flowcontrol_t flowcontrol)
@@ -187,8 +178,7 @@ namespace serial
 
         public flowcontrol_t getFlowcontrol()
         {
-            flowcontrol_t r = pimpl_.getFlowcontrol();
-            return r;
+            return pimpl_.getFlowcontrol();
         }
 
         public void sendBreak(int duration)
@@ -223,36 +213,31 @@ namespace serial
         [return: MarshalAs(UnmanagedType.U1)]
         public bool waitForChange()
         {
-            bool r = pimpl_.waitForChange();
-            return r;
+            return pimpl_.waitForChange();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool getCTS()
         {
-            bool r = pimpl_.getCTS();
-            return r;
+            return pimpl_.getCTS();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool getDSR()
         {
-            bool r = pimpl_.getDSR();
-            return r;
+            return pimpl_.getDSR();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool getRI()
         {
-            bool r = pimpl_.getRI();
-            return r;
+            return pimpl_.getRI();
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool getCD()
         {
-            bool r = pimpl_.getCD();
-            return r;
+            return pimpl_.getCD();
         }
     }
 }
