@@ -22,7 +22,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int ekq(char* _First1, char* _First2, uint _Count)
+    internal static int WideCharsCompare(char* _First1, char* _First2, uint _Count)
     {
         int compared;
         {
@@ -40,27 +40,27 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static char* dgd(char* _First, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+    internal static char* WideCharsFill(char* _First, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
     {
         char* result = wmemset(_First, _Ch, _Count);
         return result;
     }
 
-    internal static void ekt(std.logic_error* self)
+    internal static void DestroyLogicError(std.logic_error* self)
     {
         dgp((std.exception*)self);
     }
 
-    internal static void ekw(std.invalid_argument* self)
+    internal static void DestroyInvalidArgument(std.invalid_argument* self)
     {
-        ekt((std.logic_error*)self);
+        DestroyLogicError((std.logic_error*)self);
     }
 
     /// <summary>
     /// Fills five consecutive 32-bit fields in this order: inter-byte timeout, read constant, read
     /// multiplier, write constant, write multiplier.
     /// </summary>
-    internal static Timeout* ekx(Timeout* self, uint inter_byte_timeout_, uint read_timeout_constant_, uint read_timeout_multiplier_, uint write_timeout_constant_, uint write_timeout_multiplier_)
+    internal static Timeout* ConstructTimeout(Timeout* self, uint inter_byte_timeout_, uint read_timeout_constant_, uint read_timeout_multiplier_, uint write_timeout_constant_, uint write_timeout_multiplier_)
     {
         *(int*)self = (int)inter_byte_timeout_;
         *(int*)((byte*)self + 4) = (int)read_timeout_constant_;
@@ -71,7 +71,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool elf(Serial.SerialImpl* self)
+    internal static bool SerialImplIsOpen(Serial.SerialImpl* self)
     {
         bool result = (*((byte*)self + 32) != 0);
         return result;
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     /// while the open flag at offset 32 is set. On a closed port the value is simply kept for
     /// later.
     /// </summary>
-    internal static void elp(Serial.SerialImpl* self, uint baudrate)
+    internal static void SerialImplSetBaudrate(Serial.SerialImpl* self, uint baudrate)
     {
         *(int*)((byte*)self + 56) = (int)baudrate;
         if (*((byte*)self + 32) != 0)
@@ -91,13 +91,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static uint elq(Serial.SerialImpl* self)
+    internal static uint SerialImplGetBaudrate(Serial.SerialImpl* self)
     {
         uint result = (uint)(*(int*)((byte*)self + 56));
         return result;
     }
 
-    internal static void elr(Serial.SerialImpl* self, bytesize_t bytesize)
+    internal static void SerialImplSetBytesize(Serial.SerialImpl* self, bytesize_t bytesize)
     {
         *(int*)((byte*)self + 64) = (int)bytesize;
         if (*((byte*)self + 32) != 0)
@@ -106,13 +106,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static bytesize_t els(Serial.SerialImpl* self)
+    internal static bytesize_t SerialImplGetBytesize(Serial.SerialImpl* self)
     {
         bytesize_t result = (bytesize_t)(*(int*)((byte*)self + 64));
         return result;
     }
 
-    internal static void elt(Serial.SerialImpl* self, parity_t parity)
+    internal static void SerialImplSetParity(Serial.SerialImpl* self, parity_t parity)
     {
         *(int*)((byte*)self + 60) = (int)parity;
         if (*((byte*)self + 32) != 0)
@@ -121,13 +121,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static parity_t elu(Serial.SerialImpl* self)
+    internal static parity_t SerialImplGetParity(Serial.SerialImpl* self)
     {
         parity_t result = (parity_t)(*(int*)((byte*)self + 60));
         return result;
     }
 
-    internal static void elv(Serial.SerialImpl* self, stopbits_t stopbits)
+    internal static void SerialImplSetStopbits(Serial.SerialImpl* self, stopbits_t stopbits)
     {
         *(int*)((byte*)self + 68) = (int)stopbits;
         if (*((byte*)self + 32) != 0)
@@ -136,13 +136,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static stopbits_t elw(Serial.SerialImpl* self)
+    internal static stopbits_t SerialImplGetStopbits(Serial.SerialImpl* self)
     {
         stopbits_t result = (stopbits_t)(*(int*)((byte*)self + 68));
         return result;
     }
 
-    internal static void elx(Serial.SerialImpl* self, flowcontrol_t flowcontrol)
+    internal static void SerialImplSetFlowcontrol(Serial.SerialImpl* self, flowcontrol_t flowcontrol)
     {
         *(int*)((byte*)self + 72) = (int)flowcontrol;
         if (*((byte*)self + 32) != 0)
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static flowcontrol_t ely(Serial.SerialImpl* self)
+    internal static flowcontrol_t SerialImplGetFlowcontrol(Serial.SerialImpl* self)
     {
         flowcontrol_t result = (flowcontrol_t)(*(int*)((byte*)self + 72));
         return result;
@@ -249,7 +249,7 @@ internal unsafe partial class Module1
         {
             compareLength = _Count;
         }
-        prefixResult = (uint)ekq(dib((et*)self) + (int)_Off, _Ptr, compareLength);
+        prefixResult = (uint)WideCharsCompare(dib((et*)self) + (int)_Off, _Ptr, compareLength);
         if (prefixResult != 0u)
         {
             compared = (int)prefixResult;
@@ -620,7 +620,7 @@ internal unsafe partial class Module1
     /// flag. Any nonzero status returns -1 and leaves the flag unchanged. No failure reason is
     /// requested.
     /// </summary>
-    internal static int eom(WIFIMAIN* self)
+    internal static int WifiHostedNetworkForceStart(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -639,7 +639,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int eon(WIFIMAIN* self)
+    internal static int WifiHostedNetworkForceStop(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -658,7 +658,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int eoo(WIFIMAIN* self)
+    internal static int WifiHostedNetworkStartUsing(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -677,7 +677,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int eop(WIFIMAIN* self)
+    internal static int WifiHostedNetworkStopUsing(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -697,38 +697,38 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eoq(WIFIMAIN* self)
+    internal static bool WifiIsInUse(WIFIMAIN* self)
     {
         bool result = (*((byte*)self + 5) != 0);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eor(WIFIMAIN* self)
+    internal static bool WifiIsForceStarted(WIFIMAIN* self)
     {
         bool result = (*((byte*)self + 4) != 0);
         return result;
     }
 
-    internal static uint eoz()
+    internal static uint UIntMax()
     {
         uint result = unchecked((uint)-1);
         return result;
     }
 
-    internal static uint epa()
+    internal static uint TimeoutMax()
     {
-        uint result = eoz();
+        uint result = UIntMax();
         return result;
     }
 
     /// <summary>
-    /// The inter-byte timeout comes from epa, which is 0xFFFFFFFF. Reads and writes both get
+    /// The inter-byte timeout comes from TimeoutMax, which is 0xFFFFFFFF. Reads and writes both get
     /// `timeout` as their constant, with both multipliers at 0.
     /// </summary>
-    internal static Timeout* epb(Timeout* self, uint timeout)
+    internal static Timeout* ConstructSimpleTimeout(Timeout* self, uint timeout)
     {
-        ekx(self, epa(), timeout, 0u, timeout, 0u);
+        ConstructTimeout(self, TimeoutMax(), timeout, 0u, timeout, 0u);
         Timeout* result = self;
         return result;
     }
@@ -736,19 +736,19 @@ internal unsafe partial class Module1
     /// <summary>
     /// A handle of zero means no port is open. Both epm and epn then do nothing.
     /// </summary>
-    internal static YHSerial* epf(YHSerial* self)
+    internal static YHSerial* ConstructYHSerial(YHSerial* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static void epg(YHSerial* self)
+    internal static void DestroyYHSerial(YHSerial* self)
     {
         epj(self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eph(YHSerial* self)
+    internal static bool YHSerialIsOpen(YHSerial* self)
     {
         int flag;
         if (*(int*)self != 0)

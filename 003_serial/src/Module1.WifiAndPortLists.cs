@@ -3,9 +3,9 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool BlueToothCheckFlag(BlueTooth* device)
     {
-        // Reads the int at offset 164 of the device record and passes it to eor, so the record
+        // Reads the int at offset 164 of the device record and passes it to WifiIsForceStarted, so the record
         // must keep this field at that offset.
-        bool result = eor(*(int*)((nint)device + 164));
+        bool result = WifiIsForceStarted(*(int*)((nint)device + 164));
         return result;
     }
 
