@@ -690,7 +690,7 @@ internal partial class Module1
         return _Keyval;
     }
 
-    internal unsafe static void esn(DeviceManager* c, byte* AppProgramId)
+    internal unsafe static void SetAppProgramId(DeviceManager* c, byte* AppProgramId)
     {
         // Every setter holds the locker at byte 508 across its write. Fields live at bytes 0, 2, 4
         // (two bytes each) and 304 (six bytes), flags at 340..343, and ints at 344, 348, 352 and
@@ -700,34 +700,34 @@ internal partial class Module1
         memcpy(c, AppProgramId, 2);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void eso (DeviceManager* c, byte* AppVersionId)
+    internal unsafe static void SetAppVersionId (DeviceManager* c, byte* AppVersionId)
     {
         dly((YHLocker*)((byte*)c + 508));
         memset((byte*)c + 2, 0, 2);
         memcpy((byte*)c + 2, AppVersionId, 2);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void esp (DeviceManager* c, byte* AppProtocol)
+    internal unsafe static void SetAppProtocol (DeviceManager* c, byte* AppProtocol)
     {
         dly((YHLocker*)((byte*)c + 508));
         memset((byte*)c + 4, 0, 2);
         memcpy((byte*)c + 4, AppProtocol, 2);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void esq (DeviceManager* c, byte* IdentityBind)
+    internal unsafe static void SetIdentityBind (DeviceManager* c, byte* IdentityBind)
     {
         dly((YHLocker*)((byte*)c + 508));
         memset((byte*)c + 304, 0, 6);
         memcpy((byte*)c + 304, IdentityBind, 6);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void ess (DeviceManager* c, bool* onBusinessQueryDevice)
+    internal unsafe static void SetOnBusinessQueryDevice (DeviceManager* c, bool* onBusinessQueryDevice)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 343) = *(byte*)onBusinessQueryDevice;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void esw (DeviceManager* c, int* TryRTC)
+    internal unsafe static void SetTryRTC (DeviceManager* c, int* TryRTC)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 504)) = *TryRTC;
@@ -737,31 +737,31 @@ internal partial class Module1
     {
         return 0;
     }
-    internal unsafe static void etq (DeviceManager* c, bool* HasBind)
+    internal unsafe static void SetHasBind (DeviceManager* c, bool* HasBind)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 340) = *(byte*)HasBind;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void etr (DeviceManager* c, bool* IsBIOS)
+    internal unsafe static void SetIsBIOS (DeviceManager* c, bool* IsBIOS)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 341) = *(byte*)IsBIOS;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void ets (DeviceManager* c, int* TryDetectCount)
+    internal unsafe static void SetTryDetectCount (DeviceManager* c, int* TryDetectCount)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 344)) = *TryDetectCount;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void ett (DeviceManager* c, int* TryBindCount)
+    internal unsafe static void SetTryBindCount (DeviceManager* c, int* TryBindCount)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 348)) = *TryBindCount;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void etu (DeviceManager* c, int* TryBindFailCount)
+    internal unsafe static void SetTryBindFailCount (DeviceManager* c, int* TryBindFailCount)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 352)) = *TryBindFailCount;
@@ -797,7 +797,7 @@ internal partial class Module1
         std.cl* ret = ecz(c, _Off, _Right, 0, uint.MaxValue);
         return ret;
     }
-    internal unsafe static void euk(DeviceManager* c, bool* hasStartDiagnose)
+    internal unsafe static void SetHasStartDiagnose(DeviceManager* c, bool* hasStartDiagnose)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 342) = *(byte*)hasStartDiagnose;

@@ -214,7 +214,7 @@ internal partial class Module1
         dhm((std.ext_string*)((nint)self + 4));
     }
 
-    internal static unsafe void dnl(DeviceManager* self, int* DeviceConfigSendTime)
+    internal static unsafe void SetDeviceConfigSendTime(DeviceManager* self, int* DeviceConfigSendTime)
     {
         // Every DeviceManager setting in this file is written while holding the lock at offset
         // 508. Readers need the same lock to see a whole value.
@@ -223,7 +223,7 @@ internal partial class Module1
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dnm(DeviceManager* self, std.ext_string* DeviceConfigSsid)
+    internal static unsafe void SetDeviceConfigSsid(DeviceManager* self, std.ext_string* DeviceConfigSsid)
     {
         dly((YHLocker*)((nint)self + 508));
         // The SSID is copied into the string owned by the manager, not referenced.
@@ -231,21 +231,21 @@ internal partial class Module1
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dnn(DeviceManager* self, std.ext_string* DeviceConfigPassword)
+    internal static unsafe void SetDeviceConfigPassword(DeviceManager* self, std.ext_string* DeviceConfigPassword)
     {
         dly((YHLocker*)((nint)self + 508));
         dnq((std.ext_string*)((nint)self + 396), DeviceConfigPassword);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dno(DeviceManager* self, int* DeviceConfigType)
+    internal static unsafe void SetDeviceConfigType(DeviceManager* self, int* DeviceConfigType)
     {
         dly((YHLocker*)((nint)self + 508));
         *(int*)((nint)self + 420) = *DeviceConfigType;
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dnp(DeviceManager* self, int* TryDeviceConfigCount)
+    internal static unsafe void SetTryDeviceConfigCount(DeviceManager* self, int* TryDeviceConfigCount)
     {
         dly((YHLocker*)((nint)self + 508));
         *(int*)((nint)self + 424) = *TryDeviceConfigCount;
@@ -304,21 +304,21 @@ internal partial class Module1
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dof(DeviceManager* self, std.ext_string* DevFile)
+    internal static unsafe void SetDevFile(DeviceManager* self, std.ext_string* DevFile)
     {
         dly((YHLocker*)((nint)self + 508));
         dnq((std.ext_string*)((nint)self + 452), DevFile);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dog(DeviceManager* self, std.ext_string* Xml)
+    internal static unsafe void SetXml(DeviceManager* self, std.ext_string* Xml)
     {
         dly((YHLocker*)((nint)self + 508));
         dnq((std.ext_string*)((nint)self + 476), Xml);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void doh(DeviceManager* self, bool* sendDev)
+    internal static unsafe void SetSendDev(DeviceManager* self, bool* sendDev)
     {
         dly((YHLocker*)((nint)self + 508));
         *(byte*)((nint)self + 500) = *(byte*)sendDev;
