@@ -1045,12 +1045,12 @@ internal partial class Module1
         return *(int*)((long)value + 76L);
     }
 
-    internal static unsafe YHNetEnv* gkm(YHNetEnv* value)
+    internal static unsafe YHNetEnv* ConstructYHNetEnv(YHNetEnv* value)
     {
         return value;
     }
 
-    internal static unsafe void gkn(YHNetEnv* value)
+    internal static unsafe void DestroyYHNetEnv(YHNetEnv* value)
     {
     }
 
@@ -1058,7 +1058,7 @@ internal partial class Module1
     /// Each WSACleanup call balances one earlier WSAStartup. Calling it more times than startup was
     /// called fails.
     /// </summary>
-    internal static void gkp()
+    internal static void NetCleanup()
     {
         WSACleanup();
     }
@@ -1072,7 +1072,7 @@ internal partial class Module1
     /// back to its sentinel, -1 or 0, once it is released, so a second call skips everything
     /// already freed.
     /// </summary>
-    internal static unsafe void gku(YHPing* value)
+    internal static unsafe void YHPingClose(YHPing* value)
     {
         *(int*)((long)value + 120L) = 0;
         if (*(int*)((long)value + 108L) != -1)
@@ -1100,12 +1100,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int gkw(YHPing* c, uint dwDestIP, PingReply* pPingReply, uint dwTimeout)
+    internal static unsafe int YHPingPing(YHPing* c, uint dwDestIP, PingReply* pPingReply, uint dwTimeout)
     {
         return gkx(c, dwDestIP, pPingReply, dwTimeout);
     }
 
-    internal static unsafe int gkw(YHPing* c, sbyte* szDestIP, PingReply* pPingReply, uint dwTimeout)
+    internal static unsafe int YHPingPing(YHPing* c, sbyte* szDestIP, PingReply* pPingReply, uint dwTimeout)
     {
         // A null address string returns 0 without sending anything. A string that inet_addr cannot
         // parse yields INADDR_NONE, which is passed on as the address.
@@ -1122,7 +1122,7 @@ internal partial class Module1
     /// 0x10000, fold to 0x0001, and the result is ~0x0001 = 0xFFFE. With nSize zero or negative the
     /// loop is skipped and the result is 0xFFFF.
     /// </summary>
-    internal static unsafe ushort gky(YHPing* value, ushort* pBuffer, int nSize)
+    internal static unsafe ushort YHPingChecksum(YHPing* value, ushort* pBuffer, int nSize)
     {
         uint num = 0u;
         while (nSize > 1)
@@ -1151,7 +1151,7 @@ internal partial class Module1
     /// <summary>
     /// Runs glg and always returns null.
     /// </summary>
-    internal unsafe static void* glf(YHTCP* value)
+    internal unsafe static void* YHTCPThreadProc(YHTCP* value)
     {
         glg(value);
         return null;
@@ -1161,7 +1161,7 @@ internal partial class Module1
     /// Byte 83 is cleared before glk runs, so a second call does nothing, and gli called during or
     /// after glk returns -1.
     /// </summary>
-    internal static unsafe void glh(YHTCP* value)
+    internal static unsafe void YHTCPDisconnect(YHTCP* value)
     {
         if (*((byte*)value + 83) != 0)
         {
@@ -1201,13 +1201,13 @@ internal partial class Module1
     /// calls glw whenever the interval in field 52 has elapsed. It returns null when byte 9 becomes
     /// zero, when byte 40 becomes nonzero, or when the start wait returns true.
     /// </summary>
-    internal static unsafe void* glv(YHTimer* value)
+    internal static unsafe void* YHTimerThreadProc(YHTimer* value)
     {
         // A positive value at 48 is a start delay. On that path glw runs once as soon as the wait
         // returns false, before any interval has passed.
         if (*(int*)((long)value + 48L) > 0)
         {
-            if (dmq((YHThread*)value, *(int*)((long)value + 48L)))
+            if (YHThreadWait((YHThread*)value, *(int*)((long)value + 48L)))
             {
                 return null;
             }
@@ -1231,7 +1231,7 @@ internal partial class Module1
                 // once the interval has run out.
                 if (*((byte*)value + 42L) == 0)
                 {
-                    // The interval is read again on every pass, so a change made through gma
+                    // The interval is read again on every pass, so a change made through YHTimerSetInterval
                     // applies to the current wait. A negative interval becomes a very large
                     // unsigned value and the callback never fires. Zero fires on every pass.
                     num = *(int*)((long)value + 52L);
@@ -1266,7 +1266,7 @@ internal partial class Module1
     /// <summary>
     /// Stored in field 52, where the timer loop reads it on every pass.
     /// </summary>
-    internal static unsafe void gma(YHTimer* value, int interval)
+    internal static unsafe void YHTimerSetInterval(YHTimer* value, int interval)
     {
         *(int*)((long)value + 52L) = interval;
     }

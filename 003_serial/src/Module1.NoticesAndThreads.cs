@@ -1091,16 +1091,16 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The flag byte at 0 is cleared and the locker at +4 is constructed. iob destroys that locker.
+    /// The flag byte at 0 is cleared and the locker at +4 is constructed. DestroyAtomicBoolean destroys that locker.
     /// </summary>
-    internal static unsafe AtomicBoolean* ioa(AtomicBoolean* self)
+    internal static unsafe AtomicBoolean* ConstructAtomicBoolean(AtomicBoolean* self)
     {
         *((byte*)self) = 0;
         Module1.dlw((YHLocker*)(unchecked((nint)self + 4)));
         return self;
     }
 
-    internal static unsafe void iob(AtomicBoolean* self)
+    internal static unsafe void DestroyAtomicBoolean(AtomicBoolean* self)
     {
         Module1.dlx((YHLocker*)(unchecked((nint)self + 4)));
     }
@@ -1109,7 +1109,7 @@ internal partial class Module1
     /// TThread layout: int at 0 cleared, three handles at 4, 8 and 12 set to -1 meaning none, and
     /// the running flag at 16 cleared.
     /// </summary>
-    internal static unsafe TThread* iof(TThread* self)
+    internal static unsafe TThread* ConstructTThread(TThread* self)
     {
         *(int*)self = 0;
         *(int*)(unchecked((nint)self + 4)) = -1;
@@ -1122,7 +1122,7 @@ internal partial class Module1
     /// <summary>
     /// Closes each open handle and resets it to -1, so a repeated call closes nothing twice.
     /// </summary>
-    internal static unsafe void iog(TThread* self)
+    internal static unsafe void DestroyTThread(TThread* self)
     {
         if (unchecked(*(int*)(unchecked((nint)self + 12)) != -1))
         {
@@ -1146,7 +1146,7 @@ internal partial class Module1
     /// wait, returns true.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ioi(TThread* self, int millsecond)
+    internal static unsafe bool TThreadWait(TThread* self, int millsecond)
     {
         bool result;
         uint num = Module1.WaitForSingleObject(*(int*)(unchecked((nint)self + 8)), unchecked((uint)millsecond));
@@ -1162,9 +1162,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Signals the event at +12, which iok waits on.
+    /// Signals the event at +12, which TThreadStop waits on.
     /// </summary>
-    internal static unsafe void ioj(TThread* self)
+    internal static unsafe void TThreadSignalExit(TThread* self)
     {
         if (unchecked(*(int*)(unchecked((nint)self + 12)) != -1))
         {
@@ -1176,12 +1176,12 @@ internal partial class Module1
     /// Stopping happens only while the flag at +16 is set. The flag is cleared first, so a repeated
     /// call returns at once.
     /// </summary>
-    internal static unsafe void iok(TThread* self)
+    internal static unsafe void TThreadStop(TThread* self)
     {
         if (unchecked(*(byte*)(unchecked((nint)self + 16)) != 0))
         {
             *(byte*)(unchecked((nint)self + 16)) = 0;
-            // The event at +8 (the one ioi waits on) is signalled, then the code waits without
+            // The event at +8 (the one TThreadWait waits on) is signalled, then the code waits without
             // timeout for the +12 event. The handles are closed only after that wait returns.
             if (unchecked(*(int*)(unchecked((nint)self + 8)) != -1))
             {
@@ -1220,7 +1220,7 @@ internal partial class Module1
     /// *mod. Example: second 2, ms 300 gives 2000 / 300 = 6, remainder 200, result 7. ms must not
     /// be zero, and second above 2147483 makes second * 1000 wrap.
     /// </summary>
-    internal static unsafe int ioq(int second, int ms, int* mod)
+    internal static unsafe int CountTicks(int second, int ms, int* mod)
     {
         int num = unchecked(second * 1000);
         *mod = unchecked(num % ms);
@@ -1265,22 +1265,22 @@ internal partial class Module1
     /// <summary>
     /// Zeroes the short at 0 and the int at 4. Bytes 2 and 3 are not written.
     /// </summary>
-    internal static unsafe s_t_field* iph(s_t_field* self)
+    internal static unsafe s_t_field* ConstructTechField(s_t_field* self)
     {
         *(short*)self = 0;
         *(int*)(unchecked((nint)self + 4)) = 0;
         return self;
     }
 
-    internal static unsafe void ipm(TechMessageFactory* self)
+    internal static unsafe void DestroyTechMessageFactory(TechMessageFactory* self)
     {
         Module1.dhm((std.ext_string*)(unchecked((nint)self + 4)));
     }
 
     /// <summary>
-    /// srcId is kept in the first 4 bytes. ipm destroys the string stored at +4.
+    /// srcId is kept in the first 4 bytes. DestroyTechMessageFactory destroys the string stored at +4.
     /// </summary>
-    internal static unsafe void ipn(TechMessageFactory* self, int srcId)
+    internal static unsafe void ConstructTechMessageFactory(TechMessageFactory* self, int srcId)
     {
         *(int*)self = srcId;
     }
@@ -1290,7 +1290,7 @@ internal partial class Module1
     /// not passed in, so buffer must have room for *pos + sz bytes. A null buffer, null chars or
     /// zero sz leaves *pos unchanged and returns it.
     /// </summary>
-    internal static unsafe int ipr(TechMessageFactory* self, byte* buffer, uint* pos, sbyte* chars, ushort sz)
+    internal static unsafe int TechPutChars(TechMessageFactory* self, byte* buffer, uint* pos, sbyte* chars, ushort sz)
     {
         int result;
         if (buffer != null && chars != null && unchecked(sz != 0))
@@ -1313,7 +1313,7 @@ internal partial class Module1
     /// Reads sz_chars bytes from buffer + *pos into chars and advances *pos. Returns the count
     /// copied, or -1 with *pos unchanged. No terminator is added to chars.
     /// </summary>
-    internal static unsafe int ipv(TechMessageFactory* self, byte* buffer, uint sz, uint* pos, sbyte* chars, ushort sz_chars)
+    internal static unsafe int TechGetChars(TechMessageFactory* self, byte* buffer, uint sz, uint* pos, sbyte* chars, ushort sz_chars)
     {
         int result;
         // The end must not pass sz. With sz = 10 and pos = 4, a length of 6 is copied (10 <= 10),
@@ -1340,7 +1340,7 @@ internal partial class Module1
     /// 3). It is then rebuilt from the base read after itb, so the copy does not use the old
     /// address.
     /// </summary>
-    internal static unsafe void isw(std.nt* self, s_t_field** _Val)
+    internal static unsafe void FieldVectorPushBack(std.nt* self, s_t_field** _Val)
     {
         if (Module1.itc(self, Module1.itr(_Val)))
         {

@@ -293,14 +293,14 @@ internal partial class Module1
         *to_len = j;
         return 0;
     }
-    internal unsafe static Path* eqs(Path* c)
+    internal unsafe static Path* ConstructPath(Path* c)
     {
         return c;
     }
-    internal unsafe static void eqt(Path* c)
+    internal unsafe static void DestroyPath(Path* c)
     {
     }
-    internal unsafe static void eqv(std.ext_string* filepath)
+    internal unsafe static void CreateDirectoryIfMissing(std.ext_string* filepath)
     {
         int flag = 0;
         // Mode 0 tests only existence. SHCreateDirectoryExA also creates missing parent
@@ -767,11 +767,11 @@ internal partial class Module1
         *((int*)((byte*)c + 352)) = *TryBindFailCount;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static Broadcast* etx(Broadcast* c)
+    internal unsafe static Broadcast* ConstructBroadcast(Broadcast* c)
     {
         return c;
     }
-    internal unsafe static void ety(Broadcast* c)
+    internal unsafe static void DestroyBroadcast(Broadcast* c)
     {
     }
     internal unsafe static int euc (Broadcast* c, Frame* frame, byte* output, int output_size)
@@ -803,37 +803,37 @@ internal partial class Module1
         *((byte*)c + 342) = *(byte*)hasStartDiagnose;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static Businsess* eun(Businsess* c)
+    internal unsafe static Businsess* ConstructBusinsess(Businsess* c)
     {
         return c;
     }
-    internal unsafe static void euo(Businsess* c)
+    internal unsafe static void DestroyBusinsess(Businsess* c)
     {
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool evg(FileToDev* c)
+    internal unsafe static bool FileToDevIsOpen(FileToDev* c)
     {
         return *((byte*)c) != 0;
     }
     /// <summary>
-    /// Seeks from the start of the file. The cached position at 36 is what evh(c) returns.
+    /// Seeks from the start of the file. The cached position at 36 is what FileToDevPosition(c) returns.
     /// </summary>
-    internal unsafe static void evh(FileToDev* c, int pos)
+    internal unsafe static void FileToDevPosition(FileToDev* c, int pos)
     {
         if (*((FILE**)((byte*)c + 4)) == null)
             return;
         fseek(*((FILE**)((byte*)c + 4)), pos, 0);
         *((int*)((byte*)c + 36)) = pos;
     }
-    internal unsafe static int evh(FileToDev* c)
+    internal unsafe static int FileToDevPosition(FileToDev* c)
     {
         return *((int*)((byte*)c + 36));
     }
-    internal unsafe static int evi(FileToDev* c)
+    internal unsafe static int FileToDevSize(FileToDev* c)
     {
         return *((int*)((byte*)c + 32));
     }
-    internal unsafe static int evj(FileToDev* c, byte* buffer, int sz)
+    internal unsafe static int FileToDevRead(FileToDev* c, byte* buffer, int sz)
     {
         int ret;
         if (*((FILE**)((byte*)c + 4)) == null || buffer == null || sz <= 0)
@@ -849,7 +849,7 @@ internal partial class Module1
         }
         return 0;
     }
-    internal unsafe static void evk(FileToDev* c)
+    internal unsafe static void FileToDevClose(FileToDev* c)
     {
         *((sbyte*)c)=0;
         // The handle is set to null after fclose, so a second call skips fclose.
@@ -861,28 +861,28 @@ internal partial class Module1
         *((int*)((byte*)c + 36)) = 0;
         *((int*)((byte*)c + 32)) = 0;
     }
-    internal unsafe static int evo(FileToDev2* c)
+    internal unsafe static int FileToDev2Length(FileToDev2* c)
     {
         return *((int*)((byte*)c + 56));
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool evp(FileToDev2* c)
+    internal unsafe static bool FileToDev2IsOpen(FileToDev2* c)
     {
         return *((void**)((byte*)c + 52)) != null;
     }
-    internal unsafe static void evq(FileToDev2* c, int pos)
+    internal unsafe static void FileToDev2Position(FileToDev2* c, int pos)
     {
         *((int*)((byte*)c + 60)) = pos;
     }
-    internal unsafe static int evq(FileToDev2* c)
+    internal unsafe static int FileToDev2Position(FileToDev2* c)
     {
         return *((int*)((byte*)c + 60));
     }
-    internal unsafe static int evr(FileToDev2* c)
+    internal unsafe static int FileToDev2Size(FileToDev2* c)
     {
         return *((int*)((byte*)c + 56));
     }
-    internal unsafe static int evs(FileToDev2* c, byte* buffer, int sz)
+    internal unsafe static int FileToDev2Read(FileToDev2* c, byte* buffer, int sz)
     {
         int ret;
         if (buffer == null || sz <= 0)
@@ -901,7 +901,7 @@ internal partial class Module1
         *((int*)((byte*)c + 60)) += ret;
         return ret;
     }
-    internal unsafe static void evt(FileToDev2* c)
+    internal unsafe static void FileToDev2Close(FileToDev2* c)
     {
         if (*((void**)((byte*)c + 52)) != null)
         {
@@ -911,28 +911,28 @@ internal partial class Module1
         *((int*)((byte*)c + 56)) = 0;
         *((int*)((byte*)c + 60)) = 0;
     }
-    internal unsafe static int evx(FileEDev* c)
+    internal unsafe static int FileEDevLength(FileEDev* c)
     {
         return *((int*)((byte*)c + 12));
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool evy(FileEDev* c)
+    internal unsafe static bool FileEDevIsOpen(FileEDev* c)
     {
         return *((void**)((byte*)c + 8)) != null;
     }
-    internal unsafe static void evz(FileEDev* c, int pos)
+    internal unsafe static void FileEDevPosition(FileEDev* c, int pos)
     {
         *((int*)((byte*)c + 16)) = pos;
     }
-    internal unsafe static int evz(FileEDev* c)
+    internal unsafe static int FileEDevPosition(FileEDev* c)
     {
         return *((int*)((byte*)c + 16));
     }
-    internal unsafe static int ewa(FileEDev* c)
+    internal unsafe static int FileEDevSize(FileEDev* c)
     {
         return *((int*)((byte*)c + 12));
     }
-    internal unsafe static int ewb(FileEDev* c, byte* buffer, int sz)
+    internal unsafe static int FileEDevRead(FileEDev* c, byte* buffer, int sz)
     {
         int ret;
         if (buffer == null || sz <= 0)

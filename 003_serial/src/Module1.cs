@@ -8,14 +8,14 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern unsafe void delete(void* p0, uint p1);
 
-    internal static unsafe void dmc(YHLockerGuard* self)
+    internal static unsafe void DestroyYHLockerGuard(YHLockerGuard* self)
     {
         // Releasing the guard unlocks the locker whose pointer is stored as its first field.
         dlz(*(YHLocker**)self);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmd(int* _Left, int* _Right)
+    internal static unsafe bool IntsEqual(int* _Left, int* _Right)
     {
         return *_Left == *_Right ? true : false;
     }
@@ -30,12 +30,12 @@ internal partial class Module1
         return *(int*)((nint)self + 36);
     }
 
-    internal static unsafe void dmk(YHThread* self)
+    internal static unsafe void YHThreadPause(YHThread* self)
     {
         *(sbyte*)((nint)self + 42) = 1;
     }
 
-    internal static unsafe void dml(YHThread* self)
+    internal static unsafe void YHThreadResume(YHThread* self)
     {
         *(sbyte*)((nint)self + 42) = 0;
     }
@@ -46,7 +46,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmo(YHThread* self, uint ms)
+    internal static unsafe bool YHThreadWaitForQuit(YHThread* self, uint ms)
     {
         // Polls the byte at offset 40 every millisecond. With ms equal to 0 the flag is still
         // tested once before giving up.
@@ -69,7 +69,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmp(YHThread* self, uint ms)
+    internal static unsafe bool YHThreadWaitForPause(YHThread* self, uint ms)
     {
         int result = -1;
         uint start = GetTickCount();
@@ -96,7 +96,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmq(YHThread* self, void* handler, int period)
+    internal static unsafe bool YHThreadWait(YHThread* self, void* handler, int period)
     {
         uint start = GetTickCount();
         while (true)
@@ -123,7 +123,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmq(YHThread* self, int period)
+    internal static unsafe bool YHThreadWait(YHThread* self, int period)
     {
         uint start = GetTickCount();
         while (true)
@@ -209,7 +209,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void dnj(s_notice_message* self)
+    internal static unsafe void DestroySNoticeMessage(s_notice_message* self)
     {
         dhm((std.ext_string*)((nint)self + 4));
     }
@@ -258,7 +258,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* dnr(ConfigData* self, uint flags)
+    internal static unsafe void* DeleteConfigData(ConfigData* self, uint flags)
     {
         dns(self);
         if ((flags & 1u) != 0u)
@@ -325,12 +325,12 @@ internal partial class Module1
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe WininetFtpClient* doi(WininetFtpClient* self)
+    internal static unsafe WininetFtpClient* ConstructWininetFtpClient(WininetFtpClient* self)
     {
         return self;
     }
 
-    internal static unsafe void doj(WininetFtpClient* self)
+    internal static unsafe void DestroyWininetFtpClient(WininetFtpClient* self)
     {
         // A handle left null is skipped. The handle at offset 0 is closed before the one at offset
         // 4.
