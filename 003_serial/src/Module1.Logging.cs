@@ -29,7 +29,7 @@ internal partial class Module1 {
     /// is returned either way.
     /// </summary>
     internal static unsafe void* DeleteStringVector(std.lu* vector, uint flags) {
-        doy(vector);
+        DestroyStringVector(vector);
         if ((flags & 1u) != 0u) {
             delete((void*)vector, 12u);
         }

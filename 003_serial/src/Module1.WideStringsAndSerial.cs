@@ -817,48 +817,48 @@ internal unsafe partial class Module1
     /// Destroys the elements in [begin, end) and then sets end back to begin. The allocated storage
     /// is kept.
     /// </summary>
-    internal static void epx(cu* self)
+    internal static void ExtStringVectorClear(cu* self)
     {
         dsb((el*)self);
-        dsd(self, *(int*)jaz((el*)self), *(int*)jay((el*)self));
-        *(int*)jay((el*)self) = *(int*)jaz((el*)self);
+        dsd(self, *(int*)ExtStringVectorMyfirst((el*)self), *(int*)ExtStringVectorMylast((el*)self));
+        *(int*)ExtStringVectorMylast((el*)self) = *(int*)ExtStringVectorMyfirst((el*)self);
     }
 
     /// <summary>
-    /// The value may be an element of this same container. Its index is taken before dqq can grow
+    /// The value may be an element of this same container. Its index is taken before ExtStringVectorReserve can grow
     /// the storage, and the element is read again from the new base afterwards. Elements are 24
     /// bytes each.
     /// </summary>
     internal static void jaq(cu* self, ext_string* _Val)
     {
-        if (dqs(self, eqd(_Val)))
+        if (ExtStringVectorContains(self, eqd(_Val)))
         {
-            uint index = (uint)(((nint)eqd(_Val) - *(int*)jaz((el*)self)) / 24);
-            if (*(int*)jay((el*)self) == *(int*)dqi((el*)self))
+            uint index = (uint)(((nint)eqd(_Val) - *(int*)ExtStringVectorMyfirst((el*)self)) / 24);
+            if (*(int*)ExtStringVectorMylast((el*)self) == *(int*)ExtStringVectorMyend((el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *(int*)jay((el*)self), *(int*)jay((el*)self));
-            eqe(dql((el*)self), (ext_string*)(*(int*)jay((el*)self)), (ext_string*)(*(int*)jaz((el*)self) + (int)(index * 24u)));
-            *(int*)jay((el*)self) = *(int*)jay((el*)self) + 24;
+            OrphanExtStringRange(self, *(int*)ExtStringVectorMylast((el*)self), *(int*)ExtStringVectorMylast((el*)self));
+            eqe(ExtStringVectorAllocator((el*)self), (ext_string*)(*(int*)ExtStringVectorMylast((el*)self)), (ext_string*)(*(int*)ExtStringVectorMyfirst((el*)self) + (int)(index * 24u)));
+            *(int*)ExtStringVectorMylast((el*)self) = *(int*)ExtStringVectorMylast((el*)self) + 24;
         }
         else
         {
-            if (*(int*)jay((el*)self) == *(int*)dqi((el*)self))
+            if (*(int*)ExtStringVectorMylast((el*)self) == *(int*)ExtStringVectorMyend((el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *(int*)jay((el*)self), *(int*)jay((el*)self));
-            eqf(dql((el*)self), (ext_string*)(*(int*)jay((el*)self)), _Val);
-            *(int*)jay((el*)self) = *(int*)jay((el*)self) + 24;
+            OrphanExtStringRange(self, *(int*)ExtStringVectorMylast((el*)self), *(int*)ExtStringVectorMylast((el*)self));
+            eqf(ExtStringVectorAllocator((el*)self), (ext_string*)(*(int*)ExtStringVectorMylast((el*)self)), _Val);
+            *(int*)ExtStringVectorMylast((el*)self) = *(int*)ExtStringVectorMylast((el*)self) + 24;
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool epy(cu* self)
+    internal static bool ExtStringVectorEmpty(cu* self)
     {
         int flag;
-        if (*(int*)dqk((el*)self) == *(int*)dqj((el*)self))
+        if (*(int*)ExtStringVectorMyfirstConst((el*)self) == *(int*)ExtStringVectorMylastConst((el*)self))
         {
             flag = 1;
         }
@@ -874,16 +874,16 @@ internal unsafe partial class Module1
     /// Self-assignment does nothing. The allocator is copied only when eqg reports the two
     /// allocators as unequal, and with eqp returning true they always compare equal.
     /// </summary>
-    internal static cu* epz(cu* self, cu* _Right)
+    internal static cu* ExtStringVectorAssign(cu* self, cu* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
-            dqp(self);
-            if (eqg(dql((el*)self), dql((el*)_Right)))
+            ExtStringVectorTidy(self);
+            if (eqg(ExtStringVectorAllocator((el*)self), ExtStringVectorAllocator((el*)_Right)))
             {
-                eqb((el*)self, dql((el*)_Right));
+                eqb((el*)self, ExtStringVectorAllocator((el*)_Right));
             }
-            dqv(self, dtg(_Right));
+            ExtStringVectorMoveFrom(self, dtg(_Right));
         }
         cu* result = self;
         return result;
@@ -909,13 +909,13 @@ internal unsafe partial class Module1
 
     internal static void eqb(el* self, em* _Al)
     {
-        eqh(dql(self), _Al);
+        eqh(ExtStringVectorAllocator(self), _Al);
     }
 
-    internal static void dqv(cu* self, cu* _Right)
+    internal static void ExtStringVectorMoveFrom(cu* self, cu* _Right)
     {
         ax tag = new ax();
-        dqv(self, dtg(_Right), tag);
+        ExtStringVectorMoveFrom(self, dtg(_Right), tag);
     }
 
     /// <summary>

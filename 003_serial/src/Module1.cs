@@ -360,105 +360,105 @@ internal partial class Module1
         return dps((std.lt*)self);
     }
 
-    internal static unsafe void dos(std.lu* self, std.cl* _Val)
+    internal static unsafe void StringVectorPushBack(std.lu* self, std.cl* _Val)
     {
-        if (dqf(self, dsx(_Val)))
+        if (StringVectorContains(self, dsx(_Val)))
         {
             // The index is taken before any growth because reallocation would leave _Val pointing
             // into freed storage. A value 72 bytes past the start has index 72 / 24 = 3.
-            uint index = (uint)(((nint)dsx(_Val) - (nint)(*jat((std.mb*)self))) / 24);
+            uint index = (uint)(((nint)dsx(_Val) - (nint)(*StringVectorMyfirst((std.mb*)self))) / 24);
             // Storage grows by one slot only when last has reached the end of capacity.
-            if (*jas((std.mb*)self) == *dpw((std.mb*)self))
+            if (*StringVectorMylast((std.mb*)self) == *StringVectorMyend((std.mb*)self))
             {
-                dqe(self, 1u);
+                StringVectorReserve(self, 1u);
             }
-            dqc(self, *jas((std.mb*)self), *jas((std.mb*)self));
+            OrphanStringRange(self, *StringVectorMylast((std.mb*)self), *StringVectorMylast((std.mb*)self));
             // The element is re-addressed from the possibly new buffer using the saved index.
-            dsy(jav((std.mb*)self), *jas((std.mb*)self), (std.cl*)((nint)(*jat((std.mb*)self)) + (nint)(index * 24u)));
-            *jas((std.mb*)self) = (std.cl*)((nint)(*jas((std.mb*)self)) + 24);
+            dsy(StringVectorAllocator((std.mb*)self), *StringVectorMylast((std.mb*)self), (std.cl*)((nint)(*StringVectorMyfirst((std.mb*)self)) + (nint)(index * 24u)));
+            *StringVectorMylast((std.mb*)self) = (std.cl*)((nint)(*StringVectorMylast((std.mb*)self)) + 24);
         }
         else
         {
-            if (*jas((std.mb*)self) == *dpw((std.mb*)self))
+            if (*StringVectorMylast((std.mb*)self) == *StringVectorMyend((std.mb*)self))
             {
-                dqe(self, 1u);
+                StringVectorReserve(self, 1u);
             }
-            dqc(self, *jas((std.mb*)self), *jas((std.mb*)self));
-            dsz(jav((std.mb*)self), *jas((std.mb*)self), _Val);
-            *jas((std.mb*)self) = (std.cl*)((nint)(*jas((std.mb*)self)) + 24);
+            OrphanStringRange(self, *StringVectorMylast((std.mb*)self), *StringVectorMylast((std.mb*)self));
+            dsz(StringVectorAllocator((std.mb*)self), *StringVectorMylast((std.mb*)self), _Val);
+            *StringVectorMylast((std.mb*)self) = (std.cl*)((nint)(*StringVectorMylast((std.mb*)self)) + 24);
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dou(std.lu* self)
+    internal static unsafe bool StringVectorEmpty(std.lu* self)
     {
-        return *dpy((std.mb*)self) == *dpx((std.mb*)self) ? true : false;
+        return *StringVectorMyfirstConst((std.mb*)self) == *StringVectorMylastConst((std.mb*)self) ? true : false;
     }
 
-    internal static unsafe uint dov(std.lu* self)
+    internal static unsafe uint StringVectorSize(std.lu* self)
     {
         // Size is the byte distance divided by the 24-byte element size, so 120 bytes means 5
         // elements.
-        return (uint)(((nint)(*dpx((std.mb*)self)) - (nint)(*dpy((std.mb*)self))) / 24);
+        return (uint)(((nint)(*StringVectorMylastConst((std.mb*)self)) - (nint)(*StringVectorMyfirstConst((std.mb*)self))) / 24);
     }
 
-    internal static unsafe std.lv* dow(std.lu* self, std.lv* result)
+    internal static unsafe std.lv* StringVectorEnd(std.lu* self, std.lv* result)
     {
-        dpu(result, *jas((std.mb*)self), (std._Container_base0*)dpz((std.mb*)self));
+        dpu(result, *StringVectorMylast((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
         return result;
     }
 
-    internal static unsafe std.lv* dox(std.lu* self, std.lv* result)
+    internal static unsafe std.lv* StringVectorBegin(std.lu* self, std.lv* result)
     {
-        dpu(result, *jat((std.mb*)self), (std._Container_base0*)dpz((std.mb*)self));
+        dpu(result, *StringVectorMyfirst((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
         return result;
     }
 
-    internal static unsafe void doy(std.lu* self)
+    internal static unsafe void DestroyStringVector(std.lu* self)
     {
-        dqd(self);
+        StringVectorTidy(self);
     }
 
-    internal static unsafe std.ext_string* dpa(std.cu* self, uint _Pos)
+    internal static unsafe std.ext_string* ExtStringVectorAt(std.cu* self, uint _Pos)
     {
-        return (std.ext_string*)((nint)(*jaz((std.el*)self)) + (nint)(_Pos * 24u));
+        return (std.ext_string*)((nint)(*ExtStringVectorMyfirst((std.el*)self)) + (nint)(_Pos * 24u));
     }
 
-    internal static unsafe uint dpb(std.cu* self)
+    internal static unsafe uint ExtStringVectorSize(std.cu* self)
     {
-        return (uint)(((nint)(*dqj((std.el*)self)) - (nint)(*dqk((std.el*)self))) / 24);
+        return (uint)(((nint)(*ExtStringVectorMylastConst((std.el*)self)) - (nint)(*ExtStringVectorMyfirstConst((std.el*)self))) / 24);
     }
 
-    internal static unsafe void dpc(std.cu* self)
+    internal static unsafe void DestroyExtStringVector(std.cu* self)
     {
-        dqp(self);
+        ExtStringVectorTidy(self);
     }
 
-    internal static unsafe void dpd(std.cu* self, std.ext_string* _Val)
+    internal static unsafe void ExtStringVectorPushBack(std.cu* self, std.ext_string* _Val)
     {
-        if (dqs(self, dtb(_Val)))
+        if (ExtStringVectorContains(self, dtb(_Val)))
         {
             // Same rule as the 24-byte list above: the position is saved as an index so the source
             // survives reallocation.
-            uint index = (uint)(((nint)dtb(_Val) - (nint)(*jaz((std.el*)self))) / 24);
-            if (*jay((std.el*)self) == *dqi((std.el*)self))
+            uint index = (uint)(((nint)dtb(_Val) - (nint)(*ExtStringVectorMyfirst((std.el*)self))) / 24);
+            if (*ExtStringVectorMylast((std.el*)self) == *ExtStringVectorMyend((std.el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *jay((std.el*)self), *jay((std.el*)self));
+            OrphanExtStringRange(self, *ExtStringVectorMylast((std.el*)self), *ExtStringVectorMylast((std.el*)self));
             // The source address is rebuilt from the current buffer, not from _Val.
-            dte(dql((std.el*)self), *jay((std.el*)self), dtd((std.ext_string*)((nint)(*jaz((std.el*)self)) + (nint)(index * 24u))));
-            *jay((std.el*)self) = (std.ext_string*)((nint)(*jay((std.el*)self)) + 24);
+            dte(ExtStringVectorAllocator((std.el*)self), *ExtStringVectorMylast((std.el*)self), dtd((std.ext_string*)((nint)(*ExtStringVectorMyfirst((std.el*)self)) + (nint)(index * 24u))));
+            *ExtStringVectorMylast((std.el*)self) = (std.ext_string*)((nint)(*ExtStringVectorMylast((std.el*)self)) + 24);
         }
         else
         {
-            if (*jay((std.el*)self) == *dqi((std.el*)self))
+            if (*ExtStringVectorMylast((std.el*)self) == *ExtStringVectorMyend((std.el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *jay((std.el*)self), *jay((std.el*)self));
-            dte(dql((std.el*)self), *jay((std.el*)self), dtd(_Val));
-            *jay((std.el*)self) = (std.ext_string*)((nint)(*jay((std.el*)self)) + 24);
+            OrphanExtStringRange(self, *ExtStringVectorMylast((std.el*)self), *ExtStringVectorMylast((std.el*)self));
+            dte(ExtStringVectorAllocator((std.el*)self), *ExtStringVectorMylast((std.el*)self), dtd(_Val));
+            *ExtStringVectorMylast((std.el*)self) = (std.ext_string*)((nint)(*ExtStringVectorMylast((std.el*)self)) + 24);
         }
     }
 
@@ -466,9 +466,9 @@ internal partial class Module1
     {
         // The allocator is copied from _Right before its storage is taken, so the freed block goes
         // back to a matching allocator.
-        dqm((std.el*)self, (std.eo*)dtf(dql((std.el*)_Right)));
+        dqm((std.el*)self, (std.eo*)dtf(ExtStringVectorAllocator((std.el*)_Right)));
         std.ax tag = default(std.ax);
-        dqv(self, dtg(_Right), tag);
+        ExtStringVectorMoveFrom(self, dtg(_Right), tag);
         return self;
     }
 
@@ -608,42 +608,42 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.cl** dpw(std.mb* self)
+    internal static unsafe std.cl** StringVectorMyend(std.mb* self)
     {
-        return (std.cl**)((nint)dpz(self) + 8);
+        return (std.cl**)((nint)StringVectorVal(self) + 8);
     }
 
-    internal static unsafe std.cl** dpx(std.mb* self)
+    internal static unsafe std.cl** StringVectorMylastConst(std.mb* self)
     {
         return (std.cl**)((nint)jau(self) + 4);
     }
 
-    internal static unsafe std.cl** jas(std.mb* self)
+    internal static unsafe std.cl** StringVectorMylast(std.mb* self)
     {
-        return (std.cl**)((nint)dpz(self) + 4);
+        return (std.cl**)((nint)StringVectorVal(self) + 4);
     }
 
-    internal static unsafe std.cl** dpy(std.mb* self)
+    internal static unsafe std.cl** StringVectorMyfirstConst(std.mb* self)
     {
         return (std.cl**)jau(self);
     }
 
-    internal static unsafe std.cl** jat(std.mb* self)
+    internal static unsafe std.cl** StringVectorMyfirst(std.mb* self)
     {
-        return (std.cl**)dpz(self);
+        return (std.cl**)StringVectorVal(self);
     }
 
-    internal static unsafe std.mc* dpz(std.mb* self)
+    internal static unsafe std.mc* StringVectorVal(std.mb* self)
     {
         return dre((std.mi*)self);
     }
 
-    internal static unsafe std.lz* dqa(std.mb* self)
+    internal static unsafe std.lz* StringVectorAllocatorConst(std.mb* self)
     {
         return drf((std.mi*)self);
     }
 
-    internal static unsafe std.lz* jav(std.mb* self)
+    internal static unsafe std.lz* StringVectorAllocator(std.mb* self)
     {
         return jbd((std.mi*)self);
     }
@@ -662,26 +662,26 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void dqc(std.lu* self, std.cl* first, std.cl* last)
+    internal static unsafe void OrphanStringRange(std.lu* self, std.cl* first, std.cl* last)
     {
     }
 
-    internal static unsafe void dqd(std.lu* self)
+    internal static unsafe void StringVectorTidy(std.lu* self)
     {
-        if (*jat((std.mb*)self) != null)
+        if (*StringVectorMyfirst((std.mb*)self) != null)
         {
             dro((std.mb*)self);
             // Elements are destroyed before the block is freed. The freed count is the full
             // capacity, (end - first) / 24, not the size.
-            drs(self, *jat((std.mb*)self), *jas((std.mb*)self));
-            drl(jav((std.mb*)self), *jat((std.mb*)self), (uint)(((nint)(*dpw((std.mb*)self)) - (nint)(*jat((std.mb*)self))) / 24));
-            *jat((std.mb*)self) = null;
-            *jas((std.mb*)self) = null;
-            *dpw((std.mb*)self) = null;
+            drs(self, *StringVectorMyfirst((std.mb*)self), *StringVectorMylast((std.mb*)self));
+            drl(StringVectorAllocator((std.mb*)self), *StringVectorMyfirst((std.mb*)self), (uint)(((nint)(*StringVectorMyend((std.mb*)self)) - (nint)(*StringVectorMyfirst((std.mb*)self))) / 24));
+            *StringVectorMyfirst((std.mb*)self) = null;
+            *StringVectorMylast((std.mb*)self) = null;
+            *StringVectorMyend((std.mb*)self) = null;
         }
     }
 
-    internal static unsafe void dqe(std.lu* self, uint _Count)
+    internal static unsafe void StringVectorReserve(std.lu* self, uint _Count)
     {
         // Growth happens only when the spare capacity is smaller than _Count, so existing capacity
         // is reused.
@@ -689,25 +689,25 @@ internal partial class Module1
         {
             // If size plus _Count would pass the limit from drt, drp is called instead of
             // computing a new capacity.
-            if (drt(self) - dov(self) < _Count)
+            if (drt(self) - StringVectorSize(self) < _Count)
             {
                 drp(self);
             }
-            drq(self, drr(self, dov(self) + _Count));
+            drq(self, drr(self, StringVectorSize(self) + _Count));
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dqf(std.lu* self, std.cl* _Ptr)
+    internal static unsafe bool StringVectorContains(std.lu* self, std.cl* _Ptr)
     {
         // True only when _Ptr lies in [first, last). A pointer equal to last counts as outside.
-        return !(_Ptr >= *dpx((std.mb*)self)) && !(*dpy((std.mb*)self) > _Ptr) ? true : false;
+        return !(_Ptr >= *StringVectorMylastConst((std.mb*)self)) && !(*StringVectorMyfirstConst((std.mb*)self) > _Ptr) ? true : false;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dqg(std.lu* self, uint _Capacity)
+    internal static unsafe bool StringVectorBuy(std.lu* self, uint _Capacity)
     {
-        *jat((std.mb*)self) = *jas((std.mb*)self) = *dpw((std.mb*)self) = null;
+        *StringVectorMyfirst((std.mb*)self) = *StringVectorMylast((std.mb*)self) = *StringVectorMyend((std.mb*)self) = null;
         // A zero capacity allocates nothing and reports false.
         if (_Capacity == 0)
         {
@@ -719,22 +719,22 @@ internal partial class Module1
         }
         else
         {
-            *jat((std.mb*)self) = drm(jav((std.mb*)self), _Capacity);
-            *jas((std.mb*)self) = *jat((std.mb*)self);
-            *dpw((std.mb*)self) = (std.cl*)((nint)(*jat((std.mb*)self)) + (nint)(_Capacity * 24u));
+            *StringVectorMyfirst((std.mb*)self) = drm(StringVectorAllocator((std.mb*)self), _Capacity);
+            *StringVectorMylast((std.mb*)self) = *StringVectorMyfirst((std.mb*)self);
+            *StringVectorMyend((std.mb*)self) = (std.cl*)((nint)(*StringVectorMyfirst((std.mb*)self)) + (nint)(_Capacity * 24u));
         }
         return true;
     }
 
-    internal static unsafe std.lt* dow(std.lu* self, std.lt* result)
+    internal static unsafe std.lt* StringVectorEnd(std.lu* self, std.lt* result)
     {
-        dri(result, *dpx((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
+        dri(result, *StringVectorMylastConst((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
         return result;
     }
 
-    internal static unsafe std.lt* dox(std.lu* self, std.lt* result)
+    internal static unsafe std.lt* StringVectorBegin(std.lu* self, std.lt* result)
     {
-        dri(result, *dpy((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
+        dri(result, *StringVectorMyfirstConst((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
         return result;
     }
 
@@ -743,32 +743,32 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ext_string** dqi(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMyend(std.el* self)
     {
         return (std.ext_string**)((nint)jbf(self) + 8);
     }
 
-    internal static unsafe std.ext_string** dqj(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMylastConst(std.el* self)
     {
         return (std.ext_string**)((nint)drz(self) + 4);
     }
 
-    internal static unsafe std.ext_string** jay(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMylast(std.el* self)
     {
         return (std.ext_string**)((nint)jbf(self) + 4);
     }
 
-    internal static unsafe std.ext_string** dqk(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMyfirstConst(std.el* self)
     {
         return (std.ext_string**)drz(self);
     }
 
-    internal static unsafe std.ext_string** jaz(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMyfirst(std.el* self)
     {
         return (std.ext_string**)jbf(self);
     }
 
-    internal static unsafe std.em* dql(std.el* self)
+    internal static unsafe std.em* ExtStringVectorAllocator(std.el* self)
     {
         return drv((std.fa*)self);
     }
@@ -787,66 +787,66 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void dqn(std.cu* self, std.ext_string* first, std.ext_string* last)
+    internal static unsafe void OrphanExtStringRange(std.cu* self, std.ext_string* first, std.ext_string* last)
     {
     }
 
-    internal static unsafe void dqp(std.cu* self)
+    internal static unsafe void ExtStringVectorTidy(std.cu* self)
     {
-        if (*jaz((std.el*)self) != null)
+        if (*ExtStringVectorMyfirst((std.el*)self) != null)
         {
             dsb((std.el*)self);
             // Elements are destroyed, then the whole capacity, (end - first) / 24 slots, is
             // returned to the allocator.
-            dsd(self, *jaz((std.el*)self), *jay((std.el*)self));
-            drx(dql((std.el*)self), *jaz((std.el*)self), (uint)(((nint)(*dqi((std.el*)self)) - (nint)(*jaz((std.el*)self))) / 24));
-            *jaz((std.el*)self) = null;
-            *jay((std.el*)self) = null;
-            *dqi((std.el*)self) = null;
+            dsd(self, *ExtStringVectorMyfirst((std.el*)self), *ExtStringVectorMylast((std.el*)self));
+            drx(ExtStringVectorAllocator((std.el*)self), *ExtStringVectorMyfirst((std.el*)self), (uint)(((nint)(*ExtStringVectorMyend((std.el*)self)) - (nint)(*ExtStringVectorMyfirst((std.el*)self))) / 24));
+            *ExtStringVectorMyfirst((std.el*)self) = null;
+            *ExtStringVectorMylast((std.el*)self) = null;
+            *ExtStringVectorMyend((std.el*)self) = null;
         }
     }
 
-    internal static unsafe void dqq(std.cu* self, uint _Count)
+    internal static unsafe void ExtStringVectorReserve(std.cu* self, uint _Count)
     {
-        // Same growth rule as dqe: grow only when spare capacity is short, and go to dqo when the
+        // Same growth rule as StringVectorReserve: grow only when spare capacity is short, and go to dqo when the
         // limit would be exceeded.
         if (dse(self) < _Count)
         {
-            if (dqt(self) - dpb(self) < _Count)
+            if (ExtStringVectorMaxSize(self) - ExtStringVectorSize(self) < _Count)
             {
                 dqo(self);
             }
-            dqr(self, dsc(self, dpb(self) + _Count));
+            dqr(self, dsc(self, ExtStringVectorSize(self) + _Count));
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dqs(std.cu* self, std.ext_string* _Ptr)
+    internal static unsafe bool ExtStringVectorContains(std.cu* self, std.ext_string* _Ptr)
     {
         // Same half-open range test over the string list.
-        return !(_Ptr >= *dqj((std.el*)self)) && !(*dqk((std.el*)self) > _Ptr) ? true : false;
+        return !(_Ptr >= *ExtStringVectorMylastConst((std.el*)self)) && !(*ExtStringVectorMyfirstConst((std.el*)self) > _Ptr) ? true : false;
     }
 
-    internal static unsafe uint dqt(std.cu* self)
+    internal static unsafe uint ExtStringVectorMaxSize(std.cu* self)
     {
         std._Nil _Al = default(std._Nil);
         return drw(jba((std.el*)self), _Al);
     }
 
-    internal static unsafe uint dqu(std.cu* self)
+    internal static unsafe uint ExtStringVectorCapacity(std.cu* self)
     {
-        return (uint)(((nint)(*jax((std.el*)self)) - (nint)(*dqk((std.el*)self))) / 24);
+        return (uint)(((nint)(*jax((std.el*)self)) - (nint)(*ExtStringVectorMyfirstConst((std.el*)self))) / 24);
     }
 
-    internal static unsafe void dqv(std.cu* self, std.cu* _Right, std.ax tag)
+    internal static unsafe void ExtStringVectorMoveFrom(std.cu* self, std.cu* _Right, std.ax tag)
     {
         // The source's three pointers are taken over and then nulled, so releasing the source
         // later does not free the moved buffer.
         dsa((std.el*)self, (std.el*)_Right);
-        *jaz((std.el*)self) = *jaz((std.el*)_Right);
-        *jay((std.el*)self) = *jay((std.el*)_Right);
-        *dqi((std.el*)self) = *dqi((std.el*)_Right);
-        *jaz((std.el*)_Right) = *jay((std.el*)_Right) = *dqi((std.el*)_Right) = null;
+        *ExtStringVectorMyfirst((std.el*)self) = *ExtStringVectorMyfirst((std.el*)_Right);
+        *ExtStringVectorMylast((std.el*)self) = *ExtStringVectorMylast((std.el*)_Right);
+        *ExtStringVectorMyend((std.el*)self) = *ExtStringVectorMyend((std.el*)_Right);
+        *ExtStringVectorMyfirst((std.el*)_Right) = *ExtStringVectorMylast((std.el*)_Right) = *ExtStringVectorMyend((std.el*)_Right) = null;
     }
 
     internal static unsafe std.eo* dle(std.eo* self)
