@@ -222,7 +222,7 @@ internal partial class Module1 {
         return values;
     }
     internal static unsafe void OrphanAll(std.ajv* storage) {
-        dnu((std._Container_base0*)VectorVal(storage));
+        ContainerOrphanAll((std._Container_base0*)VectorVal(storage));
     }
     internal static unsafe uint SinkVectorGrowTo(std.aju* vector, uint _Count) {
         uint capacity = SinkVectorCapacity(vector);
@@ -646,7 +646,7 @@ internal partial class Module1 {
         return false;
     }
     internal static unsafe google.VModuleInfo* ConstructVModuleInfo(google.VModuleInfo* info) {
-        dhz((std.cl*)info);
+        ConstructStringSubstring((std.cl*)info);
         return info;
     }
     internal static unsafe Logger* ConstructLogger(Logger* logger) {
@@ -703,7 +703,7 @@ internal partial class Module1 {
         Md5Update(md5, (byte*)input, length);
     }
     internal static unsafe void Md5Update(MD5* md5, std.cl* str) {
-        Md5Update(md5, (byte*)dms(str), dpn(str));
+        Md5Update(md5, (byte*)dms(str), StringSize(str));
     }
     /// <summary>
     /// Clearing the finalized flag makes the next Md5Digest run the finalization again.
@@ -813,7 +813,7 @@ internal partial class Module1 {
         dhm((std.ext_string*)((nint)message + 16));
     }
     internal static unsafe s_msg* ConstructNoticeMessage(s_msg* message) {
-        dhl((std.ext_string*)((nint)message + 16));
+        ConstructExtStringSubstring((std.ext_string*)((nint)message + 16));
         return message;
     }
     internal static unsafe void HandleNoticeMessage(NoticeManager* manager, std.ext_string* msg, uint sz) {

@@ -543,7 +543,7 @@ internal partial class Module1
     internal static unsafe std.ald* ikn(std.ald* self, std.alm* _Pnode, std.aln* _Plist)
     {
         *(std.alm**)self = _Pnode;
-        Module1.dnw((std._Iterator_base0*)self, _Plist);
+        Module1.IteratorAdopt((std._Iterator_base0*)self, _Plist);
         return self;
     }
 
@@ -585,7 +585,7 @@ internal partial class Module1
     internal static unsafe std.ale* ikt(std.ale* self, std.alr* _Pnode, std.als* _Plist)
     {
         *(std.alr**)self = _Pnode;
-        Module1.dnw((std._Iterator_base0*)self, _Plist);
+        Module1.IteratorAdopt((std._Iterator_base0*)self, _Plist);
         return self;
     }
 

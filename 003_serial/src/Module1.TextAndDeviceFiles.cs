@@ -541,7 +541,7 @@ internal partial class Module1
     internal unsafe static std.uc* ero(std.uc* pthis, std.ud* _Pnode, std.ue* _Plist)
     {
         *(std.ud**)pthis = _Pnode;
-        dnw((std._Iterator_base0*)pthis, (void*)_Plist);
+        IteratorAdopt((std._Iterator_base0*)pthis, (void*)_Plist);
         return pthis;
     }
 
@@ -622,7 +622,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool erz(std.cl* _Left, std.cl* _Right)
     {
-        return dpl(_Left, _Right) < 0;
+        return StringCompare(_Left, _Right) < 0;
     }
     internal unsafe static std.ext_string* esa(std.ty* _Val)
     {

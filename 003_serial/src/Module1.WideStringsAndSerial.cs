@@ -157,9 +157,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int emp(da* self, da* _Right)
+    internal static int WideStringCompare(da* self, da* _Right)
     {
-        int result = emp(self, 0u, (uint)(*(int*)diu((et*)self)), dib((et*)_Right), dij(_Right));
+        int result = WideStringCompare(self, 0u, (uint)(*(int*)diu((et*)self)), dib((et*)_Right), dij(_Right));
         return result;
     }
 
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
     /// Reports empty when the stored size is zero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool emq(da* self)
+    internal static bool WideStringEmpty(da* self)
     {
         int flag;
         if (*(int*)diu((et*)self) == 0)
@@ -182,7 +182,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static char* emr(da* self)
+    internal static char* WideStringCStr(da* self)
     {
         char* result = dib((et*)self);
         return result;
@@ -191,23 +191,23 @@ internal unsafe partial class Module1
     /// <summary>
     /// Builds the end iterator, which is begin plus the current size.
     /// </summary>
-    internal static be* ems(da* self, be* f)
+    internal static be* WideStringEnd(da* self, be* f)
     {
-        emv(f, dib((et*)self) + *(int*)diu((et*)self), (_Container_base0*)diw((et*)self));
+        InitWideStringConstIterator(f, dib((et*)self) + *(int*)diu((et*)self), (_Container_base0*)diw((et*)self));
         be* result = f;
         return result;
     }
 
-    internal static be* emt(da* self, be* f)
+    internal static be* WideStringBegin(da* self, be* f)
     {
-        emv(f, dib((et*)self), (_Container_base0*)diw((et*)self));
+        InitWideStringConstIterator(f, dib((et*)self), (_Container_base0*)diw((et*)self));
         be* result = f;
         return result;
     }
 
-    internal static be* emv(be* self, char* _Parg, _Container_base0* _Pstring)
+    internal static be* InitWideStringConstIterator(be* self, char* _Parg, _Container_base0* _Pstring)
     {
-        dnw((_Iterator_base0*)self, (void*)_Pstring);
+        IteratorAdopt((_Iterator_base0*)self, (void*)_Pstring);
         *(char**)self = _Parg;
         return self;
     }
@@ -228,7 +228,7 @@ internal unsafe partial class Module1
     /// size goes to dju, and _N0 is clipped to what remains. If the common prefix is equal, the
     /// shorter side orders first. For example, "ab" against "abc" gives -1.
     /// </summary>
-    internal static int emp(da* self, uint _Off, uint _N0, char* _Ptr, uint _Count)
+    internal static int WideStringCompare(da* self, uint _Off, uint _N0, char* _Ptr, uint _Count)
     {
         if ((uint)(*(int*)diu((et*)self)) < _Off)
         {
@@ -280,16 +280,16 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static bg* ems(da* self, bg* f)
+    internal static bg* WideStringEnd(da* self, bg* f)
     {
-        enc(f, izv((et*)self) + *(int*)jad((et*)self), (_Container_base0*)jae((et*)self));
+        InitWideStringIterator(f, izv((et*)self) + *(int*)jad((et*)self), (_Container_base0*)jae((et*)self));
         bg* result = f;
         return result;
     }
 
-    internal static bg* emt(da* self, bg* f)
+    internal static bg* WideStringBegin(da* self, bg* f)
     {
-        enc(f, izv((et*)self), (_Container_base0*)jae((et*)self));
+        InitWideStringIterator(f, izv((et*)self), (_Container_base0*)jae((et*)self));
         bg* result = f;
         return result;
     }
@@ -298,7 +298,7 @@ internal unsafe partial class Module1
     /// Appends _Count copies of _Ch. If the current size plus _Count would reach apl, djh is
     /// called. A zero count leaves the string unchanged.
     /// </summary>
-    internal static da* emy(da* self, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+    internal static da* WideStringAppend(da* self, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
     {
         if ((uint)(apl - *(int*)jad((et*)self)) <= _Count)
         {
@@ -317,9 +317,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static da* emz(da* self, da* _Right)
+    internal static da* WideStringPlusAssign(da* self, da* _Right)
     {
-        da* result = emy(self, _Right);
+        da* result = WideStringAppend(self, _Right);
         return result;
     }
 
@@ -328,7 +328,7 @@ internal unsafe partial class Module1
     /// copied to include the terminator. Larger buffers are taken over by pointer, and _Right's
     /// pointer is cleared so the buffer has a single owner.
     /// </summary>
-    internal static void ena(da* self, da* _Right)
+    internal static void WideStringTakeContents(da* self, da* _Right)
     {
         if ((uint)(*(int*)dit((et*)_Right)) < 8u)
         {
@@ -351,15 +351,15 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static bg* enc(bg* self, char* _Parg, _Container_base0* _Pstring)
+    internal static bg* InitWideStringIterator(bg* self, char* _Parg, _Container_base0* _Pstring)
     {
-        emv((be*)self, _Parg, _Pstring);
+        InitWideStringConstIterator((be*)self, _Parg, _Pstring);
         return self;
     }
 
-    internal static da* emy(da* self, da* _Right)
+    internal static da* WideStringAppend(da* self, da* _Right)
     {
-        da* result = emy(self, _Right, 0u, apl);
+        da* result = WideStringAppend(self, _Right, 0u, apl);
         return result;
     }
 
@@ -367,18 +367,18 @@ internal unsafe partial class Module1
     {
         diy((et*)self, (eu*)eno(jaf((et*)_Right)));
         dii(self, false, 0u);
-        ena(self, enm(_Right));
+        WideStringTakeContents(self, enm(_Right));
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool enf(be* self, be* _Right)
+    internal static bool WideIteratorsEqual(be* self, be* _Right)
     {
-        // eng does nothing, so iterators from different containers are not rejected. Equality
+        // CheckWideIteratorsCompatible does nothing, so iterators from different containers are not rejected. Equality
         // compares only the pointer at offset 0.
-        if ((nint)dnx((_Iterator_base0*)self) != (nint)dnx((_Iterator_base0*)_Right))
+        if ((nint)IteratorGetContainer((_Iterator_base0*)self) != (nint)IteratorGetContainer((_Iterator_base0*)_Right))
         {
-            eng(self, _Right);
+            CheckWideIteratorsCompatible(self, _Right);
         }
         int flag;
         if (*(int*)self == *(int*)_Right)
@@ -397,7 +397,7 @@ internal unsafe partial class Module1
     /// A _Roff past _Right's size goes to dju. _Count is clipped to the characters available in
     /// _Right before the length check and the copy.
     /// </summary>
-    internal static da* emy(da* self, da* _Right, uint _Roff, uint _Count)
+    internal static da* WideStringAppend(da* self, da* _Right, uint _Roff, uint _Count)
     {
         if (dij(_Right) < _Roff)
         {
@@ -425,7 +425,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static void eng(be* self, be* other)
+    internal static void CheckWideIteratorsCompatible(be* self, be* other)
     {
     }
 
@@ -479,18 +479,18 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int enr(be* self, be* _Right)
+    internal static int WideConstIteratorDifference(be* self, be* _Right)
     {
-        eng(self, _Right);
+        CheckWideIteratorsCompatible(self, _Right);
         // The pointers hold char addresses, so the byte difference is halved to get a character
         // count. For example, 10 bytes apart is 5 characters.
         int result = *(int*)self - *(int*)_Right >> 1;
         return result;
     }
 
-    internal static int ens(bg* self, be* _Right)
+    internal static int WideIteratorDifference(bg* self, be* _Right)
     {
-        int result = enr((be*)self, _Right);
+        int result = WideConstIteratorDifference((be*)self, _Right);
         return result;
     }
 
@@ -499,7 +499,7 @@ internal unsafe partial class Module1
     /// _Right is this same string, the source can overlap the region being moved, so each branch
     /// below orders its copies so that no source character is overwritten before it is read.
     /// </summary>
-    internal static da* enq(da* self, uint _Off, uint _N0, da* _Right, uint _Roff, uint _Count)
+    internal static da* WideStringReplace(da* self, uint _Off, uint _N0, da* _Right, uint _Roff, uint _Count)
     {
         if ((uint)(*(int*)jad((et*)self)) < _Off || dij(_Right) < _Roff)
         {
@@ -605,12 +605,12 @@ internal unsafe partial class Module1
     /// <summary>
     /// Advances the offset by the element distance between the two pointers.
     /// </summary>
-    internal static void eoe(sbyte* _First, sbyte* _Last, uint* _Off, random_access_iterator_tag tag)
+    internal static void AddPointerDistance(sbyte* _First, sbyte* _Last, uint* _Off, random_access_iterator_tag tag)
     {
         *(int*)_Off = (int)(*(int*)_Off + (_Last - _First));
     }
 
-    internal static void eog(char* _First, char* _Last, uint* _Off, random_access_iterator_tag tag)
+    internal static void AddWidePointerDistance(char* _First, char* _Last, uint* _Off, random_access_iterator_tag tag)
     {
         *(int*)_Off = (int)(*(int*)_Off + (_Last - _First));
     }
@@ -785,9 +785,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static cl* dmt(cl* self, sbyte* _Ptr)
+    internal static cl* AssignString(cl* self, sbyte* _Ptr)
     {
-        cl* result = dio(self, _Ptr);
+        cl* result = StringAssign(self, _Ptr);
         return result;
     }
 
@@ -801,13 +801,13 @@ internal unsafe partial class Module1
         uint start = 0u;
         while (true)
         {
-            found = dht((cl*)self, needle, start);
+            found = StringFind((cl*)self, needle, start);
             if (found == apk)
             {
                 break;
             }
-            drc((cl*)self, found, dpn(needle), s);
-            start = found + dpn(s);
+            drc((cl*)self, found, StringSize(needle), s);
+            start = found + StringSize(s);
         }
         ext_string* result = self;
         return result;
@@ -889,9 +889,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int dpl(cl* self, sbyte* _Ptr)
+    internal static int StringCompare(cl* self, sbyte* _Ptr)
     {
-        int result = dpl(self, 0u, (uint)(*(int*)did((ex*)self)), _Ptr, dgf(_Ptr));
+        int result = StringCompare(self, 0u, (uint)(*(int*)did((ex*)self)), _Ptr, dgf(_Ptr));
         return result;
     }
 
@@ -1017,7 +1017,7 @@ internal unsafe partial class Module1
     internal static bool dsv(cl* _Left, sbyte* _Right)
     {
         int flag;
-        if (dpl(_Left, _Right) == 0)
+        if (StringCompare(_Left, _Right) == 0)
         {
             flag = 1;
         }

@@ -280,7 +280,7 @@ internal unsafe partial class Module1
     {
         // The compatibility check runs only when the two iterators record different containers.
         // Equality itself compares the element pointer alone.
-        if ((nint)dnx((std._Iterator_base0*)self) != (nint)dnx((std._Iterator_base0*)_Right))
+        if ((nint)IteratorGetContainer((std._Iterator_base0*)self) != (nint)IteratorGetContainer((std._Iterator_base0*)_Right))
         {
             CheckPortInfoIteratorsCompatible(self, _Right);
         }
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
     internal static std.pe* InitPortInfoConstIterator(std.pe* self, serial.PortInfo* _Parg, std._Container_base0* _Pvector)
     {
         *(serial.PortInfo**)self = _Parg;
-        dnw((std._Iterator_base0*)self, (void*)_Pvector);
+        IteratorAdopt((std._Iterator_base0*)self, (void*)_Pvector);
         return self;
     }
 
@@ -594,7 +594,7 @@ internal unsafe partial class Module1
 
     internal static void OrphanPortInfoIterators(std.pn* self)
     {
-        dnu((std._Container_base0*)PortInfoVectorData(self));
+        ContainerOrphanAll((std._Container_base0*)PortInfoVectorData(self));
     }
 
     internal static void DestroyPortInfoRange(std.pg* self, serial.PortInfo* _First, serial.PortInfo* _Last)
@@ -712,7 +712,7 @@ internal unsafe partial class Module1
     internal static std.oz* InitWifiIteratorBase(std.oz* self, std.pi* _Pnode, std.pj* _Plist)
     {
         *(std.pi**)self = _Pnode;
-        dnw((std._Iterator_base0*)self, (void*)_Plist);
+        IteratorAdopt((std._Iterator_base0*)self, (void*)_Plist);
         return self;
     }
 
@@ -948,7 +948,7 @@ internal unsafe partial class Module1
 
     internal static std.oz* UnwrapWifiIterator(std.pa* self, std.oz* iterator)
     {
-        InitWifiIteratorBase(iterator, *(std.pi**)self, (std.pj*)dnx((std._Iterator_base0*)self));
+        InitWifiIteratorBase(iterator, *(std.pi**)self, (std.pj*)IteratorGetContainer((std._Iterator_base0*)self));
         std.oz* result = iterator;
         return result;
     }

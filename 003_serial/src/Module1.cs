@@ -154,12 +154,12 @@ internal partial class Module1
         return dih((std.ex*)self);
     }
 
-    internal static unsafe std.cl* dmt(std.cl* self, std.cl* _Right)
+    internal static unsafe std.cl* AssignString(std.cl* self, std.cl* _Right)
     {
-        // Assigning a string to itself is skipped, so dio never copies from its own buffer.
+        // Assigning a string to itself is skipped, so StringAssign never copies from its own buffer.
         if (self != _Right)
         {
-            dio(self, _Right);
+            StringAssign(self, _Right);
         }
         return self;
     }
@@ -175,9 +175,9 @@ internal partial class Module1
         dne(izy(self), _Al);
     }
 
-    internal static unsafe std.cl* dio(std.cl* self, std.cl* _Right)
+    internal static unsafe std.cl* StringAssign(std.cl* self, std.cl* _Right)
     {
-        return dio(self, _Right, 0u, apk);
+        return StringAssign(self, _Right, 0u, apk);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -227,14 +227,14 @@ internal partial class Module1
     {
         dly((YHLocker*)((nint)self + 508));
         // The SSID is copied into the string owned by the manager, not referenced.
-        dnq((std.ext_string*)((nint)self + 372), DeviceConfigSsid);
+        AssignExtString((std.ext_string*)((nint)self + 372), DeviceConfigSsid);
         dlz((YHLocker*)((nint)self + 508));
     }
 
     internal static unsafe void SetDeviceConfigPassword(DeviceManager* self, std.ext_string* DeviceConfigPassword)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 396), DeviceConfigPassword);
+        AssignExtString((std.ext_string*)((nint)self + 396), DeviceConfigPassword);
         dlz((YHLocker*)((nint)self + 508));
     }
 
@@ -252,9 +252,9 @@ internal partial class Module1
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe std.ext_string* dnq(std.ext_string* self, std.ext_string* right)
+    internal static unsafe std.ext_string* AssignExtString(std.ext_string* self, std.ext_string* right)
     {
-        dmt((std.cl*)self, (std.cl*)right);
+        AssignString((std.cl*)self, (std.cl*)right);
         return self;
     }
 
@@ -274,47 +274,47 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void dnu(std._Container_base0* self)
+    internal static unsafe void ContainerOrphanAll(std._Container_base0* self)
     {
     }
 
-    internal static unsafe void dnv(std._Container_base0* self, std._Container_base0* right)
+    internal static unsafe void ContainerSwapProxy(std._Container_base0* self, std._Container_base0* right)
     {
     }
 
-    internal static unsafe void dnw(std._Iterator_base0* self, void* container)
+    internal static unsafe void IteratorAdopt(std._Iterator_base0* self, void* container)
     {
     }
 
-    internal static unsafe std._Container_base0* dnx(std._Iterator_base0* self)
+    internal static unsafe std._Container_base0* IteratorGetContainer(std._Iterator_base0* self)
     {
         return default(std._Container_base0*);
     }
 
-    internal static unsafe std.ext_string* dhl(std.ext_string* self, std.cl* s, uint pos, uint n)
+    internal static unsafe std.ext_string* ConstructExtStringSubstring(std.ext_string* self, std.cl* s, uint pos, uint n)
     {
-        dhz((std.cl*)self, s, pos, n);
+        ConstructStringSubstring((std.cl*)self, s, pos, n);
         return self;
     }
 
     internal static unsafe void doe(DeviceManager* self, std.ext_string* LicFile)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 428), LicFile);
+        AssignExtString((std.ext_string*)((nint)self + 428), LicFile);
         dlz((YHLocker*)((nint)self + 508));
     }
 
     internal static unsafe void SetDevFile(DeviceManager* self, std.ext_string* DevFile)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 452), DevFile);
+        AssignExtString((std.ext_string*)((nint)self + 452), DevFile);
         dlz((YHLocker*)((nint)self + 508));
     }
 
     internal static unsafe void SetXml(DeviceManager* self, std.ext_string* Xml)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 476), Xml);
+        AssignExtString((std.ext_string*)((nint)self + 476), Xml);
         dlz((YHLocker*)((nint)self + 508));
     }
 
@@ -345,19 +345,19 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool don(std.lt* self, std.lt* _Right)
+    internal static unsafe bool StringVectorIteratorsDiffer(std.lt* self, std.lt* _Right)
     {
-        return dpr(self, _Right) ? false : true;
+        return StringVectorIteratorsEqual(self, _Right) ? false : true;
     }
 
     internal static unsafe std.cl* doq(std.lv* self)
     {
-        return dpq(dor(self));
+        return dpq(StringVectorMutableIteratorValue(self));
     }
 
-    internal static unsafe std.cl* dor(std.lv* self)
+    internal static unsafe std.cl* StringVectorMutableIteratorValue(std.lv* self)
     {
-        return dps((std.lt*)self);
+        return StringVectorIteratorValue((std.lt*)self);
     }
 
     internal static unsafe void StringVectorPushBack(std.lu* self, std.cl* _Val)
@@ -404,13 +404,13 @@ internal partial class Module1
 
     internal static unsafe std.lv* StringVectorEnd(std.lu* self, std.lv* result)
     {
-        dpu(result, *StringVectorMylast((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
+        InitStringVectorIterator(result, *StringVectorMylast((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
         return result;
     }
 
     internal static unsafe std.lv* StringVectorBegin(std.lu* self, std.lv* result)
     {
-        dpu(result, *StringVectorMyfirst((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
+        InitStringVectorIterator(result, *StringVectorMyfirst((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
         return result;
     }
 
@@ -473,19 +473,19 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dpf(std.av* self, std.av* _Right)
+    internal static unsafe bool StringIteratorsDiffer(std.av* self, std.av* _Right)
     {
-        return dpg(self, _Right) ? false : true;
+        return StringIteratorsEqual(self, _Right) ? false : true;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dpg(std.av* self, std.av* _Right)
+    internal static unsafe bool StringIteratorsEqual(std.av* self, std.av* _Right)
     {
-        // The pointers are handed to dqw only when the two iterators belong to different
+        // The pointers are handed to CheckStringIteratorsCompatible only when the two iterators belong to different
         // containers. Equality is then decided by the raw character pointer.
-        if (dnx((std._Iterator_base0*)self) != dnx((std._Iterator_base0*)_Right))
+        if (IteratorGetContainer((std._Iterator_base0*)self) != IteratorGetContainer((std._Iterator_base0*)_Right))
         {
-            dqw(self, _Right);
+            CheckStringIteratorsCompatible(self, _Right);
         }
         return *(sbyte**)self == *(sbyte**)_Right ? true : false;
     }
@@ -500,44 +500,44 @@ internal partial class Module1
         return dpj((std.av*)self);
     }
 
-    internal static unsafe int dpl(std.cl* self, std.cl* _Right)
+    internal static unsafe int StringCompare(std.cl* self, std.cl* _Right)
     {
         // The whole of self, from 0 for its full length, is compared with the whole of _Right.
-        return dpl(self, 0u, (uint)(*(int*)did((std.ex*)self)), dih((std.ex*)_Right), dhu(_Right));
+        return StringCompare(self, 0u, (uint)(*(int*)did((std.ex*)self)), dih((std.ex*)_Right), dhu(_Right));
     }
 
-    internal static unsafe uint dht(std.cl* self, std.cl* _Right, uint _Off)
+    internal static unsafe uint StringFind(std.cl* self, std.cl* _Right, uint _Off)
     {
-        return dht(self, dih((std.ex*)_Right), _Off, dhu(_Right));
+        return StringFind(self, dih((std.ex*)_Right), _Off, dhu(_Right));
     }
 
-    internal static unsafe uint dpn(std.cl* self)
+    internal static unsafe uint StringSize(std.cl* self)
     {
         return (uint)(*(int*)did((std.ex*)self));
     }
 
-    internal static unsafe std.av* dpo(std.cl* self, std.av* result)
+    internal static unsafe std.av* StringEnd(std.cl* self, std.av* result)
     {
         // The end position is data plus length, one past the last character.
-        dqy(result, (sbyte*)((nint)dih((std.ex*)self) + *(int*)did((std.ex*)self)), (std._Container_base0*)die((std.ex*)self));
+        InitStringConstIterator(result, (sbyte*)((nint)dih((std.ex*)self) + *(int*)did((std.ex*)self)), (std._Container_base0*)die((std.ex*)self));
         return result;
     }
 
-    internal static unsafe std.bh* dpo(std.cl* self, std.bh* result)
+    internal static unsafe std.bh* StringEnd(std.cl* self, std.bh* result)
     {
-        dqz(result, (sbyte*)((nint)jaa((std.ex*)self) + *(int*)izw((std.ex*)self)), (std._Container_base0*)izx((std.ex*)self));
+        InitStringIterator(result, (sbyte*)((nint)jaa((std.ex*)self) + *(int*)izw((std.ex*)self)), (std._Container_base0*)izx((std.ex*)self));
         return result;
     }
 
-    internal static unsafe std.av* dpp(std.cl* self, std.av* result)
+    internal static unsafe std.av* StringBegin(std.cl* self, std.av* result)
     {
-        dqy(result, dih((std.ex*)self), (std._Container_base0*)die((std.ex*)self));
+        InitStringConstIterator(result, dih((std.ex*)self), (std._Container_base0*)die((std.ex*)self));
         return result;
     }
 
-    internal static unsafe std.bh* dpp(std.cl* self, std.bh* result)
+    internal static unsafe std.bh* StringBegin(std.cl* self, std.bh* result)
     {
-        dqz(result, jaa((std.ex*)self), (std._Container_base0*)izx((std.ex*)self));
+        InitStringIterator(result, jaa((std.ex*)self), (std._Container_base0*)izx((std.ex*)self));
         return result;
     }
 
@@ -560,12 +560,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.cl* dhz(std.cl* self, std.cl* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.cl* ConstructStringSubstring(std.cl* self, std.cl* _Right, uint _Roff, uint _Count)
     {
         izz((std.ex*)self, (std.eb*)dif((std.ex*)_Right));
         // The target is cleared through dim before the substring copy.
         dim(self, false, 0u);
-        dio(self, _Right, _Roff, _Count);
+        StringAssign(self, _Right, _Roff, _Count);
         return self;
     }
 
@@ -575,34 +575,34 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dpr(std.lt* self, std.lt* _Right)
+    internal static unsafe bool StringVectorIteratorsEqual(std.lt* self, std.lt* _Right)
     {
         // Same rule for list iterators, with drg called on a container mismatch.
-        if (dnx((std._Iterator_base0*)self) != dnx((std._Iterator_base0*)_Right))
+        if (IteratorGetContainer((std._Iterator_base0*)self) != IteratorGetContainer((std._Iterator_base0*)_Right))
         {
             drg(self, _Right);
         }
         return *(std.cl**)self == *(std.cl**)_Right ? true : false;
     }
 
-    internal static unsafe std.cl* dps(std.lt* self)
+    internal static unsafe std.cl* StringVectorIteratorValue(std.lt* self)
     {
         return *(std.cl**)self;
     }
 
-    internal static unsafe std.lv* dpt(std.lv* self, int _Off)
+    internal static unsafe std.lv* StringVectorIteratorRetreat(std.lv* self, int _Off)
     {
         // Stepping back by _Off is done as a forward step by -_Off.
         return drj(self, -_Off);
     }
 
-    internal static unsafe std.lv* dop(std.lv* self)
+    internal static unsafe std.lv* StringVectorIteratorNext(std.lv* self)
     {
         drh((std.lt*)self);
         return self;
     }
 
-    internal static unsafe std.lv* dpu(std.lv* self, std.cl* _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.lv* InitStringVectorIterator(std.lv* self, std.cl* _Parg, std._Container_base0* _Pvector)
     {
         dri((std.lt*)self, _Parg, _Pvector);
         return self;
@@ -854,32 +854,32 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void dqw(std.av* self, std.av* right)
+    internal static unsafe void CheckStringIteratorsCompatible(std.av* self, std.av* right)
     {
     }
 
-    internal static unsafe std.av* dqx(std.av* self, int _Off)
+    internal static unsafe std.av* StringIteratorAdvance(std.av* self, int _Off)
     {
         *(sbyte**)self += _Off;
         return self;
     }
 
-    internal static unsafe std.av* dpi(std.av* self)
+    internal static unsafe std.av* StringIteratorNext(std.av* self)
     {
         ++*(sbyte**)self;
         return self;
     }
 
-    internal static unsafe std.av* dqy(std.av* self, sbyte* _Parg, std._Container_base0* _Pstring)
+    internal static unsafe std.av* InitStringConstIterator(std.av* self, sbyte* _Parg, std._Container_base0* _Pstring)
     {
-        dnw((std._Iterator_base0*)self, _Pstring);
+        IteratorAdopt((std._Iterator_base0*)self, _Pstring);
         *(sbyte**)self = _Parg;
         return self;
     }
 
-    internal static unsafe std.bh* dqz(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
+    internal static unsafe std.bh* InitStringIterator(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
     {
-        dqy((std.av*)self, _Parg, _Pstring);
+        InitStringConstIterator((std.av*)self, _Parg, _Pstring);
         return self;
     }
 
@@ -894,7 +894,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int dpl(std.cl* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+    internal static unsafe int StringCompare(std.cl* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
     {
         // An offset past the current length goes to dil before any bytes are read.
         if ((uint)(*(int*)did((std.ex*)self)) < _Off)
