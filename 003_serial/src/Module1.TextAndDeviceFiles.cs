@@ -15,8 +15,8 @@ internal partial class Module1
         sbyte* from;
         ushort* utable;
 
-        from = ((options & 1) != 0) ? bds : ((options & 2) != 0 ? beg : bdv);
-        utable = ((options & 8) != 0) ? bdq : beb;
+        from = ((options & 1) != 0) ? _upper2lower : ((options & 2) != 0 ? _lower2upper : _plain);
+        utable = ((options & 8) != 0) ? _trad2simp_utf16 : _plain_utf16;
         j = 0;
         i = 0;
         while (text[j] != 0)
@@ -97,8 +97,8 @@ internal partial class Module1
         sbyte* from;
         ushort* utable;
 
-        from = ((options & 1) != 0) ? bds : ((options & 2) != 0 ? beg : bdv);
-        utable = ((options & 8) != 0) ? bdu : bdy;
+        from = ((options & 1) != 0) ? _upper2lower : ((options & 2) != 0 ? _lower2upper : _plain);
+        utable = ((options & 8) != 0) ? _trad2simp_gbk : _plain_gbk;
         i = 0;
         j = 0;
         cont = 0;
@@ -178,7 +178,7 @@ internal partial class Module1
                 hz = 0;
                 // A zero table entry means no mapping, and the pair is dropped. A lead byte in the
                 // last position is also dropped.
-                c = bdr[(((byte)from[i - 1] << 8) | (byte)from[i]) & ~32768];
+                c = _gbk2utf16[(((byte)from[i - 1] << 8) | (byte)from[i]) & ~32768];
                 if (c != 0)
                 {
                     // Example: c = 20013 encodes as 228, 184, 173.
@@ -256,7 +256,7 @@ internal partial class Module1
                 {
                     break;
                 }
-                c = bei[((from[i] & 31) << 6) | (from[i + 1] & 63)];
+                c = _utf162gbk[((from[i] & 31) << 6) | (from[i + 1] & 63)];
                 if (c != 0)
                 {
                     tos[j] = (sbyte)(c >> 8);
@@ -272,7 +272,7 @@ internal partial class Module1
                 {
                     break;
                 }
-                c = bei[((from[i] & 15) << 12) | ((from[i + 1] & 63) << 6) | (from[i + 2] & 63)];
+                c = _utf162gbk[((from[i] & 15) << 12) | ((from[i + 1] & 63) << 6) | (from[i + 2] & 63)];
                 if (c != 0)
                 {
                     tos[j] = (sbyte)(c >> 8);
@@ -346,7 +346,7 @@ internal partial class Module1
                 }
             }
         }
-        return apk; // npos if no match
+        return StringNpos; // npos if no match
     }
     /// <summary>
     /// Returns the number of bytes written, or 0 for empty or odd-length input or when size is too

@@ -295,12 +295,12 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Appends _Count copies of _Ch. If the current size plus _Count would reach apl, djh is
+    /// Appends _Count copies of _Ch. If the current size plus _Count would reach WideStringNpos, djh is
     /// called. A zero count leaves the string unchanged.
     /// </summary>
     internal static da* WideStringAppend(da* self, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
     {
-        if ((uint)(apl - *(int*)jad((et*)self)) <= _Count)
+        if ((uint)(WideStringNpos - *(int*)jad((et*)self)) <= _Count)
         {
             djh(self);
         }
@@ -359,7 +359,7 @@ internal unsafe partial class Module1
 
     internal static da* WideStringAppend(da* self, da* _Right)
     {
-        da* result = WideStringAppend(self, _Right, 0u, apl);
+        da* result = WideStringAppend(self, _Right, 0u, WideStringNpos);
         return result;
     }
 
@@ -408,7 +408,7 @@ internal unsafe partial class Module1
         {
             _Count = size;
         }
-        if ((uint)(apl - *(int*)jad((et*)self)) <= _Count)
+        if ((uint)(WideStringNpos - *(int*)jad((et*)self)) <= _Count)
         {
             djh(self);
         }
@@ -802,7 +802,7 @@ internal unsafe partial class Module1
         while (true)
         {
             found = StringFind((cl*)self, needle, start);
-            if (found == apk)
+            if (found == StringNpos)
             {
                 break;
             }
@@ -903,7 +903,7 @@ internal unsafe partial class Module1
 
     internal static cl* drc(cl* self, uint _Off, uint _N0, cl* _Right)
     {
-        cl* result = drc(self, _Off, _N0, _Right, 0u, apk);
+        cl* result = drc(self, _Off, _N0, _Right, 0u, StringNpos);
         return result;
     }
 
@@ -921,11 +921,11 @@ internal unsafe partial class Module1
     /// <summary>
     /// Searches backward. It starts at _Off, or at the last character when _Off is past the end,
     /// and returns the first position where dgh finds the current character within _Ptr/_Count. It
-    /// returns apk when either side is empty or nothing matches.
+    /// returns StringNpos when either side is empty or nothing matches.
     /// </summary>
     internal static uint eqa(cl* self, sbyte* _Ptr, uint _Off, uint _Count)
     {
-        uint result = apk;
+        uint result = StringNpos;
         if (0u < _Count && 0u < (uint)(*(int*)did((ex*)self)))
         {
             uint start;
@@ -1088,22 +1088,22 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void str_normalize_init()
     {
-        if (ben)
+        if (_initialized)
         {
             return;
         }
-        ben = true;
-        bea = _initTns();
-        bef = _initGbk2utf16_2();
-        bdx = _initGbk2utf16_3();
-        bdu = _initTrad2Simp_gbk();
-        bdq = _initTrad2Simp_utf16();
-        bdy = _initPlain_gbk();
-        beb = _initPlain_utf16();
-        bds = _initUpper2Lower();
-        beg = _initLower2Upper();
-        bdv = _initPlain();
-        bdr = _initGbk2Utf16();
-        bei = _initUtf162Gbk();
+        _initialized = true;
+        _tns = _initTns();
+        _gbk2utf16_2 = _initGbk2utf16_2();
+        _gbk2utf16_3 = _initGbk2utf16_3();
+        _trad2simp_gbk = _initTrad2Simp_gbk();
+        _trad2simp_utf16 = _initTrad2Simp_utf16();
+        _plain_gbk = _initPlain_gbk();
+        _plain_utf16 = _initPlain_utf16();
+        _upper2lower = _initUpper2Lower();
+        _lower2upper = _initLower2Upper();
+        _plain = _initPlain();
+        _gbk2utf16 = _initGbk2Utf16();
+        _utf162gbk = _initUtf162Gbk();
     }
 }

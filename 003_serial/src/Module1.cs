@@ -177,7 +177,7 @@ internal partial class Module1
 
     internal static unsafe std.cl* StringAssign(std.cl* self, std.cl* _Right)
     {
-        return StringAssign(self, _Right, 0u, apk);
+        return StringAssign(self, _Right, 0u, StringNpos);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -548,7 +548,7 @@ internal partial class Module1
 
     internal static unsafe std.cl* dip(std.cl* self, std.cl* _Right)
     {
-        return dip(self, _Right, 0u, apk);
+        return dip(self, _Right, 0u, StringNpos);
     }
 
     internal static unsafe std.cl* izu(std.cl* self, std.cl* _Right)
