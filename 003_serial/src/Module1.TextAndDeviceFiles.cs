@@ -315,7 +315,7 @@ internal partial class Module1
     /// Searches backward for the last match of _Count bytes starting at or before _Off. A zero
     /// _Count matches at min(_Off, size).
     /// </summary>
-    internal unsafe static uint eqw(std.cl* pthis, sbyte* _Ptr, uint _Off, uint _Count)
+    internal unsafe static uint StringReverseFind(std.cl* pthis, sbyte* _Ptr, uint _Off, uint _Count)
     {
         sbyte* _Scan;
         sbyte* _Myptr;
@@ -447,9 +447,9 @@ internal partial class Module1
         memcpy(chars, buffer + offset, (uint)sz_chars);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool eqx(std.tx* c, std.tx* _Right)
+    internal unsafe static bool StringSetIteratorsDiffer(std.tx* c, std.tx* _Right)
     {
-        return !ere(c, _Right);
+        return !StringSetIteratorsEqual(c, _Right);
     }
     internal unsafe static std.ty* eqy(std.tx* c)
     {
@@ -457,18 +457,18 @@ internal partial class Module1
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool era(std.ua* c)
+    internal unsafe static bool StringSetEmpty(std.ua* c)
     {
         // Element count is the uint stored 4 bytes into the container.
-        return erm(c) == 0;
+        return StringSetSize(c) == 0;
     }
     /// <summary>
     /// Builds an iterator on the head node, which is the past-the-end position.
     /// </summary>
-    internal unsafe static std.tx* erb(std.ua* c, std.tx* __unnamed001)
+    internal unsafe static std.tx* StringSetEnd(std.ua* c, std.tx* __unnamed001)
     {
-        std.ud** _getPtr_11482_21_ = erh((std.uf*)c);
-        erg(__unnamed001, *_getPtr_11482_21_, eri((std.uf*)c));
+        std.ud** _Headlink = erh((std.uf*)c);
+        erg(__unnamed001, *_Headlink, eri((std.uf*)c));
         std.tx* _Right = __unnamed001;
         return _Right;
     }
@@ -483,7 +483,7 @@ internal partial class Module1
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ere(std.tx* c, std.tx* _Right)
+    internal unsafe static bool StringSetIteratorsEqual(std.tx* c, std.tx* _Right)
     {
         std.ud* _Ptr1 = *(std.ud**)c;
         std.ud* _Ptr2 = *(std.ud**)_Right;
@@ -520,15 +520,15 @@ internal partial class Module1
         std.ext_string* ret = erw(c, _getPtr_11463_16_);
         return ret;
     }
-    internal unsafe static std.tx* erl(std.ua* c, std.tx* __unnamed001, std.ext_string* _Keyval)
+    internal unsafe static std.tx* StringSetLowerBound(std.ua* c, std.tx* __unnamed001, std.ext_string* _Keyval)
     {
-        std.ud* _getPtr_1455_20_ = ery(c, _Keyval);
+        std.ud* _getPtr_1455_20_ = StringSetLowerBoundNode(c, _Keyval);
         std.ue* _getPtr_114958_14_ = eri((std.uf*)c);
         erg(__unnamed001, _getPtr_1455_20_, _getPtr_114958_14_);
         std.tx* _Right = __unnamed001;
         return _Right;
     }
-    internal unsafe static uint erm(std.ua* c)
+    internal unsafe static uint StringSetSize(std.ua* c)
     {
         uint* _getPtr_17659_21_ = eru((std.uf*)c);
         return *_getPtr_17659_21_;
@@ -536,7 +536,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ern(std.ug* c, std.ext_string* _Left, std.ext_string* _Right)
     {
-        return erz((std.cl*)_Left, (std.cl*)_Right);
+        return StringLess((std.cl*)_Left, (std.cl*)_Right);
     }
     internal unsafe static std.uc* ero(std.uc* pthis, std.ud* _Pnode, std.ue* _Plist)
     {
@@ -592,35 +592,35 @@ internal partial class Module1
     /// node when there is none. Node layout is left link at 0, parent at 4, right at 8, sentinel
     /// flag at byte 13, value at 16.
     /// </summary>
-    internal unsafe static std.ud* ery(std.ua* c, std.ext_string* _Keyval)
+    internal unsafe static std.ud* StringSetLowerBoundNode(std.ua* c, std.ext_string* _Keyval)
     {
-        std.ud** _getPtr_11015_19_ = ese(c);
-        std.ud* _Trynode = *_getPtr_11015_19_;
-        std.ud** _getPtr_11482_21_ = erh((std.uf*)c);
-        std.ud* _Wherenode = *_getPtr_11482_21_;
-        while (*esd(_Trynode) == 0)
+        std.ud** _Rootlink = StringSetRoot(c);
+        std.ud* _Trynode = *_Rootlink;
+        std.ud** _Headlink = erh((std.uf*)c);
+        std.ud* _Wherenode = *_Headlink;
+        while (*StringSetNodeIsNil(_Trynode) == 0)
         {
-            std.ud* _Pnode_1465_26_ = _Trynode;
-            std.ext_string* _getPtr_1461_21_ = erk(c, _Pnode_1465_26_);
+            std.ud* _Pnode = _Trynode;
+            std.ext_string* _Nodekey = erk(c, _Pnode);
             // Node key below the search key means the answer lies to the right. Otherwise this
             // node is the best candidate so far, and the search continues left.
-            if (esf(c, _getPtr_1461_21_, _Keyval))
+            if (StringSetKeyLess(c, _Nodekey, _Keyval))
             {
-                std.ud** _getPtr_1462_21_ = esb(_Pnode_1465_26_);
-                _Trynode = *_getPtr_1462_21_;
+                std.ud** _Rightlink = StringSetNodeRight(_Pnode);
+                _Trynode = *_Rightlink;
             }
             else
             {
-                _Wherenode = _Pnode_1465_26_;
-                std.ud** _getPtr_14643_25_ = esc(_Pnode_1465_26_);
-                _Trynode = *_getPtr_14643_25_;
+                _Wherenode = _Pnode;
+                std.ud** _Leftlink = StringSetNodeLeft(_Pnode);
+                _Trynode = *_Leftlink;
             }
         }
         std.ud* ret = _Wherenode;
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool erz(std.cl* _Left, std.cl* _Right)
+    internal unsafe static bool StringLess(std.cl* _Left, std.cl* _Right)
     {
         return StringCompare(_Left, _Right) < 0;
     }
@@ -629,29 +629,29 @@ internal partial class Module1
         std.ext_string* _Pa = (std.ext_string*)_Val;
         return _Pa;
     }
-    internal unsafe static std.ud** esb(std.ud* _Pnode)
+    internal unsafe static std.ud** StringSetNodeRight(std.ud* _Pnode)
     {
         std.ud** _getPtr_38143_20_ = esg(_Pnode);
         return _getPtr_38143_20_;
     }
-    internal unsafe static std.ud** esc(std.ud* _Pnode)
+    internal unsafe static std.ud** StringSetNodeLeft(std.ud* _Pnode)
     {
         std.ud** _getPtr_38135_20_ = esh(_Pnode);
         return _getPtr_38135_20_;
     }
-    internal unsafe static sbyte* esd(std.ud* _Pnode)
+    internal unsafe static sbyte* StringSetNodeIsNil(std.ud* _Pnode)
     {
         sbyte* _getPtr_38126_20_ = esi(_Pnode);
         return _getPtr_38126_20_;
     }
-    internal unsafe static std.ud** ese(std.ua* pthis)
+    internal unsafe static std.ud** StringSetRoot(std.ua* pthis)
     {
         // The head node's link at offset 4 is the root.
         std.ud** ret = esj(*erh((std.uf*)pthis));
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool esf(std.ua* c, std.ext_string* _Left, std.ext_string* _Right)
+    internal unsafe static bool StringSetKeyLess(std.ua* c, std.ext_string* _Left, std.ext_string* _Right)
     {
         std.ug* _getPtr_114958_14_ = erj(((std.uf*)c));
         return ern(_getPtr_114958_14_, _Left, _Right);
@@ -782,12 +782,11 @@ internal partial class Module1
     {
         return 0;
     }
-    internal unsafe static uint eug(std.cl* pthis)
+    internal unsafe static uint StringCapacity(std.cl* pthis)
     {
-        uint* _getPtr_114957_14_ = jak((std.ex*)pthis);
-        return *_getPtr_114957_14_;
+        return *StringMyres((std.ex*)pthis);
     }
-    internal unsafe static uint* jak(std.ex* c)
+    internal unsafe static uint* StringMyres(std.ex* c)
     {
         uint* ret = (uint*)((byte*)die(c) + 20);
         return ret;

@@ -795,7 +795,7 @@ internal unsafe partial class Module1
     /// Replaces every occurrence of needle with s. The search resumes just past the last
     /// replacement, so a needle inside s is not replaced again.
     /// </summary>
-    internal static ext_string* epo(ext_string* self, cl* needle, cl* s)
+    internal static ext_string* ExtStringReplaceAll(ext_string* self, cl* needle, cl* s)
     {
         uint found;
         uint start = 0u;
@@ -806,7 +806,7 @@ internal unsafe partial class Module1
             {
                 break;
             }
-            drc((cl*)self, found, StringSize(needle), s);
+            StringReplace((cl*)self, found, StringSize(needle), s);
             start = found + StringSize(s);
         }
         ext_string* result = self;
@@ -895,15 +895,15 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static uint eqa(cl* self, sbyte* _Ptr, uint _Off)
+    internal static uint StringFindLastOf(cl* self, sbyte* _Ptr, uint _Off)
     {
-        uint result = eqa(self, _Ptr, _Off, dgf(_Ptr));
+        uint result = StringFindLastOf(self, _Ptr, _Off, dgf(_Ptr));
         return result;
     }
 
-    internal static cl* drc(cl* self, uint _Off, uint _N0, cl* _Right)
+    internal static cl* StringReplace(cl* self, uint _Off, uint _N0, cl* _Right)
     {
-        cl* result = drc(self, _Off, _N0, _Right, 0u, StringNpos);
+        cl* result = StringReplace(self, _Off, _N0, _Right, 0u, StringNpos);
         return result;
     }
 
@@ -923,7 +923,7 @@ internal unsafe partial class Module1
     /// and returns the first position where dgh finds the current character within _Ptr/_Count. It
     /// returns StringNpos when either side is empty or nothing matches.
     /// </summary>
-    internal static uint eqa(cl* self, sbyte* _Ptr, uint _Off, uint _Count)
+    internal static uint StringFindLastOf(cl* self, sbyte* _Ptr, uint _Off, uint _Count)
     {
         uint result = StringNpos;
         if (0u < _Count && 0u < (uint)(*(int*)did((ex*)self)))
@@ -958,10 +958,10 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eqc(cl* _Left, sbyte* _Right)
+    internal static bool StringDiffersFromCString(cl* _Left, sbyte* _Right)
     {
         int flag;
-        if (!dsv(_Left, _Right))
+        if (!StringEqualsCString(_Left, _Right))
         {
             flag = 1;
         }
@@ -1014,7 +1014,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dsv(cl* _Left, sbyte* _Right)
+    internal static bool StringEqualsCString(cl* _Left, sbyte* _Right)
     {
         int flag;
         if (StringCompare(_Left, _Right) == 0)
