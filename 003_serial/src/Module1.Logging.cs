@@ -825,7 +825,7 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ListenerIteratorNotEqual(std.alc* iterator, std.alc* _Right) {
-        return !iih(iterator, _Right);
+        return !ListenerIteratorsEqual(iterator, _Right);
     }
     internal static unsafe std.alg* ListenerListBegin(std.alh* list, std.alg* result) {
         iig(result, *(int*)iik((std.alo*)list), iil((std.alo*)list));

@@ -7,10 +7,10 @@ internal partial class Module1
     /// True when the two iterators refer to different nodes.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iht(std.alf* self, std.alf* _Right)
+    internal static unsafe bool MessageIteratorsDiffer(std.alf* self, std.alf* _Right)
     {
         int num;
-        if (!Module1.iiw(self, _Right))
+        if (!Module1.MessageIteratorsEqual(self, _Right))
         {
             num = 1;
         }
@@ -27,7 +27,7 @@ internal partial class Module1
     /// before any node is released, so the list already reads as empty while the old chain is
     /// walked.
     /// </summary>
-    internal static unsafe void ihu(std.alj* self)
+    internal static unsafe void MessageListClear(std.alj* self)
     {
         std.alr* node = *Module1.ijd(*Module1.iiz((std.alt*)self));
         *Module1.ijd(*Module1.iiz((std.alt*)self)) = *Module1.iiz((std.alt*)self);
@@ -48,7 +48,7 @@ internal partial class Module1
     /// The list is empty when the size word 4 bytes after the head pointer is zero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ihy(std.alj* self)
+    internal static unsafe bool MessageListEmpty(std.alj* self)
     {
         int num;
         if (*(int*)Module1.iiy((std.alt*)self) == 0)
@@ -63,7 +63,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint ihz(std.alj* self)
+    internal static unsafe uint MessageListSize(std.alj* self)
     {
         uint result = (uint)(*(int*)Module1.iiy((std.alt*)self));
         return result;
@@ -72,7 +72,7 @@ internal partial class Module1
     /// <summary>
     /// Returns an iterator at the head sentinel, one past the last message.
     /// </summary>
-    internal static unsafe std.ali* iia(std.alj* self, std.ali* dest)
+    internal static unsafe std.ali* MessageListEnd(std.alj* self, std.ali* dest)
     {
         Module1.iiv(dest, *Module1.iiz((std.alt*)self), Module1.ija((std.alt*)self));
         std.ali* result = dest;
@@ -83,7 +83,7 @@ internal partial class Module1
     /// Returns an iterator at the head's next node: the first message, or the head itself when the
     /// list is empty.
     /// </summary>
-    internal static unsafe std.ali* iib(std.alj* self, std.ali* dest)
+    internal static unsafe std.ali* MessageListBegin(std.alj* self, std.ali* dest)
     {
         Module1.iiv(dest, *Module1.ijd(*Module1.iiz((std.alt*)self)), Module1.ija((std.alt*)self));
         std.ali* result = dest;
@@ -114,7 +114,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iih(std.alc* self, std.alc* _Right)
+    internal static unsafe bool ListenerIteratorsEqual(std.alc* self, std.alc* _Right)
     {
         int num;
         if (unchecked(*(int*)self == *(int*)_Right))
@@ -210,7 +210,7 @@ internal partial class Module1
     /// Iterators compare by node address only. The list they belong to is not checked.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iiw(std.alf* self, std.alf* _Right)
+    internal static unsafe bool MessageIteratorsEqual(std.alf* self, std.alf* _Right)
     {
         int num;
         if (unchecked(*(int*)self == *(int*)_Right))
@@ -296,7 +296,7 @@ internal partial class Module1
 
     internal static unsafe void ijg(std.alj* self)
     {
-        Module1.ihu(self);
+        Module1.MessageListClear(self);
     }
 
     internal static unsafe std.alv* iji(std.alj* self, std.alv* dest)
@@ -414,7 +414,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same clearing steps as ihu, for the listener list. Destroying a listener slot does nothing
+    /// Same clearing steps as MessageListClear, for the listener list. Destroying a listener slot does nothing
     /// (ini is empty), so the listeners themselves are left alive and only the nodes are freed.
     /// </summary>
     internal static unsafe void ijx(std.alh* self)
