@@ -8,14 +8,14 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity()]
     internal static extern unsafe void delete(void* p0, uint p1);
 
-    internal static unsafe void dmc(YHLockerGuard* self)
+    internal static unsafe void DestroyYHLockerGuard(YHLockerGuard* self)
     {
         // Releasing the guard unlocks the locker whose pointer is stored as its first field.
         dlz(*(YHLocker**)self);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmd(int* _Left, int* _Right)
+    internal static unsafe bool IntsEqual(int* _Left, int* _Right)
     {
         return *_Left == *_Right ? true : false;
     }
@@ -30,12 +30,12 @@ internal partial class Module1
         return *(int*)((nint)self + 36);
     }
 
-    internal static unsafe void dmk(YHThread* self)
+    internal static unsafe void YHThreadPause(YHThread* self)
     {
         *(sbyte*)((nint)self + 42) = 1;
     }
 
-    internal static unsafe void dml(YHThread* self)
+    internal static unsafe void YHThreadResume(YHThread* self)
     {
         *(sbyte*)((nint)self + 42) = 0;
     }
@@ -46,7 +46,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmo(YHThread* self, uint ms)
+    internal static unsafe bool YHThreadWaitForQuit(YHThread* self, uint ms)
     {
         // Polls the byte at offset 40 every millisecond. With ms equal to 0 the flag is still
         // tested once before giving up.
@@ -69,7 +69,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmp(YHThread* self, uint ms)
+    internal static unsafe bool YHThreadWaitForPause(YHThread* self, uint ms)
     {
         int result = -1;
         uint start = GetTickCount();
@@ -96,7 +96,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmq(YHThread* self, void* handler, int period)
+    internal static unsafe bool YHThreadWait(YHThread* self, void* handler, int period)
     {
         uint start = GetTickCount();
         while (true)
@@ -123,7 +123,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dmq(YHThread* self, int period)
+    internal static unsafe bool YHThreadWait(YHThread* self, int period)
     {
         uint start = GetTickCount();
         while (true)
@@ -154,12 +154,12 @@ internal partial class Module1
         return dih((std.ex*)self);
     }
 
-    internal static unsafe std.cl* dmt(std.cl* self, std.cl* _Right)
+    internal static unsafe std.cl* AssignString(std.cl* self, std.cl* _Right)
     {
-        // Assigning a string to itself is skipped, so dio never copies from its own buffer.
+        // Assigning a string to itself is skipped, so StringAssign never copies from its own buffer.
         if (self != _Right)
         {
-            dio(self, _Right);
+            StringAssign(self, _Right);
         }
         return self;
     }
@@ -175,9 +175,9 @@ internal partial class Module1
         dne(izy(self), _Al);
     }
 
-    internal static unsafe std.cl* dio(std.cl* self, std.cl* _Right)
+    internal static unsafe std.cl* StringAssign(std.cl* self, std.cl* _Right)
     {
-        return dio(self, _Right, 0u, apk);
+        return StringAssign(self, _Right, 0u, StringNpos);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -209,12 +209,12 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void dnj(s_notice_message* self)
+    internal static unsafe void DestroySNoticeMessage(s_notice_message* self)
     {
         dhm((std.ext_string*)((nint)self + 4));
     }
 
-    internal static unsafe void dnl(DeviceManager* self, int* DeviceConfigSendTime)
+    internal static unsafe void SetDeviceConfigSendTime(DeviceManager* self, int* DeviceConfigSendTime)
     {
         // Every DeviceManager setting in this file is written while holding the lock at offset
         // 508. Readers need the same lock to see a whole value.
@@ -223,42 +223,42 @@ internal partial class Module1
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dnm(DeviceManager* self, std.ext_string* DeviceConfigSsid)
+    internal static unsafe void SetDeviceConfigSsid(DeviceManager* self, std.ext_string* DeviceConfigSsid)
     {
         dly((YHLocker*)((nint)self + 508));
         // The SSID is copied into the string owned by the manager, not referenced.
-        dnq((std.ext_string*)((nint)self + 372), DeviceConfigSsid);
+        AssignExtString((std.ext_string*)((nint)self + 372), DeviceConfigSsid);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dnn(DeviceManager* self, std.ext_string* DeviceConfigPassword)
+    internal static unsafe void SetDeviceConfigPassword(DeviceManager* self, std.ext_string* DeviceConfigPassword)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 396), DeviceConfigPassword);
+        AssignExtString((std.ext_string*)((nint)self + 396), DeviceConfigPassword);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dno(DeviceManager* self, int* DeviceConfigType)
+    internal static unsafe void SetDeviceConfigType(DeviceManager* self, int* DeviceConfigType)
     {
         dly((YHLocker*)((nint)self + 508));
         *(int*)((nint)self + 420) = *DeviceConfigType;
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dnp(DeviceManager* self, int* TryDeviceConfigCount)
+    internal static unsafe void SetTryDeviceConfigCount(DeviceManager* self, int* TryDeviceConfigCount)
     {
         dly((YHLocker*)((nint)self + 508));
         *(int*)((nint)self + 424) = *TryDeviceConfigCount;
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe std.ext_string* dnq(std.ext_string* self, std.ext_string* right)
+    internal static unsafe std.ext_string* AssignExtString(std.ext_string* self, std.ext_string* right)
     {
-        dmt((std.cl*)self, (std.cl*)right);
+        AssignString((std.cl*)self, (std.cl*)right);
         return self;
     }
 
-    internal static unsafe void* dnr(ConfigData* self, uint flags)
+    internal static unsafe void* DeleteConfigData(ConfigData* self, uint flags)
     {
         dns(self);
         if ((flags & 1u) != 0u)
@@ -274,63 +274,63 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void dnu(std._Container_base0* self)
+    internal static unsafe void ContainerOrphanAll(std._Container_base0* self)
     {
     }
 
-    internal static unsafe void dnv(std._Container_base0* self, std._Container_base0* right)
+    internal static unsafe void ContainerSwapProxy(std._Container_base0* self, std._Container_base0* right)
     {
     }
 
-    internal static unsafe void dnw(std._Iterator_base0* self, void* container)
+    internal static unsafe void IteratorAdopt(std._Iterator_base0* self, void* container)
     {
     }
 
-    internal static unsafe std._Container_base0* dnx(std._Iterator_base0* self)
+    internal static unsafe std._Container_base0* IteratorGetContainer(std._Iterator_base0* self)
     {
         return default(std._Container_base0*);
     }
 
-    internal static unsafe std.ext_string* dhl(std.ext_string* self, std.cl* s, uint pos, uint n)
+    internal static unsafe std.ext_string* ConstructExtStringSubstring(std.ext_string* self, std.cl* s, uint pos, uint n)
     {
-        dhz((std.cl*)self, s, pos, n);
+        ConstructStringSubstring((std.cl*)self, s, pos, n);
         return self;
     }
 
     internal static unsafe void doe(DeviceManager* self, std.ext_string* LicFile)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 428), LicFile);
+        AssignExtString((std.ext_string*)((nint)self + 428), LicFile);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dof(DeviceManager* self, std.ext_string* DevFile)
+    internal static unsafe void SetDevFile(DeviceManager* self, std.ext_string* DevFile)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 452), DevFile);
+        AssignExtString((std.ext_string*)((nint)self + 452), DevFile);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void dog(DeviceManager* self, std.ext_string* Xml)
+    internal static unsafe void SetXml(DeviceManager* self, std.ext_string* Xml)
     {
         dly((YHLocker*)((nint)self + 508));
-        dnq((std.ext_string*)((nint)self + 476), Xml);
+        AssignExtString((std.ext_string*)((nint)self + 476), Xml);
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe void doh(DeviceManager* self, bool* sendDev)
+    internal static unsafe void SetSendDev(DeviceManager* self, bool* sendDev)
     {
         dly((YHLocker*)((nint)self + 508));
         *(byte*)((nint)self + 500) = *(byte*)sendDev;
         dlz((YHLocker*)((nint)self + 508));
     }
 
-    internal static unsafe WininetFtpClient* doi(WininetFtpClient* self)
+    internal static unsafe WininetFtpClient* ConstructWininetFtpClient(WininetFtpClient* self)
     {
         return self;
     }
 
-    internal static unsafe void doj(WininetFtpClient* self)
+    internal static unsafe void DestroyWininetFtpClient(WininetFtpClient* self)
     {
         // A handle left null is skipped. The handle at offset 0 is closed before the one at offset
         // 4.
@@ -345,120 +345,120 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool don(std.lt* self, std.lt* _Right)
+    internal static unsafe bool StringVectorIteratorsDiffer(std.lt* self, std.lt* _Right)
     {
-        return dpr(self, _Right) ? false : true;
+        return StringVectorIteratorsEqual(self, _Right) ? false : true;
     }
 
     internal static unsafe std.cl* doq(std.lv* self)
     {
-        return dpq(dor(self));
+        return dpq(StringVectorMutableIteratorValue(self));
     }
 
-    internal static unsafe std.cl* dor(std.lv* self)
+    internal static unsafe std.cl* StringVectorMutableIteratorValue(std.lv* self)
     {
-        return dps((std.lt*)self);
+        return StringVectorIteratorValue((std.lt*)self);
     }
 
-    internal static unsafe void dos(std.lu* self, std.cl* _Val)
+    internal static unsafe void StringVectorPushBack(std.lu* self, std.cl* _Val)
     {
-        if (dqf(self, dsx(_Val)))
+        if (StringVectorContains(self, dsx(_Val)))
         {
             // The index is taken before any growth because reallocation would leave _Val pointing
             // into freed storage. A value 72 bytes past the start has index 72 / 24 = 3.
-            uint index = (uint)(((nint)dsx(_Val) - (nint)(*jat((std.mb*)self))) / 24);
+            uint index = (uint)(((nint)dsx(_Val) - (nint)(*StringVectorMyfirst((std.mb*)self))) / 24);
             // Storage grows by one slot only when last has reached the end of capacity.
-            if (*jas((std.mb*)self) == *dpw((std.mb*)self))
+            if (*StringVectorMylast((std.mb*)self) == *StringVectorMyend((std.mb*)self))
             {
-                dqe(self, 1u);
+                StringVectorReserve(self, 1u);
             }
-            dqc(self, *jas((std.mb*)self), *jas((std.mb*)self));
+            OrphanStringRange(self, *StringVectorMylast((std.mb*)self), *StringVectorMylast((std.mb*)self));
             // The element is re-addressed from the possibly new buffer using the saved index.
-            dsy(jav((std.mb*)self), *jas((std.mb*)self), (std.cl*)((nint)(*jat((std.mb*)self)) + (nint)(index * 24u)));
-            *jas((std.mb*)self) = (std.cl*)((nint)(*jas((std.mb*)self)) + 24);
+            dsy(StringVectorAllocator((std.mb*)self), *StringVectorMylast((std.mb*)self), (std.cl*)((nint)(*StringVectorMyfirst((std.mb*)self)) + (nint)(index * 24u)));
+            *StringVectorMylast((std.mb*)self) = (std.cl*)((nint)(*StringVectorMylast((std.mb*)self)) + 24);
         }
         else
         {
-            if (*jas((std.mb*)self) == *dpw((std.mb*)self))
+            if (*StringVectorMylast((std.mb*)self) == *StringVectorMyend((std.mb*)self))
             {
-                dqe(self, 1u);
+                StringVectorReserve(self, 1u);
             }
-            dqc(self, *jas((std.mb*)self), *jas((std.mb*)self));
-            dsz(jav((std.mb*)self), *jas((std.mb*)self), _Val);
-            *jas((std.mb*)self) = (std.cl*)((nint)(*jas((std.mb*)self)) + 24);
+            OrphanStringRange(self, *StringVectorMylast((std.mb*)self), *StringVectorMylast((std.mb*)self));
+            dsz(StringVectorAllocator((std.mb*)self), *StringVectorMylast((std.mb*)self), _Val);
+            *StringVectorMylast((std.mb*)self) = (std.cl*)((nint)(*StringVectorMylast((std.mb*)self)) + 24);
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dou(std.lu* self)
+    internal static unsafe bool StringVectorEmpty(std.lu* self)
     {
-        return *dpy((std.mb*)self) == *dpx((std.mb*)self) ? true : false;
+        return *StringVectorMyfirstConst((std.mb*)self) == *StringVectorMylastConst((std.mb*)self) ? true : false;
     }
 
-    internal static unsafe uint dov(std.lu* self)
+    internal static unsafe uint StringVectorSize(std.lu* self)
     {
         // Size is the byte distance divided by the 24-byte element size, so 120 bytes means 5
         // elements.
-        return (uint)(((nint)(*dpx((std.mb*)self)) - (nint)(*dpy((std.mb*)self))) / 24);
+        return (uint)(((nint)(*StringVectorMylastConst((std.mb*)self)) - (nint)(*StringVectorMyfirstConst((std.mb*)self))) / 24);
     }
 
-    internal static unsafe std.lv* dow(std.lu* self, std.lv* result)
+    internal static unsafe std.lv* StringVectorEnd(std.lu* self, std.lv* result)
     {
-        dpu(result, *jas((std.mb*)self), (std._Container_base0*)dpz((std.mb*)self));
+        InitStringVectorIterator(result, *StringVectorMylast((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
         return result;
     }
 
-    internal static unsafe std.lv* dox(std.lu* self, std.lv* result)
+    internal static unsafe std.lv* StringVectorBegin(std.lu* self, std.lv* result)
     {
-        dpu(result, *jat((std.mb*)self), (std._Container_base0*)dpz((std.mb*)self));
+        InitStringVectorIterator(result, *StringVectorMyfirst((std.mb*)self), (std._Container_base0*)StringVectorVal((std.mb*)self));
         return result;
     }
 
-    internal static unsafe void doy(std.lu* self)
+    internal static unsafe void DestroyStringVector(std.lu* self)
     {
-        dqd(self);
+        StringVectorTidy(self);
     }
 
-    internal static unsafe std.ext_string* dpa(std.cu* self, uint _Pos)
+    internal static unsafe std.ext_string* ExtStringVectorAt(std.cu* self, uint _Pos)
     {
-        return (std.ext_string*)((nint)(*jaz((std.el*)self)) + (nint)(_Pos * 24u));
+        return (std.ext_string*)((nint)(*ExtStringVectorMyfirst((std.el*)self)) + (nint)(_Pos * 24u));
     }
 
-    internal static unsafe uint dpb(std.cu* self)
+    internal static unsafe uint ExtStringVectorSize(std.cu* self)
     {
-        return (uint)(((nint)(*dqj((std.el*)self)) - (nint)(*dqk((std.el*)self))) / 24);
+        return (uint)(((nint)(*ExtStringVectorMylastConst((std.el*)self)) - (nint)(*ExtStringVectorMyfirstConst((std.el*)self))) / 24);
     }
 
-    internal static unsafe void dpc(std.cu* self)
+    internal static unsafe void DestroyExtStringVector(std.cu* self)
     {
-        dqp(self);
+        ExtStringVectorTidy(self);
     }
 
-    internal static unsafe void dpd(std.cu* self, std.ext_string* _Val)
+    internal static unsafe void ExtStringVectorPushBack(std.cu* self, std.ext_string* _Val)
     {
-        if (dqs(self, dtb(_Val)))
+        if (ExtStringVectorContains(self, dtb(_Val)))
         {
             // Same rule as the 24-byte list above: the position is saved as an index so the source
             // survives reallocation.
-            uint index = (uint)(((nint)dtb(_Val) - (nint)(*jaz((std.el*)self))) / 24);
-            if (*jay((std.el*)self) == *dqi((std.el*)self))
+            uint index = (uint)(((nint)dtb(_Val) - (nint)(*ExtStringVectorMyfirst((std.el*)self))) / 24);
+            if (*ExtStringVectorMylast((std.el*)self) == *ExtStringVectorMyend((std.el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *jay((std.el*)self), *jay((std.el*)self));
+            OrphanExtStringRange(self, *ExtStringVectorMylast((std.el*)self), *ExtStringVectorMylast((std.el*)self));
             // The source address is rebuilt from the current buffer, not from _Val.
-            dte(dql((std.el*)self), *jay((std.el*)self), dtd((std.ext_string*)((nint)(*jaz((std.el*)self)) + (nint)(index * 24u))));
-            *jay((std.el*)self) = (std.ext_string*)((nint)(*jay((std.el*)self)) + 24);
+            dte(ExtStringVectorAllocator((std.el*)self), *ExtStringVectorMylast((std.el*)self), dtd((std.ext_string*)((nint)(*ExtStringVectorMyfirst((std.el*)self)) + (nint)(index * 24u))));
+            *ExtStringVectorMylast((std.el*)self) = (std.ext_string*)((nint)(*ExtStringVectorMylast((std.el*)self)) + 24);
         }
         else
         {
-            if (*jay((std.el*)self) == *dqi((std.el*)self))
+            if (*ExtStringVectorMylast((std.el*)self) == *ExtStringVectorMyend((std.el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *jay((std.el*)self), *jay((std.el*)self));
-            dte(dql((std.el*)self), *jay((std.el*)self), dtd(_Val));
-            *jay((std.el*)self) = (std.ext_string*)((nint)(*jay((std.el*)self)) + 24);
+            OrphanExtStringRange(self, *ExtStringVectorMylast((std.el*)self), *ExtStringVectorMylast((std.el*)self));
+            dte(ExtStringVectorAllocator((std.el*)self), *ExtStringVectorMylast((std.el*)self), dtd(_Val));
+            *ExtStringVectorMylast((std.el*)self) = (std.ext_string*)((nint)(*ExtStringVectorMylast((std.el*)self)) + 24);
         }
     }
 
@@ -466,26 +466,26 @@ internal partial class Module1
     {
         // The allocator is copied from _Right before its storage is taken, so the freed block goes
         // back to a matching allocator.
-        dqm((std.el*)self, (std.eo*)dtf(dql((std.el*)_Right)));
+        dqm((std.el*)self, (std.eo*)dtf(ExtStringVectorAllocator((std.el*)_Right)));
         std.ax tag = default(std.ax);
-        dqv(self, dtg(_Right), tag);
+        ExtStringVectorMoveFrom(self, dtg(_Right), tag);
         return self;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dpf(std.av* self, std.av* _Right)
+    internal static unsafe bool StringIteratorsDiffer(std.av* self, std.av* _Right)
     {
-        return dpg(self, _Right) ? false : true;
+        return StringIteratorsEqual(self, _Right) ? false : true;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dpg(std.av* self, std.av* _Right)
+    internal static unsafe bool StringIteratorsEqual(std.av* self, std.av* _Right)
     {
-        // The pointers are handed to dqw only when the two iterators belong to different
+        // The pointers are handed to CheckStringIteratorsCompatible only when the two iterators belong to different
         // containers. Equality is then decided by the raw character pointer.
-        if (dnx((std._Iterator_base0*)self) != dnx((std._Iterator_base0*)_Right))
+        if (IteratorGetContainer((std._Iterator_base0*)self) != IteratorGetContainer((std._Iterator_base0*)_Right))
         {
-            dqw(self, _Right);
+            CheckStringIteratorsCompatible(self, _Right);
         }
         return *(sbyte**)self == *(sbyte**)_Right ? true : false;
     }
@@ -500,44 +500,44 @@ internal partial class Module1
         return dpj((std.av*)self);
     }
 
-    internal static unsafe int dpl(std.cl* self, std.cl* _Right)
+    internal static unsafe int StringCompare(std.cl* self, std.cl* _Right)
     {
         // The whole of self, from 0 for its full length, is compared with the whole of _Right.
-        return dpl(self, 0u, (uint)(*(int*)did((std.ex*)self)), dih((std.ex*)_Right), dhu(_Right));
+        return StringCompare(self, 0u, (uint)(*(int*)did((std.ex*)self)), dih((std.ex*)_Right), dhu(_Right));
     }
 
-    internal static unsafe uint dht(std.cl* self, std.cl* _Right, uint _Off)
+    internal static unsafe uint StringFind(std.cl* self, std.cl* _Right, uint _Off)
     {
-        return dht(self, dih((std.ex*)_Right), _Off, dhu(_Right));
+        return StringFind(self, dih((std.ex*)_Right), _Off, dhu(_Right));
     }
 
-    internal static unsafe uint dpn(std.cl* self)
+    internal static unsafe uint StringSize(std.cl* self)
     {
         return (uint)(*(int*)did((std.ex*)self));
     }
 
-    internal static unsafe std.av* dpo(std.cl* self, std.av* result)
+    internal static unsafe std.av* StringEnd(std.cl* self, std.av* result)
     {
         // The end position is data plus length, one past the last character.
-        dqy(result, (sbyte*)((nint)dih((std.ex*)self) + *(int*)did((std.ex*)self)), (std._Container_base0*)die((std.ex*)self));
+        InitStringConstIterator(result, (sbyte*)((nint)dih((std.ex*)self) + *(int*)did((std.ex*)self)), (std._Container_base0*)die((std.ex*)self));
         return result;
     }
 
-    internal static unsafe std.bh* dpo(std.cl* self, std.bh* result)
+    internal static unsafe std.bh* StringEnd(std.cl* self, std.bh* result)
     {
-        dqz(result, (sbyte*)((nint)jaa((std.ex*)self) + *(int*)izw((std.ex*)self)), (std._Container_base0*)izx((std.ex*)self));
+        InitStringIterator(result, (sbyte*)((nint)jaa((std.ex*)self) + *(int*)izw((std.ex*)self)), (std._Container_base0*)izx((std.ex*)self));
         return result;
     }
 
-    internal static unsafe std.av* dpp(std.cl* self, std.av* result)
+    internal static unsafe std.av* StringBegin(std.cl* self, std.av* result)
     {
-        dqy(result, dih((std.ex*)self), (std._Container_base0*)die((std.ex*)self));
+        InitStringConstIterator(result, dih((std.ex*)self), (std._Container_base0*)die((std.ex*)self));
         return result;
     }
 
-    internal static unsafe std.bh* dpp(std.cl* self, std.bh* result)
+    internal static unsafe std.bh* StringBegin(std.cl* self, std.bh* result)
     {
-        dqz(result, jaa((std.ex*)self), (std._Container_base0*)izx((std.ex*)self));
+        InitStringIterator(result, jaa((std.ex*)self), (std._Container_base0*)izx((std.ex*)self));
         return result;
     }
 
@@ -548,7 +548,7 @@ internal partial class Module1
 
     internal static unsafe std.cl* dip(std.cl* self, std.cl* _Right)
     {
-        return dip(self, _Right, 0u, apk);
+        return dip(self, _Right, 0u, StringNpos);
     }
 
     internal static unsafe std.cl* izu(std.cl* self, std.cl* _Right)
@@ -560,12 +560,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.cl* dhz(std.cl* self, std.cl* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.cl* ConstructStringSubstring(std.cl* self, std.cl* _Right, uint _Roff, uint _Count)
     {
         izz((std.ex*)self, (std.eb*)dif((std.ex*)_Right));
         // The target is cleared through dim before the substring copy.
         dim(self, false, 0u);
-        dio(self, _Right, _Roff, _Count);
+        StringAssign(self, _Right, _Roff, _Count);
         return self;
     }
 
@@ -575,75 +575,75 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dpr(std.lt* self, std.lt* _Right)
+    internal static unsafe bool StringVectorIteratorsEqual(std.lt* self, std.lt* _Right)
     {
         // Same rule for list iterators, with drg called on a container mismatch.
-        if (dnx((std._Iterator_base0*)self) != dnx((std._Iterator_base0*)_Right))
+        if (IteratorGetContainer((std._Iterator_base0*)self) != IteratorGetContainer((std._Iterator_base0*)_Right))
         {
             drg(self, _Right);
         }
         return *(std.cl**)self == *(std.cl**)_Right ? true : false;
     }
 
-    internal static unsafe std.cl* dps(std.lt* self)
+    internal static unsafe std.cl* StringVectorIteratorValue(std.lt* self)
     {
         return *(std.cl**)self;
     }
 
-    internal static unsafe std.lv* dpt(std.lv* self, int _Off)
+    internal static unsafe std.lv* StringVectorIteratorRetreat(std.lv* self, int _Off)
     {
         // Stepping back by _Off is done as a forward step by -_Off.
         return drj(self, -_Off);
     }
 
-    internal static unsafe std.lv* dop(std.lv* self)
+    internal static unsafe std.lv* StringVectorIteratorNext(std.lv* self)
     {
         drh((std.lt*)self);
         return self;
     }
 
-    internal static unsafe std.lv* dpu(std.lv* self, std.cl* _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.lv* InitStringVectorIterator(std.lv* self, std.cl* _Parg, std._Container_base0* _Pvector)
     {
         dri((std.lt*)self, _Parg, _Pvector);
         return self;
     }
 
-    internal static unsafe std.cl** dpw(std.mb* self)
+    internal static unsafe std.cl** StringVectorMyend(std.mb* self)
     {
-        return (std.cl**)((nint)dpz(self) + 8);
+        return (std.cl**)((nint)StringVectorVal(self) + 8);
     }
 
-    internal static unsafe std.cl** dpx(std.mb* self)
+    internal static unsafe std.cl** StringVectorMylastConst(std.mb* self)
     {
         return (std.cl**)((nint)jau(self) + 4);
     }
 
-    internal static unsafe std.cl** jas(std.mb* self)
+    internal static unsafe std.cl** StringVectorMylast(std.mb* self)
     {
-        return (std.cl**)((nint)dpz(self) + 4);
+        return (std.cl**)((nint)StringVectorVal(self) + 4);
     }
 
-    internal static unsafe std.cl** dpy(std.mb* self)
+    internal static unsafe std.cl** StringVectorMyfirstConst(std.mb* self)
     {
         return (std.cl**)jau(self);
     }
 
-    internal static unsafe std.cl** jat(std.mb* self)
+    internal static unsafe std.cl** StringVectorMyfirst(std.mb* self)
     {
-        return (std.cl**)dpz(self);
+        return (std.cl**)StringVectorVal(self);
     }
 
-    internal static unsafe std.mc* dpz(std.mb* self)
+    internal static unsafe std.mc* StringVectorVal(std.mb* self)
     {
         return dre((std.mi*)self);
     }
 
-    internal static unsafe std.lz* dqa(std.mb* self)
+    internal static unsafe std.lz* StringVectorAllocatorConst(std.mb* self)
     {
         return drf((std.mi*)self);
     }
 
-    internal static unsafe std.lz* jav(std.mb* self)
+    internal static unsafe std.lz* StringVectorAllocator(std.mb* self)
     {
         return jbd((std.mi*)self);
     }
@@ -662,26 +662,26 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void dqc(std.lu* self, std.cl* first, std.cl* last)
+    internal static unsafe void OrphanStringRange(std.lu* self, std.cl* first, std.cl* last)
     {
     }
 
-    internal static unsafe void dqd(std.lu* self)
+    internal static unsafe void StringVectorTidy(std.lu* self)
     {
-        if (*jat((std.mb*)self) != null)
+        if (*StringVectorMyfirst((std.mb*)self) != null)
         {
             dro((std.mb*)self);
             // Elements are destroyed before the block is freed. The freed count is the full
             // capacity, (end - first) / 24, not the size.
-            drs(self, *jat((std.mb*)self), *jas((std.mb*)self));
-            drl(jav((std.mb*)self), *jat((std.mb*)self), (uint)(((nint)(*dpw((std.mb*)self)) - (nint)(*jat((std.mb*)self))) / 24));
-            *jat((std.mb*)self) = null;
-            *jas((std.mb*)self) = null;
-            *dpw((std.mb*)self) = null;
+            drs(self, *StringVectorMyfirst((std.mb*)self), *StringVectorMylast((std.mb*)self));
+            drl(StringVectorAllocator((std.mb*)self), *StringVectorMyfirst((std.mb*)self), (uint)(((nint)(*StringVectorMyend((std.mb*)self)) - (nint)(*StringVectorMyfirst((std.mb*)self))) / 24));
+            *StringVectorMyfirst((std.mb*)self) = null;
+            *StringVectorMylast((std.mb*)self) = null;
+            *StringVectorMyend((std.mb*)self) = null;
         }
     }
 
-    internal static unsafe void dqe(std.lu* self, uint _Count)
+    internal static unsafe void StringVectorReserve(std.lu* self, uint _Count)
     {
         // Growth happens only when the spare capacity is smaller than _Count, so existing capacity
         // is reused.
@@ -689,25 +689,25 @@ internal partial class Module1
         {
             // If size plus _Count would pass the limit from drt, drp is called instead of
             // computing a new capacity.
-            if (drt(self) - dov(self) < _Count)
+            if (drt(self) - StringVectorSize(self) < _Count)
             {
                 drp(self);
             }
-            drq(self, drr(self, dov(self) + _Count));
+            drq(self, drr(self, StringVectorSize(self) + _Count));
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dqf(std.lu* self, std.cl* _Ptr)
+    internal static unsafe bool StringVectorContains(std.lu* self, std.cl* _Ptr)
     {
         // True only when _Ptr lies in [first, last). A pointer equal to last counts as outside.
-        return !(_Ptr >= *dpx((std.mb*)self)) && !(*dpy((std.mb*)self) > _Ptr) ? true : false;
+        return !(_Ptr >= *StringVectorMylastConst((std.mb*)self)) && !(*StringVectorMyfirstConst((std.mb*)self) > _Ptr) ? true : false;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dqg(std.lu* self, uint _Capacity)
+    internal static unsafe bool StringVectorBuy(std.lu* self, uint _Capacity)
     {
-        *jat((std.mb*)self) = *jas((std.mb*)self) = *dpw((std.mb*)self) = null;
+        *StringVectorMyfirst((std.mb*)self) = *StringVectorMylast((std.mb*)self) = *StringVectorMyend((std.mb*)self) = null;
         // A zero capacity allocates nothing and reports false.
         if (_Capacity == 0)
         {
@@ -719,22 +719,22 @@ internal partial class Module1
         }
         else
         {
-            *jat((std.mb*)self) = drm(jav((std.mb*)self), _Capacity);
-            *jas((std.mb*)self) = *jat((std.mb*)self);
-            *dpw((std.mb*)self) = (std.cl*)((nint)(*jat((std.mb*)self)) + (nint)(_Capacity * 24u));
+            *StringVectorMyfirst((std.mb*)self) = drm(StringVectorAllocator((std.mb*)self), _Capacity);
+            *StringVectorMylast((std.mb*)self) = *StringVectorMyfirst((std.mb*)self);
+            *StringVectorMyend((std.mb*)self) = (std.cl*)((nint)(*StringVectorMyfirst((std.mb*)self)) + (nint)(_Capacity * 24u));
         }
         return true;
     }
 
-    internal static unsafe std.lt* dow(std.lu* self, std.lt* result)
+    internal static unsafe std.lt* StringVectorEnd(std.lu* self, std.lt* result)
     {
-        dri(result, *dpx((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
+        dri(result, *StringVectorMylastConst((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
         return result;
     }
 
-    internal static unsafe std.lt* dox(std.lu* self, std.lt* result)
+    internal static unsafe std.lt* StringVectorBegin(std.lu* self, std.lt* result)
     {
-        dri(result, *dpy((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
+        dri(result, *StringVectorMyfirstConst((std.mb*)self), (std._Container_base0*)jau((std.mb*)self));
         return result;
     }
 
@@ -743,32 +743,32 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ext_string** dqi(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMyend(std.el* self)
     {
         return (std.ext_string**)((nint)jbf(self) + 8);
     }
 
-    internal static unsafe std.ext_string** dqj(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMylastConst(std.el* self)
     {
         return (std.ext_string**)((nint)drz(self) + 4);
     }
 
-    internal static unsafe std.ext_string** jay(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMylast(std.el* self)
     {
         return (std.ext_string**)((nint)jbf(self) + 4);
     }
 
-    internal static unsafe std.ext_string** dqk(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMyfirstConst(std.el* self)
     {
         return (std.ext_string**)drz(self);
     }
 
-    internal static unsafe std.ext_string** jaz(std.el* self)
+    internal static unsafe std.ext_string** ExtStringVectorMyfirst(std.el* self)
     {
         return (std.ext_string**)jbf(self);
     }
 
-    internal static unsafe std.em* dql(std.el* self)
+    internal static unsafe std.em* ExtStringVectorAllocator(std.el* self)
     {
         return drv((std.fa*)self);
     }
@@ -787,66 +787,66 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void dqn(std.cu* self, std.ext_string* first, std.ext_string* last)
+    internal static unsafe void OrphanExtStringRange(std.cu* self, std.ext_string* first, std.ext_string* last)
     {
     }
 
-    internal static unsafe void dqp(std.cu* self)
+    internal static unsafe void ExtStringVectorTidy(std.cu* self)
     {
-        if (*jaz((std.el*)self) != null)
+        if (*ExtStringVectorMyfirst((std.el*)self) != null)
         {
             dsb((std.el*)self);
             // Elements are destroyed, then the whole capacity, (end - first) / 24 slots, is
             // returned to the allocator.
-            dsd(self, *jaz((std.el*)self), *jay((std.el*)self));
-            drx(dql((std.el*)self), *jaz((std.el*)self), (uint)(((nint)(*dqi((std.el*)self)) - (nint)(*jaz((std.el*)self))) / 24));
-            *jaz((std.el*)self) = null;
-            *jay((std.el*)self) = null;
-            *dqi((std.el*)self) = null;
+            dsd(self, *ExtStringVectorMyfirst((std.el*)self), *ExtStringVectorMylast((std.el*)self));
+            drx(ExtStringVectorAllocator((std.el*)self), *ExtStringVectorMyfirst((std.el*)self), (uint)(((nint)(*ExtStringVectorMyend((std.el*)self)) - (nint)(*ExtStringVectorMyfirst((std.el*)self))) / 24));
+            *ExtStringVectorMyfirst((std.el*)self) = null;
+            *ExtStringVectorMylast((std.el*)self) = null;
+            *ExtStringVectorMyend((std.el*)self) = null;
         }
     }
 
-    internal static unsafe void dqq(std.cu* self, uint _Count)
+    internal static unsafe void ExtStringVectorReserve(std.cu* self, uint _Count)
     {
-        // Same growth rule as dqe: grow only when spare capacity is short, and go to dqo when the
+        // Same growth rule as StringVectorReserve: grow only when spare capacity is short, and go to dqo when the
         // limit would be exceeded.
         if (dse(self) < _Count)
         {
-            if (dqt(self) - dpb(self) < _Count)
+            if (ExtStringVectorMaxSize(self) - ExtStringVectorSize(self) < _Count)
             {
                 dqo(self);
             }
-            dqr(self, dsc(self, dpb(self) + _Count));
+            dqr(self, dsc(self, ExtStringVectorSize(self) + _Count));
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool dqs(std.cu* self, std.ext_string* _Ptr)
+    internal static unsafe bool ExtStringVectorContains(std.cu* self, std.ext_string* _Ptr)
     {
         // Same half-open range test over the string list.
-        return !(_Ptr >= *dqj((std.el*)self)) && !(*dqk((std.el*)self) > _Ptr) ? true : false;
+        return !(_Ptr >= *ExtStringVectorMylastConst((std.el*)self)) && !(*ExtStringVectorMyfirstConst((std.el*)self) > _Ptr) ? true : false;
     }
 
-    internal static unsafe uint dqt(std.cu* self)
+    internal static unsafe uint ExtStringVectorMaxSize(std.cu* self)
     {
         std._Nil _Al = default(std._Nil);
         return drw(jba((std.el*)self), _Al);
     }
 
-    internal static unsafe uint dqu(std.cu* self)
+    internal static unsafe uint ExtStringVectorCapacity(std.cu* self)
     {
-        return (uint)(((nint)(*jax((std.el*)self)) - (nint)(*dqk((std.el*)self))) / 24);
+        return (uint)(((nint)(*jax((std.el*)self)) - (nint)(*ExtStringVectorMyfirstConst((std.el*)self))) / 24);
     }
 
-    internal static unsafe void dqv(std.cu* self, std.cu* _Right, std.ax tag)
+    internal static unsafe void ExtStringVectorMoveFrom(std.cu* self, std.cu* _Right, std.ax tag)
     {
         // The source's three pointers are taken over and then nulled, so releasing the source
         // later does not free the moved buffer.
         dsa((std.el*)self, (std.el*)_Right);
-        *jaz((std.el*)self) = *jaz((std.el*)_Right);
-        *jay((std.el*)self) = *jay((std.el*)_Right);
-        *dqi((std.el*)self) = *dqi((std.el*)_Right);
-        *jaz((std.el*)_Right) = *jay((std.el*)_Right) = *dqi((std.el*)_Right) = null;
+        *ExtStringVectorMyfirst((std.el*)self) = *ExtStringVectorMyfirst((std.el*)_Right);
+        *ExtStringVectorMylast((std.el*)self) = *ExtStringVectorMylast((std.el*)_Right);
+        *ExtStringVectorMyend((std.el*)self) = *ExtStringVectorMyend((std.el*)_Right);
+        *ExtStringVectorMyfirst((std.el*)_Right) = *ExtStringVectorMylast((std.el*)_Right) = *ExtStringVectorMyend((std.el*)_Right) = null;
     }
 
     internal static unsafe std.eo* dle(std.eo* self)
@@ -854,32 +854,32 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void dqw(std.av* self, std.av* right)
+    internal static unsafe void CheckStringIteratorsCompatible(std.av* self, std.av* right)
     {
     }
 
-    internal static unsafe std.av* dqx(std.av* self, int _Off)
+    internal static unsafe std.av* StringIteratorAdvance(std.av* self, int _Off)
     {
         *(sbyte**)self += _Off;
         return self;
     }
 
-    internal static unsafe std.av* dpi(std.av* self)
+    internal static unsafe std.av* StringIteratorNext(std.av* self)
     {
         ++*(sbyte**)self;
         return self;
     }
 
-    internal static unsafe std.av* dqy(std.av* self, sbyte* _Parg, std._Container_base0* _Pstring)
+    internal static unsafe std.av* InitStringConstIterator(std.av* self, sbyte* _Parg, std._Container_base0* _Pstring)
     {
-        dnw((std._Iterator_base0*)self, _Pstring);
+        IteratorAdopt((std._Iterator_base0*)self, _Pstring);
         *(sbyte**)self = _Parg;
         return self;
     }
 
-    internal static unsafe std.bh* dqz(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
+    internal static unsafe std.bh* InitStringIterator(std.bh* self, sbyte* _Parg, std._Container_base0* _Pstring)
     {
-        dqy((std.av*)self, _Parg, _Pstring);
+        InitStringConstIterator((std.av*)self, _Parg, _Pstring);
         return self;
     }
 
@@ -894,7 +894,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int dpl(std.cl* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
+    internal static unsafe int StringCompare(std.cl* self, uint _Off, uint _N0, sbyte* _Ptr, uint _Count)
     {
         // An offset past the current length goes to dil before any bytes are read.
         if ((uint)(*(int*)did((std.ex*)self)) < _Off)

@@ -15,8 +15,8 @@ internal partial class Module1
         sbyte* from;
         ushort* utable;
 
-        from = ((options & 1) != 0) ? bds : ((options & 2) != 0 ? beg : bdv);
-        utable = ((options & 8) != 0) ? bdq : beb;
+        from = ((options & 1) != 0) ? _upper2lower : ((options & 2) != 0 ? _lower2upper : _plain);
+        utable = ((options & 8) != 0) ? _trad2simp_utf16 : _plain_utf16;
         j = 0;
         i = 0;
         while (text[j] != 0)
@@ -97,8 +97,8 @@ internal partial class Module1
         sbyte* from;
         ushort* utable;
 
-        from = ((options & 1) != 0) ? bds : ((options & 2) != 0 ? beg : bdv);
-        utable = ((options & 8) != 0) ? bdu : bdy;
+        from = ((options & 1) != 0) ? _upper2lower : ((options & 2) != 0 ? _lower2upper : _plain);
+        utable = ((options & 8) != 0) ? _trad2simp_gbk : _plain_gbk;
         i = 0;
         j = 0;
         cont = 0;
@@ -178,7 +178,7 @@ internal partial class Module1
                 hz = 0;
                 // A zero table entry means no mapping, and the pair is dropped. A lead byte in the
                 // last position is also dropped.
-                c = bdr[(((byte)from[i - 1] << 8) | (byte)from[i]) & ~32768];
+                c = _gbk2utf16[(((byte)from[i - 1] << 8) | (byte)from[i]) & ~32768];
                 if (c != 0)
                 {
                     // Example: c = 20013 encodes as 228, 184, 173.
@@ -256,7 +256,7 @@ internal partial class Module1
                 {
                     break;
                 }
-                c = bei[((from[i] & 31) << 6) | (from[i + 1] & 63)];
+                c = _utf162gbk[((from[i] & 31) << 6) | (from[i + 1] & 63)];
                 if (c != 0)
                 {
                     tos[j] = (sbyte)(c >> 8);
@@ -272,7 +272,7 @@ internal partial class Module1
                 {
                     break;
                 }
-                c = bei[((from[i] & 15) << 12) | ((from[i + 1] & 63) << 6) | (from[i + 2] & 63)];
+                c = _utf162gbk[((from[i] & 15) << 12) | ((from[i + 1] & 63) << 6) | (from[i + 2] & 63)];
                 if (c != 0)
                 {
                     tos[j] = (sbyte)(c >> 8);
@@ -293,14 +293,14 @@ internal partial class Module1
         *to_len = j;
         return 0;
     }
-    internal unsafe static Path* eqs(Path* c)
+    internal unsafe static Path* ConstructPath(Path* c)
     {
         return c;
     }
-    internal unsafe static void eqt(Path* c)
+    internal unsafe static void DestroyPath(Path* c)
     {
     }
-    internal unsafe static void eqv(std.ext_string* filepath)
+    internal unsafe static void CreateDirectoryIfMissing(std.ext_string* filepath)
     {
         int flag = 0;
         // Mode 0 tests only existence. SHCreateDirectoryExA also creates missing parent
@@ -315,7 +315,7 @@ internal partial class Module1
     /// Searches backward for the last match of _Count bytes starting at or before _Off. A zero
     /// _Count matches at min(_Off, size).
     /// </summary>
-    internal unsafe static uint eqw(std.cl* pthis, sbyte* _Ptr, uint _Off, uint _Count)
+    internal unsafe static uint StringReverseFind(std.cl* pthis, sbyte* _Ptr, uint _Off, uint _Count)
     {
         sbyte* _Scan;
         sbyte* _Myptr;
@@ -346,7 +346,7 @@ internal partial class Module1
                 }
             }
         }
-        return apk; // npos if no match
+        return StringNpos; // npos if no match
     }
     /// <summary>
     /// Returns the number of bytes written, or 0 for empty or odd-length input or when size is too
@@ -447,9 +447,9 @@ internal partial class Module1
         memcpy(chars, buffer + offset, (uint)sz_chars);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool eqx(std.tx* c, std.tx* _Right)
+    internal unsafe static bool StringSetIteratorsDiffer(std.tx* c, std.tx* _Right)
     {
-        return !ere(c, _Right);
+        return !StringSetIteratorsEqual(c, _Right);
     }
     internal unsafe static std.ty* eqy(std.tx* c)
     {
@@ -457,18 +457,18 @@ internal partial class Module1
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool era(std.ua* c)
+    internal unsafe static bool StringSetEmpty(std.ua* c)
     {
         // Element count is the uint stored 4 bytes into the container.
-        return erm(c) == 0;
+        return StringSetSize(c) == 0;
     }
     /// <summary>
     /// Builds an iterator on the head node, which is the past-the-end position.
     /// </summary>
-    internal unsafe static std.tx* erb(std.ua* c, std.tx* __unnamed001)
+    internal unsafe static std.tx* StringSetEnd(std.ua* c, std.tx* __unnamed001)
     {
-        std.ud** _getPtr_11482_21_ = erh((std.uf*)c);
-        erg(__unnamed001, *_getPtr_11482_21_, eri((std.uf*)c));
+        std.ud** _Headlink = erh((std.uf*)c);
+        erg(__unnamed001, *_Headlink, eri((std.uf*)c));
         std.tx* _Right = __unnamed001;
         return _Right;
     }
@@ -483,7 +483,7 @@ internal partial class Module1
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ere(std.tx* c, std.tx* _Right)
+    internal unsafe static bool StringSetIteratorsEqual(std.tx* c, std.tx* _Right)
     {
         std.ud* _Ptr1 = *(std.ud**)c;
         std.ud* _Ptr2 = *(std.ud**)_Right;
@@ -520,15 +520,15 @@ internal partial class Module1
         std.ext_string* ret = erw(c, _getPtr_11463_16_);
         return ret;
     }
-    internal unsafe static std.tx* erl(std.ua* c, std.tx* __unnamed001, std.ext_string* _Keyval)
+    internal unsafe static std.tx* StringSetLowerBound(std.ua* c, std.tx* __unnamed001, std.ext_string* _Keyval)
     {
-        std.ud* _getPtr_1455_20_ = ery(c, _Keyval);
+        std.ud* _getPtr_1455_20_ = StringSetLowerBoundNode(c, _Keyval);
         std.ue* _getPtr_114958_14_ = eri((std.uf*)c);
         erg(__unnamed001, _getPtr_1455_20_, _getPtr_114958_14_);
         std.tx* _Right = __unnamed001;
         return _Right;
     }
-    internal unsafe static uint erm(std.ua* c)
+    internal unsafe static uint StringSetSize(std.ua* c)
     {
         uint* _getPtr_17659_21_ = eru((std.uf*)c);
         return *_getPtr_17659_21_;
@@ -536,12 +536,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool ern(std.ug* c, std.ext_string* _Left, std.ext_string* _Right)
     {
-        return erz((std.cl*)_Left, (std.cl*)_Right);
+        return StringLess((std.cl*)_Left, (std.cl*)_Right);
     }
     internal unsafe static std.uc* ero(std.uc* pthis, std.ud* _Pnode, std.ue* _Plist)
     {
         *(std.ud**)pthis = _Pnode;
-        dnw((std._Iterator_base0*)pthis, (void*)_Plist);
+        IteratorAdopt((std._Iterator_base0*)pthis, (void*)_Plist);
         return pthis;
     }
 
@@ -592,66 +592,66 @@ internal partial class Module1
     /// node when there is none. Node layout is left link at 0, parent at 4, right at 8, sentinel
     /// flag at byte 13, value at 16.
     /// </summary>
-    internal unsafe static std.ud* ery(std.ua* c, std.ext_string* _Keyval)
+    internal unsafe static std.ud* StringSetLowerBoundNode(std.ua* c, std.ext_string* _Keyval)
     {
-        std.ud** _getPtr_11015_19_ = ese(c);
-        std.ud* _Trynode = *_getPtr_11015_19_;
-        std.ud** _getPtr_11482_21_ = erh((std.uf*)c);
-        std.ud* _Wherenode = *_getPtr_11482_21_;
-        while (*esd(_Trynode) == 0)
+        std.ud** _Rootlink = StringSetRoot(c);
+        std.ud* _Trynode = *_Rootlink;
+        std.ud** _Headlink = erh((std.uf*)c);
+        std.ud* _Wherenode = *_Headlink;
+        while (*StringSetNodeIsNil(_Trynode) == 0)
         {
-            std.ud* _Pnode_1465_26_ = _Trynode;
-            std.ext_string* _getPtr_1461_21_ = erk(c, _Pnode_1465_26_);
+            std.ud* _Pnode = _Trynode;
+            std.ext_string* _Nodekey = erk(c, _Pnode);
             // Node key below the search key means the answer lies to the right. Otherwise this
             // node is the best candidate so far, and the search continues left.
-            if (esf(c, _getPtr_1461_21_, _Keyval))
+            if (StringSetKeyLess(c, _Nodekey, _Keyval))
             {
-                std.ud** _getPtr_1462_21_ = esb(_Pnode_1465_26_);
-                _Trynode = *_getPtr_1462_21_;
+                std.ud** _Rightlink = StringSetNodeRight(_Pnode);
+                _Trynode = *_Rightlink;
             }
             else
             {
-                _Wherenode = _Pnode_1465_26_;
-                std.ud** _getPtr_14643_25_ = esc(_Pnode_1465_26_);
-                _Trynode = *_getPtr_14643_25_;
+                _Wherenode = _Pnode;
+                std.ud** _Leftlink = StringSetNodeLeft(_Pnode);
+                _Trynode = *_Leftlink;
             }
         }
         std.ud* ret = _Wherenode;
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool erz(std.cl* _Left, std.cl* _Right)
+    internal unsafe static bool StringLess(std.cl* _Left, std.cl* _Right)
     {
-        return dpl(_Left, _Right) < 0;
+        return StringCompare(_Left, _Right) < 0;
     }
     internal unsafe static std.ext_string* esa(std.ty* _Val)
     {
         std.ext_string* _Pa = (std.ext_string*)_Val;
         return _Pa;
     }
-    internal unsafe static std.ud** esb(std.ud* _Pnode)
+    internal unsafe static std.ud** StringSetNodeRight(std.ud* _Pnode)
     {
         std.ud** _getPtr_38143_20_ = esg(_Pnode);
         return _getPtr_38143_20_;
     }
-    internal unsafe static std.ud** esc(std.ud* _Pnode)
+    internal unsafe static std.ud** StringSetNodeLeft(std.ud* _Pnode)
     {
         std.ud** _getPtr_38135_20_ = esh(_Pnode);
         return _getPtr_38135_20_;
     }
-    internal unsafe static sbyte* esd(std.ud* _Pnode)
+    internal unsafe static sbyte* StringSetNodeIsNil(std.ud* _Pnode)
     {
         sbyte* _getPtr_38126_20_ = esi(_Pnode);
         return _getPtr_38126_20_;
     }
-    internal unsafe static std.ud** ese(std.ua* pthis)
+    internal unsafe static std.ud** StringSetRoot(std.ua* pthis)
     {
         // The head node's link at offset 4 is the root.
         std.ud** ret = esj(*erh((std.uf*)pthis));
         return ret;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool esf(std.ua* c, std.ext_string* _Left, std.ext_string* _Right)
+    internal unsafe static bool StringSetKeyLess(std.ua* c, std.ext_string* _Left, std.ext_string* _Right)
     {
         std.ug* _getPtr_114958_14_ = erj(((std.uf*)c));
         return ern(_getPtr_114958_14_, _Left, _Right);
@@ -690,7 +690,7 @@ internal partial class Module1
         return _Keyval;
     }
 
-    internal unsafe static void esn(DeviceManager* c, byte* AppProgramId)
+    internal unsafe static void SetAppProgramId(DeviceManager* c, byte* AppProgramId)
     {
         // Every setter holds the locker at byte 508 across its write. Fields live at bytes 0, 2, 4
         // (two bytes each) and 304 (six bytes), flags at 340..343, and ints at 344, 348, 352 and
@@ -700,34 +700,34 @@ internal partial class Module1
         memcpy(c, AppProgramId, 2);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void eso (DeviceManager* c, byte* AppVersionId)
+    internal unsafe static void SetAppVersionId (DeviceManager* c, byte* AppVersionId)
     {
         dly((YHLocker*)((byte*)c + 508));
         memset((byte*)c + 2, 0, 2);
         memcpy((byte*)c + 2, AppVersionId, 2);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void esp (DeviceManager* c, byte* AppProtocol)
+    internal unsafe static void SetAppProtocol (DeviceManager* c, byte* AppProtocol)
     {
         dly((YHLocker*)((byte*)c + 508));
         memset((byte*)c + 4, 0, 2);
         memcpy((byte*)c + 4, AppProtocol, 2);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void esq (DeviceManager* c, byte* IdentityBind)
+    internal unsafe static void SetIdentityBind (DeviceManager* c, byte* IdentityBind)
     {
         dly((YHLocker*)((byte*)c + 508));
         memset((byte*)c + 304, 0, 6);
         memcpy((byte*)c + 304, IdentityBind, 6);
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void ess (DeviceManager* c, bool* onBusinessQueryDevice)
+    internal unsafe static void SetOnBusinessQueryDevice (DeviceManager* c, bool* onBusinessQueryDevice)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 343) = *(byte*)onBusinessQueryDevice;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void esw (DeviceManager* c, int* TryRTC)
+    internal unsafe static void SetTryRTC (DeviceManager* c, int* TryRTC)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 504)) = *TryRTC;
@@ -737,41 +737,41 @@ internal partial class Module1
     {
         return 0;
     }
-    internal unsafe static void etq (DeviceManager* c, bool* HasBind)
+    internal unsafe static void SetHasBind (DeviceManager* c, bool* HasBind)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 340) = *(byte*)HasBind;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void etr (DeviceManager* c, bool* IsBIOS)
+    internal unsafe static void SetIsBIOS (DeviceManager* c, bool* IsBIOS)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 341) = *(byte*)IsBIOS;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void ets (DeviceManager* c, int* TryDetectCount)
+    internal unsafe static void SetTryDetectCount (DeviceManager* c, int* TryDetectCount)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 344)) = *TryDetectCount;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void ett (DeviceManager* c, int* TryBindCount)
+    internal unsafe static void SetTryBindCount (DeviceManager* c, int* TryBindCount)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 348)) = *TryBindCount;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static void etu (DeviceManager* c, int* TryBindFailCount)
+    internal unsafe static void SetTryBindFailCount (DeviceManager* c, int* TryBindFailCount)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((int*)((byte*)c + 352)) = *TryBindFailCount;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static Broadcast* etx(Broadcast* c)
+    internal unsafe static Broadcast* ConstructBroadcast(Broadcast* c)
     {
         return c;
     }
-    internal unsafe static void ety(Broadcast* c)
+    internal unsafe static void DestroyBroadcast(Broadcast* c)
     {
     }
     internal unsafe static int euc (Broadcast* c, Frame* frame, byte* output, int output_size)
@@ -782,12 +782,11 @@ internal partial class Module1
     {
         return 0;
     }
-    internal unsafe static uint eug(std.cl* pthis)
+    internal unsafe static uint StringCapacity(std.cl* pthis)
     {
-        uint* _getPtr_114957_14_ = jak((std.ex*)pthis);
-        return *_getPtr_114957_14_;
+        return *StringMyres((std.ex*)pthis);
     }
-    internal unsafe static uint* jak(std.ex* c)
+    internal unsafe static uint* StringMyres(std.ex* c)
     {
         uint* ret = (uint*)((byte*)die(c) + 20);
         return ret;
@@ -797,43 +796,43 @@ internal partial class Module1
         std.cl* ret = ecz(c, _Off, _Right, 0, uint.MaxValue);
         return ret;
     }
-    internal unsafe static void euk(DeviceManager* c, bool* hasStartDiagnose)
+    internal unsafe static void SetHasStartDiagnose(DeviceManager* c, bool* hasStartDiagnose)
     {
         dly((YHLocker*)((byte*)c + 508));
         *((byte*)c + 342) = *(byte*)hasStartDiagnose;
         dlz((YHLocker*)((byte*)c + 508));
     }
-    internal unsafe static Businsess* eun(Businsess* c)
+    internal unsafe static Businsess* ConstructBusinsess(Businsess* c)
     {
         return c;
     }
-    internal unsafe static void euo(Businsess* c)
+    internal unsafe static void DestroyBusinsess(Businsess* c)
     {
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool evg(FileToDev* c)
+    internal unsafe static bool FileToDevIsOpen(FileToDev* c)
     {
         return *((byte*)c) != 0;
     }
     /// <summary>
-    /// Seeks from the start of the file. The cached position at 36 is what evh(c) returns.
+    /// Seeks from the start of the file. The cached position at 36 is what FileToDevPosition(c) returns.
     /// </summary>
-    internal unsafe static void evh(FileToDev* c, int pos)
+    internal unsafe static void FileToDevPosition(FileToDev* c, int pos)
     {
         if (*((FILE**)((byte*)c + 4)) == null)
             return;
         fseek(*((FILE**)((byte*)c + 4)), pos, 0);
         *((int*)((byte*)c + 36)) = pos;
     }
-    internal unsafe static int evh(FileToDev* c)
+    internal unsafe static int FileToDevPosition(FileToDev* c)
     {
         return *((int*)((byte*)c + 36));
     }
-    internal unsafe static int evi(FileToDev* c)
+    internal unsafe static int FileToDevSize(FileToDev* c)
     {
         return *((int*)((byte*)c + 32));
     }
-    internal unsafe static int evj(FileToDev* c, byte* buffer, int sz)
+    internal unsafe static int FileToDevRead(FileToDev* c, byte* buffer, int sz)
     {
         int ret;
         if (*((FILE**)((byte*)c + 4)) == null || buffer == null || sz <= 0)
@@ -849,7 +848,7 @@ internal partial class Module1
         }
         return 0;
     }
-    internal unsafe static void evk(FileToDev* c)
+    internal unsafe static void FileToDevClose(FileToDev* c)
     {
         *((sbyte*)c)=0;
         // The handle is set to null after fclose, so a second call skips fclose.
@@ -861,28 +860,28 @@ internal partial class Module1
         *((int*)((byte*)c + 36)) = 0;
         *((int*)((byte*)c + 32)) = 0;
     }
-    internal unsafe static int evo(FileToDev2* c)
+    internal unsafe static int FileToDev2Length(FileToDev2* c)
     {
         return *((int*)((byte*)c + 56));
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool evp(FileToDev2* c)
+    internal unsafe static bool FileToDev2IsOpen(FileToDev2* c)
     {
         return *((void**)((byte*)c + 52)) != null;
     }
-    internal unsafe static void evq(FileToDev2* c, int pos)
+    internal unsafe static void FileToDev2Position(FileToDev2* c, int pos)
     {
         *((int*)((byte*)c + 60)) = pos;
     }
-    internal unsafe static int evq(FileToDev2* c)
+    internal unsafe static int FileToDev2Position(FileToDev2* c)
     {
         return *((int*)((byte*)c + 60));
     }
-    internal unsafe static int evr(FileToDev2* c)
+    internal unsafe static int FileToDev2Size(FileToDev2* c)
     {
         return *((int*)((byte*)c + 56));
     }
-    internal unsafe static int evs(FileToDev2* c, byte* buffer, int sz)
+    internal unsafe static int FileToDev2Read(FileToDev2* c, byte* buffer, int sz)
     {
         int ret;
         if (buffer == null || sz <= 0)
@@ -901,7 +900,7 @@ internal partial class Module1
         *((int*)((byte*)c + 60)) += ret;
         return ret;
     }
-    internal unsafe static void evt(FileToDev2* c)
+    internal unsafe static void FileToDev2Close(FileToDev2* c)
     {
         if (*((void**)((byte*)c + 52)) != null)
         {
@@ -911,28 +910,28 @@ internal partial class Module1
         *((int*)((byte*)c + 56)) = 0;
         *((int*)((byte*)c + 60)) = 0;
     }
-    internal unsafe static int evx(FileEDev* c)
+    internal unsafe static int FileEDevLength(FileEDev* c)
     {
         return *((int*)((byte*)c + 12));
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool evy(FileEDev* c)
+    internal unsafe static bool FileEDevIsOpen(FileEDev* c)
     {
         return *((void**)((byte*)c + 8)) != null;
     }
-    internal unsafe static void evz(FileEDev* c, int pos)
+    internal unsafe static void FileEDevPosition(FileEDev* c, int pos)
     {
         *((int*)((byte*)c + 16)) = pos;
     }
-    internal unsafe static int evz(FileEDev* c)
+    internal unsafe static int FileEDevPosition(FileEDev* c)
     {
         return *((int*)((byte*)c + 16));
     }
-    internal unsafe static int ewa(FileEDev* c)
+    internal unsafe static int FileEDevSize(FileEDev* c)
     {
         return *((int*)((byte*)c + 12));
     }
-    internal unsafe static int ewb(FileEDev* c, byte* buffer, int sz)
+    internal unsafe static int FileEDevRead(FileEDev* c, byte* buffer, int sz)
     {
         int ret;
         if (buffer == null || sz <= 0)

@@ -22,7 +22,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int ekq(char* _First1, char* _First2, uint _Count)
+    internal static int WideCharsCompare(char* _First1, char* _First2, uint _Count)
     {
         int compared;
         {
@@ -40,27 +40,27 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static char* dgd(char* _First, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+    internal static char* WideCharsFill(char* _First, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
     {
         char* result = wmemset(_First, _Ch, _Count);
         return result;
     }
 
-    internal static void ekt(std.logic_error* self)
+    internal static void DestroyLogicError(std.logic_error* self)
     {
         dgp((std.exception*)self);
     }
 
-    internal static void ekw(std.invalid_argument* self)
+    internal static void DestroyInvalidArgument(std.invalid_argument* self)
     {
-        ekt((std.logic_error*)self);
+        DestroyLogicError((std.logic_error*)self);
     }
 
     /// <summary>
     /// Fills five consecutive 32-bit fields in this order: inter-byte timeout, read constant, read
     /// multiplier, write constant, write multiplier.
     /// </summary>
-    internal static Timeout* ekx(Timeout* self, uint inter_byte_timeout_, uint read_timeout_constant_, uint read_timeout_multiplier_, uint write_timeout_constant_, uint write_timeout_multiplier_)
+    internal static Timeout* ConstructTimeout(Timeout* self, uint inter_byte_timeout_, uint read_timeout_constant_, uint read_timeout_multiplier_, uint write_timeout_constant_, uint write_timeout_multiplier_)
     {
         *(int*)self = (int)inter_byte_timeout_;
         *(int*)((byte*)self + 4) = (int)read_timeout_constant_;
@@ -71,7 +71,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool elf(Serial.SerialImpl* self)
+    internal static bool SerialImplIsOpen(Serial.SerialImpl* self)
     {
         bool result = (*((byte*)self + 32) != 0);
         return result;
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     /// while the open flag at offset 32 is set. On a closed port the value is simply kept for
     /// later.
     /// </summary>
-    internal static void elp(Serial.SerialImpl* self, uint baudrate)
+    internal static void SerialImplSetBaudrate(Serial.SerialImpl* self, uint baudrate)
     {
         *(int*)((byte*)self + 56) = (int)baudrate;
         if (*((byte*)self + 32) != 0)
@@ -91,13 +91,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static uint elq(Serial.SerialImpl* self)
+    internal static uint SerialImplGetBaudrate(Serial.SerialImpl* self)
     {
         uint result = (uint)(*(int*)((byte*)self + 56));
         return result;
     }
 
-    internal static void elr(Serial.SerialImpl* self, bytesize_t bytesize)
+    internal static void SerialImplSetBytesize(Serial.SerialImpl* self, bytesize_t bytesize)
     {
         *(int*)((byte*)self + 64) = (int)bytesize;
         if (*((byte*)self + 32) != 0)
@@ -106,13 +106,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static bytesize_t els(Serial.SerialImpl* self)
+    internal static bytesize_t SerialImplGetBytesize(Serial.SerialImpl* self)
     {
         bytesize_t result = (bytesize_t)(*(int*)((byte*)self + 64));
         return result;
     }
 
-    internal static void elt(Serial.SerialImpl* self, parity_t parity)
+    internal static void SerialImplSetParity(Serial.SerialImpl* self, parity_t parity)
     {
         *(int*)((byte*)self + 60) = (int)parity;
         if (*((byte*)self + 32) != 0)
@@ -121,13 +121,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static parity_t elu(Serial.SerialImpl* self)
+    internal static parity_t SerialImplGetParity(Serial.SerialImpl* self)
     {
         parity_t result = (parity_t)(*(int*)((byte*)self + 60));
         return result;
     }
 
-    internal static void elv(Serial.SerialImpl* self, stopbits_t stopbits)
+    internal static void SerialImplSetStopbits(Serial.SerialImpl* self, stopbits_t stopbits)
     {
         *(int*)((byte*)self + 68) = (int)stopbits;
         if (*((byte*)self + 32) != 0)
@@ -136,13 +136,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static stopbits_t elw(Serial.SerialImpl* self)
+    internal static stopbits_t SerialImplGetStopbits(Serial.SerialImpl* self)
     {
         stopbits_t result = (stopbits_t)(*(int*)((byte*)self + 68));
         return result;
     }
 
-    internal static void elx(Serial.SerialImpl* self, flowcontrol_t flowcontrol)
+    internal static void SerialImplSetFlowcontrol(Serial.SerialImpl* self, flowcontrol_t flowcontrol)
     {
         *(int*)((byte*)self + 72) = (int)flowcontrol;
         if (*((byte*)self + 32) != 0)
@@ -151,15 +151,15 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static flowcontrol_t ely(Serial.SerialImpl* self)
+    internal static flowcontrol_t SerialImplGetFlowcontrol(Serial.SerialImpl* self)
     {
         flowcontrol_t result = (flowcontrol_t)(*(int*)((byte*)self + 72));
         return result;
     }
 
-    internal static int emp(da* self, da* _Right)
+    internal static int WideStringCompare(da* self, da* _Right)
     {
-        int result = emp(self, 0u, (uint)(*(int*)diu((et*)self)), dib((et*)_Right), dij(_Right));
+        int result = WideStringCompare(self, 0u, (uint)(*(int*)diu((et*)self)), dib((et*)_Right), dij(_Right));
         return result;
     }
 
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
     /// Reports empty when the stored size is zero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool emq(da* self)
+    internal static bool WideStringEmpty(da* self)
     {
         int flag;
         if (*(int*)diu((et*)self) == 0)
@@ -182,7 +182,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static char* emr(da* self)
+    internal static char* WideStringCStr(da* self)
     {
         char* result = dib((et*)self);
         return result;
@@ -191,23 +191,23 @@ internal unsafe partial class Module1
     /// <summary>
     /// Builds the end iterator, which is begin plus the current size.
     /// </summary>
-    internal static be* ems(da* self, be* f)
+    internal static be* WideStringEnd(da* self, be* f)
     {
-        emv(f, dib((et*)self) + *(int*)diu((et*)self), (_Container_base0*)diw((et*)self));
+        InitWideStringConstIterator(f, dib((et*)self) + *(int*)diu((et*)self), (_Container_base0*)diw((et*)self));
         be* result = f;
         return result;
     }
 
-    internal static be* emt(da* self, be* f)
+    internal static be* WideStringBegin(da* self, be* f)
     {
-        emv(f, dib((et*)self), (_Container_base0*)diw((et*)self));
+        InitWideStringConstIterator(f, dib((et*)self), (_Container_base0*)diw((et*)self));
         be* result = f;
         return result;
     }
 
-    internal static be* emv(be* self, char* _Parg, _Container_base0* _Pstring)
+    internal static be* InitWideStringConstIterator(be* self, char* _Parg, _Container_base0* _Pstring)
     {
-        dnw((_Iterator_base0*)self, (void*)_Pstring);
+        IteratorAdopt((_Iterator_base0*)self, (void*)_Pstring);
         *(char**)self = _Parg;
         return self;
     }
@@ -228,7 +228,7 @@ internal unsafe partial class Module1
     /// size goes to dju, and _N0 is clipped to what remains. If the common prefix is equal, the
     /// shorter side orders first. For example, "ab" against "abc" gives -1.
     /// </summary>
-    internal static int emp(da* self, uint _Off, uint _N0, char* _Ptr, uint _Count)
+    internal static int WideStringCompare(da* self, uint _Off, uint _N0, char* _Ptr, uint _Count)
     {
         if ((uint)(*(int*)diu((et*)self)) < _Off)
         {
@@ -249,7 +249,7 @@ internal unsafe partial class Module1
         {
             compareLength = _Count;
         }
-        prefixResult = (uint)ekq(dib((et*)self) + (int)_Off, _Ptr, compareLength);
+        prefixResult = (uint)WideCharsCompare(dib((et*)self) + (int)_Off, _Ptr, compareLength);
         if (prefixResult != 0u)
         {
             compared = (int)prefixResult;
@@ -280,27 +280,27 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static bg* ems(da* self, bg* f)
+    internal static bg* WideStringEnd(da* self, bg* f)
     {
-        enc(f, izv((et*)self) + *(int*)jad((et*)self), (_Container_base0*)jae((et*)self));
+        InitWideStringIterator(f, izv((et*)self) + *(int*)jad((et*)self), (_Container_base0*)jae((et*)self));
         bg* result = f;
         return result;
     }
 
-    internal static bg* emt(da* self, bg* f)
+    internal static bg* WideStringBegin(da* self, bg* f)
     {
-        enc(f, izv((et*)self), (_Container_base0*)jae((et*)self));
+        InitWideStringIterator(f, izv((et*)self), (_Container_base0*)jae((et*)self));
         bg* result = f;
         return result;
     }
 
     /// <summary>
-    /// Appends _Count copies of _Ch. If the current size plus _Count would reach apl, djh is
+    /// Appends _Count copies of _Ch. If the current size plus _Count would reach WideStringNpos, djh is
     /// called. A zero count leaves the string unchanged.
     /// </summary>
-    internal static da* emy(da* self, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
+    internal static da* WideStringAppend(da* self, uint _Count, [MarshalAs(UnmanagedType.U2)] char _Ch)
     {
-        if ((uint)(apl - *(int*)jad((et*)self)) <= _Count)
+        if ((uint)(WideStringNpos - *(int*)jad((et*)self)) <= _Count)
         {
             djh(self);
         }
@@ -317,9 +317,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static da* emz(da* self, da* _Right)
+    internal static da* WideStringPlusAssign(da* self, da* _Right)
     {
-        da* result = emy(self, _Right);
+        da* result = WideStringAppend(self, _Right);
         return result;
     }
 
@@ -328,7 +328,7 @@ internal unsafe partial class Module1
     /// copied to include the terminator. Larger buffers are taken over by pointer, and _Right's
     /// pointer is cleared so the buffer has a single owner.
     /// </summary>
-    internal static void ena(da* self, da* _Right)
+    internal static void WideStringTakeContents(da* self, da* _Right)
     {
         if ((uint)(*(int*)dit((et*)_Right)) < 8u)
         {
@@ -351,15 +351,15 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static bg* enc(bg* self, char* _Parg, _Container_base0* _Pstring)
+    internal static bg* InitWideStringIterator(bg* self, char* _Parg, _Container_base0* _Pstring)
     {
-        emv((be*)self, _Parg, _Pstring);
+        InitWideStringConstIterator((be*)self, _Parg, _Pstring);
         return self;
     }
 
-    internal static da* emy(da* self, da* _Right)
+    internal static da* WideStringAppend(da* self, da* _Right)
     {
-        da* result = emy(self, _Right, 0u, apl);
+        da* result = WideStringAppend(self, _Right, 0u, WideStringNpos);
         return result;
     }
 
@@ -367,18 +367,18 @@ internal unsafe partial class Module1
     {
         diy((et*)self, (eu*)eno(jaf((et*)_Right)));
         dii(self, false, 0u);
-        ena(self, enm(_Right));
+        WideStringTakeContents(self, enm(_Right));
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool enf(be* self, be* _Right)
+    internal static bool WideIteratorsEqual(be* self, be* _Right)
     {
-        // eng does nothing, so iterators from different containers are not rejected. Equality
+        // CheckWideIteratorsCompatible does nothing, so iterators from different containers are not rejected. Equality
         // compares only the pointer at offset 0.
-        if ((nint)dnx((_Iterator_base0*)self) != (nint)dnx((_Iterator_base0*)_Right))
+        if ((nint)IteratorGetContainer((_Iterator_base0*)self) != (nint)IteratorGetContainer((_Iterator_base0*)_Right))
         {
-            eng(self, _Right);
+            CheckWideIteratorsCompatible(self, _Right);
         }
         int flag;
         if (*(int*)self == *(int*)_Right)
@@ -397,7 +397,7 @@ internal unsafe partial class Module1
     /// A _Roff past _Right's size goes to dju. _Count is clipped to the characters available in
     /// _Right before the length check and the copy.
     /// </summary>
-    internal static da* emy(da* self, da* _Right, uint _Roff, uint _Count)
+    internal static da* WideStringAppend(da* self, da* _Right, uint _Roff, uint _Count)
     {
         if (dij(_Right) < _Roff)
         {
@@ -408,7 +408,7 @@ internal unsafe partial class Module1
         {
             _Count = size;
         }
-        if ((uint)(apl - *(int*)jad((et*)self)) <= _Count)
+        if ((uint)(WideStringNpos - *(int*)jad((et*)self)) <= _Count)
         {
             djh(self);
         }
@@ -425,7 +425,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static void eng(be* self, be* other)
+    internal static void CheckWideIteratorsCompatible(be* self, be* other)
     {
     }
 
@@ -479,18 +479,18 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int enr(be* self, be* _Right)
+    internal static int WideConstIteratorDifference(be* self, be* _Right)
     {
-        eng(self, _Right);
+        CheckWideIteratorsCompatible(self, _Right);
         // The pointers hold char addresses, so the byte difference is halved to get a character
         // count. For example, 10 bytes apart is 5 characters.
         int result = *(int*)self - *(int*)_Right >> 1;
         return result;
     }
 
-    internal static int ens(bg* self, be* _Right)
+    internal static int WideIteratorDifference(bg* self, be* _Right)
     {
-        int result = enr((be*)self, _Right);
+        int result = WideConstIteratorDifference((be*)self, _Right);
         return result;
     }
 
@@ -499,7 +499,7 @@ internal unsafe partial class Module1
     /// _Right is this same string, the source can overlap the region being moved, so each branch
     /// below orders its copies so that no source character is overwritten before it is read.
     /// </summary>
-    internal static da* enq(da* self, uint _Off, uint _N0, da* _Right, uint _Roff, uint _Count)
+    internal static da* WideStringReplace(da* self, uint _Off, uint _N0, da* _Right, uint _Roff, uint _Count)
     {
         if ((uint)(*(int*)jad((et*)self)) < _Off || dij(_Right) < _Roff)
         {
@@ -605,12 +605,12 @@ internal unsafe partial class Module1
     /// <summary>
     /// Advances the offset by the element distance between the two pointers.
     /// </summary>
-    internal static void eoe(sbyte* _First, sbyte* _Last, uint* _Off, random_access_iterator_tag tag)
+    internal static void AddPointerDistance(sbyte* _First, sbyte* _Last, uint* _Off, random_access_iterator_tag tag)
     {
         *(int*)_Off = (int)(*(int*)_Off + (_Last - _First));
     }
 
-    internal static void eog(char* _First, char* _Last, uint* _Off, random_access_iterator_tag tag)
+    internal static void AddWidePointerDistance(char* _First, char* _Last, uint* _Off, random_access_iterator_tag tag)
     {
         *(int*)_Off = (int)(*(int*)_Off + (_Last - _First));
     }
@@ -620,7 +620,7 @@ internal unsafe partial class Module1
     /// flag. Any nonzero status returns -1 and leaves the flag unchanged. No failure reason is
     /// requested.
     /// </summary>
-    internal static int eom(WIFIMAIN* self)
+    internal static int WifiHostedNetworkForceStart(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -639,7 +639,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int eon(WIFIMAIN* self)
+    internal static int WifiHostedNetworkForceStop(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -658,7 +658,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int eoo(WIFIMAIN* self)
+    internal static int WifiHostedNetworkStartUsing(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -677,7 +677,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int eop(WIFIMAIN* self)
+    internal static int WifiHostedNetworkStopUsing(WIFIMAIN* self)
     {
         int result;
         uint status;
@@ -697,38 +697,38 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eoq(WIFIMAIN* self)
+    internal static bool WifiIsInUse(WIFIMAIN* self)
     {
         bool result = (*((byte*)self + 5) != 0);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eor(WIFIMAIN* self)
+    internal static bool WifiIsForceStarted(WIFIMAIN* self)
     {
         bool result = (*((byte*)self + 4) != 0);
         return result;
     }
 
-    internal static uint eoz()
+    internal static uint UIntMax()
     {
         uint result = unchecked((uint)-1);
         return result;
     }
 
-    internal static uint epa()
+    internal static uint TimeoutMax()
     {
-        uint result = eoz();
+        uint result = UIntMax();
         return result;
     }
 
     /// <summary>
-    /// The inter-byte timeout comes from epa, which is 0xFFFFFFFF. Reads and writes both get
+    /// The inter-byte timeout comes from TimeoutMax, which is 0xFFFFFFFF. Reads and writes both get
     /// `timeout` as their constant, with both multipliers at 0.
     /// </summary>
-    internal static Timeout* epb(Timeout* self, uint timeout)
+    internal static Timeout* ConstructSimpleTimeout(Timeout* self, uint timeout)
     {
-        ekx(self, epa(), timeout, 0u, timeout, 0u);
+        ConstructTimeout(self, TimeoutMax(), timeout, 0u, timeout, 0u);
         Timeout* result = self;
         return result;
     }
@@ -736,19 +736,19 @@ internal unsafe partial class Module1
     /// <summary>
     /// A handle of zero means no port is open. Both epm and epn then do nothing.
     /// </summary>
-    internal static YHSerial* epf(YHSerial* self)
+    internal static YHSerial* ConstructYHSerial(YHSerial* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static void epg(YHSerial* self)
+    internal static void DestroyYHSerial(YHSerial* self)
     {
         epj(self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eph(YHSerial* self)
+    internal static bool YHSerialIsOpen(YHSerial* self)
     {
         int flag;
         if (*(int*)self != 0)
@@ -785,9 +785,9 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static cl* dmt(cl* self, sbyte* _Ptr)
+    internal static cl* AssignString(cl* self, sbyte* _Ptr)
     {
-        cl* result = dio(self, _Ptr);
+        cl* result = StringAssign(self, _Ptr);
         return result;
     }
 
@@ -795,19 +795,19 @@ internal unsafe partial class Module1
     /// Replaces every occurrence of needle with s. The search resumes just past the last
     /// replacement, so a needle inside s is not replaced again.
     /// </summary>
-    internal static ext_string* epo(ext_string* self, cl* needle, cl* s)
+    internal static ext_string* ExtStringReplaceAll(ext_string* self, cl* needle, cl* s)
     {
         uint found;
         uint start = 0u;
         while (true)
         {
-            found = dht((cl*)self, needle, start);
-            if (found == apk)
+            found = StringFind((cl*)self, needle, start);
+            if (found == StringNpos)
             {
                 break;
             }
-            drc((cl*)self, found, dpn(needle), s);
-            start = found + dpn(s);
+            StringReplace((cl*)self, found, StringSize(needle), s);
+            start = found + StringSize(s);
         }
         ext_string* result = self;
         return result;
@@ -817,48 +817,48 @@ internal unsafe partial class Module1
     /// Destroys the elements in [begin, end) and then sets end back to begin. The allocated storage
     /// is kept.
     /// </summary>
-    internal static void epx(cu* self)
+    internal static void ExtStringVectorClear(cu* self)
     {
         dsb((el*)self);
-        dsd(self, *(int*)jaz((el*)self), *(int*)jay((el*)self));
-        *(int*)jay((el*)self) = *(int*)jaz((el*)self);
+        dsd(self, *(int*)ExtStringVectorMyfirst((el*)self), *(int*)ExtStringVectorMylast((el*)self));
+        *(int*)ExtStringVectorMylast((el*)self) = *(int*)ExtStringVectorMyfirst((el*)self);
     }
 
     /// <summary>
-    /// The value may be an element of this same container. Its index is taken before dqq can grow
+    /// The value may be an element of this same container. Its index is taken before ExtStringVectorReserve can grow
     /// the storage, and the element is read again from the new base afterwards. Elements are 24
     /// bytes each.
     /// </summary>
     internal static void jaq(cu* self, ext_string* _Val)
     {
-        if (dqs(self, eqd(_Val)))
+        if (ExtStringVectorContains(self, eqd(_Val)))
         {
-            uint index = (uint)(((nint)eqd(_Val) - *(int*)jaz((el*)self)) / 24);
-            if (*(int*)jay((el*)self) == *(int*)dqi((el*)self))
+            uint index = (uint)(((nint)eqd(_Val) - *(int*)ExtStringVectorMyfirst((el*)self)) / 24);
+            if (*(int*)ExtStringVectorMylast((el*)self) == *(int*)ExtStringVectorMyend((el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *(int*)jay((el*)self), *(int*)jay((el*)self));
-            eqe(dql((el*)self), (ext_string*)(*(int*)jay((el*)self)), (ext_string*)(*(int*)jaz((el*)self) + (int)(index * 24u)));
-            *(int*)jay((el*)self) = *(int*)jay((el*)self) + 24;
+            OrphanExtStringRange(self, *(int*)ExtStringVectorMylast((el*)self), *(int*)ExtStringVectorMylast((el*)self));
+            eqe(ExtStringVectorAllocator((el*)self), (ext_string*)(*(int*)ExtStringVectorMylast((el*)self)), (ext_string*)(*(int*)ExtStringVectorMyfirst((el*)self) + (int)(index * 24u)));
+            *(int*)ExtStringVectorMylast((el*)self) = *(int*)ExtStringVectorMylast((el*)self) + 24;
         }
         else
         {
-            if (*(int*)jay((el*)self) == *(int*)dqi((el*)self))
+            if (*(int*)ExtStringVectorMylast((el*)self) == *(int*)ExtStringVectorMyend((el*)self))
             {
-                dqq(self, 1u);
+                ExtStringVectorReserve(self, 1u);
             }
-            dqn(self, *(int*)jay((el*)self), *(int*)jay((el*)self));
-            eqf(dql((el*)self), (ext_string*)(*(int*)jay((el*)self)), _Val);
-            *(int*)jay((el*)self) = *(int*)jay((el*)self) + 24;
+            OrphanExtStringRange(self, *(int*)ExtStringVectorMylast((el*)self), *(int*)ExtStringVectorMylast((el*)self));
+            eqf(ExtStringVectorAllocator((el*)self), (ext_string*)(*(int*)ExtStringVectorMylast((el*)self)), _Val);
+            *(int*)ExtStringVectorMylast((el*)self) = *(int*)ExtStringVectorMylast((el*)self) + 24;
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool epy(cu* self)
+    internal static bool ExtStringVectorEmpty(cu* self)
     {
         int flag;
-        if (*(int*)dqk((el*)self) == *(int*)dqj((el*)self))
+        if (*(int*)ExtStringVectorMyfirstConst((el*)self) == *(int*)ExtStringVectorMylastConst((el*)self))
         {
             flag = 1;
         }
@@ -874,58 +874,58 @@ internal unsafe partial class Module1
     /// Self-assignment does nothing. The allocator is copied only when eqg reports the two
     /// allocators as unequal, and with eqp returning true they always compare equal.
     /// </summary>
-    internal static cu* epz(cu* self, cu* _Right)
+    internal static cu* ExtStringVectorAssign(cu* self, cu* _Right)
     {
         if ((nint)self != (nint)_Right)
         {
-            dqp(self);
-            if (eqg(dql((el*)self), dql((el*)_Right)))
+            ExtStringVectorTidy(self);
+            if (eqg(ExtStringVectorAllocator((el*)self), ExtStringVectorAllocator((el*)_Right)))
             {
-                eqb((el*)self, dql((el*)_Right));
+                eqb((el*)self, ExtStringVectorAllocator((el*)_Right));
             }
-            dqv(self, dtg(_Right));
+            ExtStringVectorMoveFrom(self, dtg(_Right));
         }
         cu* result = self;
         return result;
     }
 
-    internal static int dpl(cl* self, sbyte* _Ptr)
+    internal static int StringCompare(cl* self, sbyte* _Ptr)
     {
-        int result = dpl(self, 0u, (uint)(*(int*)did((ex*)self)), _Ptr, dgf(_Ptr));
+        int result = StringCompare(self, 0u, (uint)(*(int*)did((ex*)self)), _Ptr, dgf(_Ptr));
         return result;
     }
 
-    internal static uint eqa(cl* self, sbyte* _Ptr, uint _Off)
+    internal static uint StringFindLastOf(cl* self, sbyte* _Ptr, uint _Off)
     {
-        uint result = eqa(self, _Ptr, _Off, dgf(_Ptr));
+        uint result = StringFindLastOf(self, _Ptr, _Off, dgf(_Ptr));
         return result;
     }
 
-    internal static cl* drc(cl* self, uint _Off, uint _N0, cl* _Right)
+    internal static cl* StringReplace(cl* self, uint _Off, uint _N0, cl* _Right)
     {
-        cl* result = drc(self, _Off, _N0, _Right, 0u, apk);
+        cl* result = StringReplace(self, _Off, _N0, _Right, 0u, StringNpos);
         return result;
     }
 
     internal static void eqb(el* self, em* _Al)
     {
-        eqh(dql(self), _Al);
+        eqh(ExtStringVectorAllocator(self), _Al);
     }
 
-    internal static void dqv(cu* self, cu* _Right)
+    internal static void ExtStringVectorMoveFrom(cu* self, cu* _Right)
     {
         ax tag = new ax();
-        dqv(self, dtg(_Right), tag);
+        ExtStringVectorMoveFrom(self, dtg(_Right), tag);
     }
 
     /// <summary>
     /// Searches backward. It starts at _Off, or at the last character when _Off is past the end,
     /// and returns the first position where dgh finds the current character within _Ptr/_Count. It
-    /// returns apk when either side is empty or nothing matches.
+    /// returns StringNpos when either side is empty or nothing matches.
     /// </summary>
-    internal static uint eqa(cl* self, sbyte* _Ptr, uint _Off, uint _Count)
+    internal static uint StringFindLastOf(cl* self, sbyte* _Ptr, uint _Off, uint _Count)
     {
-        uint result = apk;
+        uint result = StringNpos;
         if (0u < _Count && 0u < (uint)(*(int*)did((ex*)self)))
         {
             uint start;
@@ -958,10 +958,10 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eqc(cl* _Left, sbyte* _Right)
+    internal static bool StringDiffersFromCString(cl* _Left, sbyte* _Right)
     {
         int flag;
-        if (!dsv(_Left, _Right))
+        if (!StringEqualsCString(_Left, _Right))
         {
             flag = 1;
         }
@@ -1014,10 +1014,10 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool dsv(cl* _Left, sbyte* _Right)
+    internal static bool StringEqualsCString(cl* _Left, sbyte* _Right)
     {
         int flag;
-        if (dpl(_Left, _Right) == 0)
+        if (StringCompare(_Left, _Right) == 0)
         {
             flag = 1;
         }
@@ -1088,22 +1088,22 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void str_normalize_init()
     {
-        if (ben)
+        if (_initialized)
         {
             return;
         }
-        ben = true;
-        bea = _initTns();
-        bef = _initGbk2utf16_2();
-        bdx = _initGbk2utf16_3();
-        bdu = _initTrad2Simp_gbk();
-        bdq = _initTrad2Simp_utf16();
-        bdy = _initPlain_gbk();
-        beb = _initPlain_utf16();
-        bds = _initUpper2Lower();
-        beg = _initLower2Upper();
-        bdv = _initPlain();
-        bdr = _initGbk2Utf16();
-        bei = _initUtf162Gbk();
+        _initialized = true;
+        _tns = _initTns();
+        _gbk2utf16_2 = _initGbk2utf16_2();
+        _gbk2utf16_3 = _initGbk2utf16_3();
+        _trad2simp_gbk = _initTrad2Simp_gbk();
+        _trad2simp_utf16 = _initTrad2Simp_utf16();
+        _plain_gbk = _initPlain_gbk();
+        _plain_utf16 = _initPlain_utf16();
+        _upper2lower = _initUpper2Lower();
+        _lower2upper = _initLower2Upper();
+        _plain = _initPlain();
+        _gbk2utf16 = _initGbk2Utf16();
+        _utf162gbk = _initUtf162Gbk();
     }
 }
