@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using LordaNix.PC_CCDP.CCDPCommon;
 using LordaNix.PC_CCDP.json;
 using LordaNix.PC_CCDP.log;
 using LordaNix.PC_CCDP.net.http;
@@ -129,20 +130,20 @@ namespace LordaNix.PC_CCDP.common
                     // must carry a RoleIds array.
                     int len = YCache.Cache.Self.RoleIds.Length();
                     List<int> list = new List<int>();
-                    JsonArray array = YCache.Cache.Self.RoleIds;
+                    JsonArray roleIds = YCache.Cache.Self.RoleIds;
                     for (int i = 0; i < len; i++)
                     {
-                        int id = array.GetInt(i, 0);
+                        int id = roleIds.GetInt(i, 0);
                         list.Add(id);
                     }
                     list.ToArray();
-                    JsonArray array2 = new JsonArray();
+                    JsonArray copy = new JsonArray();
                     for (int j = 0; j < len; j++)
                     {
-                        int id2 = array.GetInt(j, 0);
-                        array2.Add(id2);
+                        int id2 = roleIds.GetInt(j, 0);
+                        copy.Add(id2);
                     }
-                    return array2;
+                    return copy;
                 }
                 return null;
             }
@@ -248,7 +249,7 @@ namespace LordaNix.PC_CCDP.common
 
                     YCache.Cache.TechnicianServer.Host = "203.0.113.10";
                     YCache.Cache.TechnicianServer.Port = 8911;
-                    YCache.Cache.Language = 1;
+                    YCache.Cache.Language = Lang.LanguageChn;
                 }
                 // Reset on every load whether or not the file was read.
                 YCache.Cache.timeBinded = DateTime.MinValue;
@@ -266,9 +267,9 @@ namespace LordaNix.PC_CCDP.common
                     YCache.Cache.DiagnosisServer.Port = 8091;
                     YCache.Cache.DiagnosisServer.Name = "Aliyun";
                 }
-                if (YCache.Cache.Language != 1 && YCache.Cache.Language != 2)
+                if (YCache.Cache.Language != Lang.LanguageChn && YCache.Cache.Language != Lang.LanguageEng)
                 {
-                    YCache.Cache.Language = 1;
+                    YCache.Cache.Language = Lang.LanguageChn;
                 }
                 YConfigure.Flush();
             }
@@ -379,7 +380,7 @@ namespace LordaNix.PC_CCDP.common
                 if (YCacheFunction.Device.IsConnected() && YCache.Cache.CurrentDevice.Ip == null)
                 {
                     YCache.Cache.CurrentDevice.Ip = YCache.Cache.AutoConnectDevIp;
-                    YCache.Cache.CurrentDevice.Port = 6002;
+                    YCache.Cache.CurrentDevice.Port = YCache.DefaultTcpPort;
                     if (YCache.Cache.CurrentDevice.Ip == null)
                     {
                         YCache.Cache.CurrentDevice.Ip = LordaNix.PC_CCDP.device.DeviceManager.Manager.Device.GetHostIp();
@@ -531,7 +532,7 @@ namespace LordaNix.PC_CCDP.common
                 YCache.Cache.TechnicianServer.Host = YMap.GetString(map, YConstan.Configure.TechHost, "203.0.113.10");
                 YCache.Cache.TechnicianServer.Port = YMap.GetInt(map, YConstan.Configure.TechPort, 8911);
 
-                YCache.Cache.Language = YMap.GetInt(map, YConstan.Configure.LangName, 1);
+                YCache.Cache.Language = YMap.GetInt(map, YConstan.Configure.LangName, Lang.LanguageChn);
 
                 YCache.Cache.StartDebug = YMap.GetBoolean(map, YConstan.Configure.StartDebug, false);
 
@@ -586,7 +587,7 @@ namespace LordaNix.PC_CCDP.common
             {
                 // Optional flags are written only when true; once they are false they are left
                 // out, and Load reads the absence as false.
-                keyValuePairs.Add("StartDebug", true);
+                keyValuePairs.Add(YConstan.Configure.StartDebug, true);
             }
             // An empty AutoConnectDevId is still written, so the next Load reads it as absent.
             if (YCache.Cache.AutoConnectDevId != null)
@@ -596,11 +597,11 @@ namespace LordaNix.PC_CCDP.common
 
             if (YCache.Cache.bAutoCheckUp)
             {
-                keyValuePairs.Add("AutoCheckUp", true);
+                keyValuePairs.Add(YConstan.Configure.AutoCheckUp, true);
             }
             if (YCache.Cache.bOSS)
             {
-                keyValuePairs.Add("Net2", true);
+                keyValuePairs.Add(YConstan.Configure.OSS, true);
             }
 
             StringBuilder stringBuilder = new StringBuilder();

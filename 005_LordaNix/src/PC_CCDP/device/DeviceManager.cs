@@ -53,7 +53,7 @@ namespace LordaNix.PC_CCDP.device
 			Thread.Sleep(300);
 			Manager.Device.SetBrodcast_detectTime(500);
 			Manager.Device.SetBrodcast_detectFast(true);
-			Manager.Device.broadcast_detect(6001);
+			Manager.Device.broadcast_detect(YCache.DefaultBroadcastPort);
 		}
 
 		public enum EBusinessStatus
