@@ -30,7 +30,7 @@ namespace LordaNix.tools
             byte[] deviceName_byte = YHex.HexToBytes(deviceName);
             String deviceName_ascii = Encoding.ASCII.GetString(deviceName_byte).TrimEnd((char)0);
             string fpga = YArray.AtItem(items, 6, "");
-            return new DeviceInfo { deviceId = deviceId, deviceName = deviceName, ip = ip, port = port, stm8 = stm8, by = deviceName_byte, deviceNameAscii = deviceName_ascii, fpga = fpga, wifiS = wifiS};
+            return new DeviceInfo { deviceId = deviceId, deviceName = deviceName, ip = ip, port = port, stm8 = stm8, deviceNameBytes = deviceName_byte, deviceNameAscii = deviceName_ascii, fpga = fpga, wifiS = wifiS};
         }
 
         #region 蓝牙配置相关
@@ -85,7 +85,7 @@ namespace LordaNix.tools
         // 从字符串中提取出搜索到得蓝牙设备信息
         static public List<BluetoothDeviceInfo> QueryBluetoothDeviceList(string buffer)
         {
-            string[] items = new string[] { "\r\n" };
+            string[] separators = new string[] { "\r\n" };
             if (buffer.Length >= 2)
             {
                 if (buffer[buffer.Length - 2] != '\r' || buffer[buffer.Length - 1] != '\n')
@@ -93,7 +93,7 @@ namespace LordaNix.tools
                     return null;
                 }
             }
-            string[] lines = buffer.Split(items, StringSplitOptions.RemoveEmptyEntries); //2017年5月16日 【临时加入】收到消息包含\r\n，移除
+            string[] lines = buffer.Split(separators, StringSplitOptions.RemoveEmptyEntries); //2017年5月16日 【临时加入】收到消息包含\r\n，移除
             List<BluetoothDeviceInfo> results = new List<BluetoothDeviceInfo>();
             foreach (string item in lines)
             {

@@ -68,23 +68,23 @@ namespace LordaNix.tools {
 
         public static WifiStrength GetWifiStrength(string msg)
         {
-           var ggg = msg.Split(",".ToCharArray());
-            var vvv = YArray.AtItem(ggg, 2, "");
-            var vvvL = YArray.AtItem(ggg,3, "");
-            var biosInto = YArray.AtItem(ggg,4, "0");
-            return new WifiStrength() { voltageH = vvv, voltageL = vvvL,isBios = biosInto };
+           var fields = msg.Split(",".ToCharArray());
+            var voltageH = YArray.AtItem(fields, 2, "");
+            var voltageL = YArray.AtItem(fields,3, "");
+            var isBios = YArray.AtItem(fields,4, "0");
+            return new WifiStrength() { voltageH = voltageH, voltageL = voltageL,isBios = isBios };
         }
 
         public static WifiStrengthID GetWifiStrengthID(string msg)
         {
-            var ggg = msg.Split(",".ToCharArray());
+            var fields = msg.Split(",".ToCharArray());
 
-            var id = YArray.AtItem(ggg, 0, "");
-            var voltage = YArray.AtItem(ggg, 1, "");
-            var vvv = YArray.AtItem(ggg, 2, "");
-            var vvvL = YArray.AtItem(ggg, 3, "");
-            var bios = YArray.AtItem(ggg, 4, "0");
-            return new WifiStrengthID() { id = id, strength = voltage, voltageH = vvv, voltageL = vvvL, isBios = bios };
+            var id = YArray.AtItem(fields, 0, "");
+            var strength = YArray.AtItem(fields, 1, "");
+            var voltageH = YArray.AtItem(fields, 2, "");
+            var voltageL = YArray.AtItem(fields, 3, "");
+            var bios = YArray.AtItem(fields, 4, "0");
+            return new WifiStrengthID() { id = id, strength = strength, voltageH = voltageH, voltageL = voltageL, isBios = bios };
         }
     }
 
@@ -97,7 +97,7 @@ namespace LordaNix.tools {
         public string port;
         public string wifiS;
         public string stm8;
-        public byte[] by;
+        public byte[] deviceNameBytes;
         public string deviceNameAscii;
         public string fpga;
     }
