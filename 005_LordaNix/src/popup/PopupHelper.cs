@@ -53,11 +53,11 @@ namespace LordaNix.popup
         {
             // The address is split on dots. Each of the four parts is taken with "0000" as the
             // fallback value.
-            String[] array = address.Split(".".ToCharArray());
-            DeviceManager.Manager.Device.business_connect_obd(YArray.AtItem(array, 0, "0000"),
-                YArray.AtItem(array, 1, "0000"),
-                YArray.AtItem(array, 2, "0000"),
-                YArray.AtItem(array, 3, "0000"));
+            String[] parts = address.Split(".".ToCharArray());
+            DeviceManager.Manager.Device.business_connect_obd(YArray.AtItem(parts, 0, "0000"),
+                YArray.AtItem(parts, 1, "0000"),
+                YArray.AtItem(parts, 2, "0000"),
+                YArray.AtItem(parts, 3, "0000"));
         }
     }
 }

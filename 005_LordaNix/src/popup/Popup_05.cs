@@ -161,12 +161,12 @@ namespace LordaNix.popup
 
                     if (bYH && !result)
                     {
-                        string temp1 = _mStorePath;
+                        string oldStorePath = _mStorePath;
                         // For example, a/b/x.bin becomes a/b/x.ERR. _mStorePath then points at the
                         // renamed file for the upload and the save message. An x.ERR left from an
                         // earlier failed attempt is replaced.
                         _mStorePath = _mStorePath.Remove( tempLen - YHLen, YHLen ) + ".ERR";
-                        string f = temp1.Replace( '/', Path.DirectorySeparatorChar );
+                        string f = oldStorePath.Replace( '/', Path.DirectorySeparatorChar );
                         string t = _mStorePath.Replace( '/', Path.DirectorySeparatorChar );
                         File.Delete( t );
                         File.Move( f, t );

@@ -76,20 +76,20 @@ namespace LordaNix.popup
             Byte subType = YArray.AtItem(data, r);
             r++;
 
-            if (subType == (Byte)0x00)
+            if (subType == 0x00)
             {
                 if (_mState == StateSendHead || _mState == StateSendData)
                 {
                     int beforeSent = _mAlreadSent;
                     Byte[] src = new Byte[PacketSize];
 
-                    int get = _mFileStream.Read(src, 0, PacketSize);
-                    if (get >= PacketSize)
+                    int readLength = _mFileStream.Read(src, 0, PacketSize);
+                    if (readLength >= PacketSize)
                     {
                         _mState = StateSendData;
 
 
-                        _mAlreadSent += get;
+                        _mAlreadSent += readLength;
                         m_progressInfo.current = _mAlreadSent;
                         m_progressInfo.max = _mFileSize;
                         m_progressInfo.parent = parent;
@@ -113,7 +113,7 @@ namespace LordaNix.popup
                     {
                         _mState = StateNone;
 
-                        _mAlreadSent += get;
+                        _mAlreadSent += readLength;
                         m_progressInfo.current = _mAlreadSent;
                         m_progressInfo.max = _mFileSize;
                         m_progressInfo.parent = parent;
@@ -129,7 +129,7 @@ namespace LordaNix.popup
                         IsLastDataFrame = false;
                     }
 
-                    _mReply = "01" + YHex.IntToHex(_mFileSize) + YHex.IntToHex(beforeSent) + YHex.IntToHex(get) + YHex.BytesToHex(src, 0, get);
+                    _mReply = "01" + YHex.IntToHex(_mFileSize) + YHex.IntToHex(beforeSent) + YHex.IntToHex(readLength) + YHex.BytesToHex(src, 0, readLength);
                 }
                 else
                 {
@@ -152,7 +152,7 @@ namespace LordaNix.popup
                 }
             }
 
-            if (subType == (Byte)0x02 || subType == (Byte)0x03 || subType == (byte)0x06 || subType == (byte)0x0A || subType == (byte)0x0B)
+            if (subType == 0x02 || subType == 0x03 || subType == 0x06 || subType == 0x0A || subType == 0x0B)
             {
                 int rpl_org = 58;
                 Byte nameLen = YArray.AtItem(data, r);
@@ -175,8 +175,8 @@ namespace LordaNix.popup
                 Byte[] raw_name = YArray.AtItem(data, r, 32);
                 r += 32;
 
-                string tmep = Encoding.ASCII.GetString(raw_name);
-                this._mFileName = tmep.Trim('\0');
+                string rawFileName = Encoding.ASCII.GetString(raw_name);
+                this._mFileName = rawFileName.Trim('\0');
                 this._mFileName = _mFileName.Replace("\0", "_");
                 this._mFileName = this._mFileName.Trim('?');
                 Byte[] length = YArray.AtItem(data, r, 4);
@@ -209,7 +209,7 @@ namespace LordaNix.popup
                 // one separator, so the cached file is found and opened under the same path
                 fileDirStart = fileDirStart.Replace('\\', Path.DirectorySeparatorChar);
 
-                if (subType == (byte)0x02 || subType == (byte)0x0A)
+                if (subType == 0x02 || subType == 0x0A)
                 {
                     fileDirStart = fileDirStart.Replace("\\WebResource\\aliyun\\devfile\\fromdev\\ATmatch", "\\UserData\\");
                     fileDirStart = fileDirStart.Replace("\\WebResource\\aliyun\\devfile\\fromdev\\spfun", "\\spfun\\");
@@ -260,11 +260,11 @@ namespace LordaNix.popup
                             FileInfo info_ = new FileInfo(filename);
                             String name_ = info_.Name;
                             byte[] utf8_name = Encoding.UTF8.GetBytes(name_);
-                            byte[] baby = new byte[32];
+                            byte[] nameBytes = new byte[32];
                             // UTF-8 may be encoding into 2/3 area, it may be large than info.Length sometimes
-                            Array.Copy(utf8_name, baby, Math.Min(utf8_name.Length, 32));
+                            Array.Copy(utf8_name, nameBytes, Math.Min(utf8_name.Length, 32));
 
-                            if (subType == 0x08 || subType == 0x09 || subType == (Byte)0x0A || subType == (Byte)0x0B)
+                            if (subType == 0x08 || subType == 0x09 || subType == 0x0A || subType == 0x0B)
                             {
                                 _mFileSize = (int)info_.Length;
                                 CloseStream();
@@ -290,7 +290,7 @@ namespace LordaNix.popup
                             }
                             this._mState = StateSendHead;
 
-                            String hex_name = YHex.BytesToHex(baby, 0, -1);
+                            String hex_name = YHex.BytesToHex(nameBytes, 0, -1);
                             String hex_size = YHex.IntToHex(_mFileSize);
                             String hex_md5 = YEncryptor.FileMd5(filename);
                             String hex_encrypt = _mEncrypt;
@@ -313,7 +313,7 @@ namespace LordaNix.popup
                     string filePath = Path.Combine(fileDirStart, this._mFileName);
                     if (File.Exists(filePath))
                     {
-                        if (subType == 0x08 || subType == 0x09 || subType == (Byte)0x0A || subType == (Byte)0x0B)
+                        if (subType == 0x08 || subType == 0x09 || subType == 0x0A || subType == 0x0B)
                         {
                             FileInfo fi = new FileInfo(filePath);
                             _mFileSize = (int)fi.Length;
@@ -340,10 +340,10 @@ namespace LordaNix.popup
                             ListenerManager.manager().NoticeNotify(NotifyCmd.POP05Notify, true, pGuiNotify);
                         }
                         this._mState = StateSendHead;
-                        byte[] baby = new byte[32];
-                        Array.Copy(raw_name, baby, Math.Min(raw_name.Length, 32));
+                        byte[] nameBytes = new byte[32];
+                        Array.Copy(raw_name, nameBytes, Math.Min(raw_name.Length, 32));
 
-                        String hex_name = YHex.BytesToHex(baby, 0, -1);
+                        String hex_name = YHex.BytesToHex(nameBytes, 0, -1);
                         String hex_size = YHex.IntToHex(_mFileSize);
                         String hex_md5 = YEncryptor.FileMd5(filePath);
                         String hex_encrypt = _mEncrypt;
@@ -365,7 +365,7 @@ namespace LordaNix.popup
                             return;
                         }
 
-                        if (subType == 0x08 || subType == 0x09 || subType == (Byte)0x0A || subType == (Byte)0x0B)
+                        if (subType == 0x08 || subType == 0x09 || subType == 0x0A || subType == 0x0B)
                         {
                             FileInfo info_ = new FileInfo(filePath);
                             _mFileSize = (int)info_.Length;
@@ -400,10 +400,10 @@ namespace LordaNix.popup
                             ListenerManager.manager().NoticeNotify(NotifyCmd.POP05Notify, true, pGuiNotify);
                         }
                         this._mState = StateSendHead;
-                        byte[] baby = new byte[32];
-                        Array.Copy(raw_name, baby, Math.Min(raw_name.Length, 32));
+                        byte[] nameBytes = new byte[32];
+                        Array.Copy(raw_name, nameBytes, Math.Min(raw_name.Length, 32));
 
-                        String hex_name = YHex.BytesToHex(baby, 0, -1);
+                        String hex_name = YHex.BytesToHex(nameBytes, 0, -1);
                         String hex_size = YHex.IntToHex(_mFileSize);
                         String hex_md5 = YEncryptor.FileMd5(filePath);
                         String hex_encrypt = _mEncrypt;

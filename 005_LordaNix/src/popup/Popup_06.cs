@@ -39,7 +39,7 @@ namespace LordaNix.popup
         {
             int r = 2;
             List<string> all_ids = new List<string>();
-            List<string> m_mButtonTxtIds = new List<string>();
+            List<string> buttonTxtIds = new List<string>();
 
             byte bCount = YArray.AtItem(data, r);
             r++;
@@ -48,7 +48,7 @@ namespace LordaNix.popup
                 byte[] raw_bytes = YArray.AtItem(data, r, 4);
                 r += 4;
                 string id = YHex.BytesToHex(raw_bytes, 0, -1);
-                m_mButtonTxtIds.Add(id);
+                buttonTxtIds.Add(id);
                 all_ids.Add(id);
             }
 
@@ -62,9 +62,9 @@ namespace LordaNix.popup
                 r++;
                 for (int j = 0; j < gCount; ++j)
                 {
-                    byte[] wtf = YArray.AtItem(data, r, 4);
+                    byte[] groupIdBytes = YArray.AtItem(data, r, 4);
                     r += 4;
-                    string groupid = YHex.BytesToHex(wtf, 0, -1);
+                    string groupid = YHex.BytesToHex(groupIdBytes, 0, -1);
                     all_ids.Add(groupid);
                     mGroupItems.Add(new GroupItem() { GroupId = groupid, GroupText = "", GroupValue = "" });
                 }
@@ -74,7 +74,7 @@ namespace LordaNix.popup
                     item.GroupValue = YArray.AtItem(strs, mGroupItems.IndexOf(item), "");
                 }
 
-                this.mButtonTxtIds = m_mButtonTxtIds;
+                this.mButtonTxtIds = buttonTxtIds;
                 Dictionary<String, AntistealTxt> dic = PopupHelper.GetTips(all_ids, false);
 
                 this.mButtonIds = dic;

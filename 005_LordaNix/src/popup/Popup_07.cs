@@ -46,7 +46,7 @@ namespace LordaNix.popup
             this.mTitle = PopupHelper.GetTip_(title_id, false);
 
 
-            List<string> temp_title_cache = new List<string>();
+            List<string> buttonTxtIds = new List<string>();
             byte textCount = YArray.AtItem(data, r);
             r++;
             for (int i = 0; i < textCount; ++i)
@@ -54,14 +54,14 @@ namespace LordaNix.popup
                 byte[] raw_bytes = YArray.AtItem(data, r, 4);
                 r += 4;
                 string id = YHex.BytesToHex(raw_bytes, 0, -1);
-                temp_title_cache.Add(id);
+                buttonTxtIds.Add(id);
                 all_ids.Add(id);
             }
 
             Byte subType = YArray.AtItem(data, r);
             r++;
             // popup7_menu
-            if (subType == (Byte)0x01)
+            if (subType == 0x01)
             {
                 Byte subCount = YArray.AtItem(data, r);
                 r++;
@@ -75,7 +75,7 @@ namespace LordaNix.popup
                     r++;
                     string hex = YHex.BytesToHex(buttonIdInBytes, 0, -1);
                     all_ids.Add(hex);
-                    mRowItems.Add(new RowItem() { RowId = YHex.BytesToHex(buttonIdInBytes, 0, -1), RowText = PopupHelper.GetTip_(hex, false), RowClick = (Byte)betterBeBold });
+                    mRowItems.Add(new RowItem() { RowId = YHex.BytesToHex(buttonIdInBytes, 0, -1), RowText = PopupHelper.GetTip_(hex, false), RowClick = betterBeBold });
                 }
                 byte[] raw = YArray.AtItem(data, r, data.Length - r - 2);
                 String[] strs = (raw != null ? Encoding.ASCII.GetString(raw) : "").Split('\0');
@@ -87,7 +87,7 @@ namespace LordaNix.popup
                 this.mColItems = null;
                 this.mStringItems = strings;
             }
-            else if (subType == (Byte)0x04)
+            else if (subType == 0x04)
             {
                 Byte subCount = YArray.AtItem(data, r);
                 r += 1;
@@ -101,9 +101,9 @@ namespace LordaNix.popup
                     r += 4;
                     Byte betterBeBold = YArray.AtItem(data, r);
                     r += 1;
-                    string text = YHex.BytesToHex(aBuffer, 0, -1);
-                    all_ids.Add(text);
-                    rowList.Add(new RowItem() { RowId = YHex.BytesToHex(aBuffer, 0, -1), RowText = PopupHelper.GetTip_(text, false), RowClick = betterBeBold });
+                    string rowId = YHex.BytesToHex(aBuffer, 0, -1);
+                    all_ids.Add(rowId);
+                    rowList.Add(new RowItem() { RowId = YHex.BytesToHex(aBuffer, 0, -1), RowText = PopupHelper.GetTip_(rowId, false), RowClick = betterBeBold });
                 }
 
                 List<ColumnItem> colList = new List<ColumnItem>();
@@ -111,9 +111,9 @@ namespace LordaNix.popup
                 {
                     Byte[] aBuffer = YArray.AtItem(data, r, 4);
                     r += 4;
-                    string text = YHex.BytesToHex(aBuffer, 0, -1);
-                    all_ids.Add(text);
-                    colList.Add(new ColumnItem() { ColumnId = YHex.BytesToHex(aBuffer, 0, -1), ColumnText = PopupHelper.GetTip_(text, false) });
+                    string columnId = YHex.BytesToHex(aBuffer, 0, -1);
+                    all_ids.Add(columnId);
+                    colList.Add(new ColumnItem() { ColumnId = YHex.BytesToHex(aBuffer, 0, -1), ColumnText = PopupHelper.GetTip_(columnId, false) });
                 }
                 byte[] raw = YArray.AtItem(data, r, data.Length - r);
                 String[] strs = (raw != null ? Encoding.ASCII.GetString(raw) : "").Split('\0');
@@ -126,7 +126,7 @@ namespace LordaNix.popup
                 this.mStringItems = strings;
 
             }
-            this.mButtonTxtIds = temp_title_cache;
+            this.mButtonTxtIds = buttonTxtIds;
             Dictionary<String, AntistealTxt> dic = PopupHelper.GetTips(all_ids, false);
             this.mButtonIds = dic;
         }

@@ -116,11 +116,11 @@ namespace LordaNix.popup
 
                     _mAlreadSent += sendLength;
 
-                    byte[] bufftemps = new byte[sendLength];
-                    _mWriteStream.Read(bufftemps, 0, sendLength);
+                    byte[] chunk = new byte[sendLength];
+                    _mWriteStream.Read(chunk, 0, sendLength);
 
                     _mReply = "04" + YHex.IntToHex(_mTotalSend) + YHex.IntToHex(totalsend) + YHex.IntToHex(sendLength)
-                          + YHex.BytesToHex(bufftemps);
+                          + YHex.BytesToHex(chunk);
                     // totalLeft is measured before this chunk, so when it is 3072 or less this
                     // reply already holds the rest of the file and the send ends.
                     if (totalLeft <= PacketSize)
@@ -183,12 +183,12 @@ namespace LordaNix.popup
                 var totalLeft = _mTotalSend;
                 var totalsend = 0;
                 var sendLength = totalLeft > PacketSize ? PacketSize : totalLeft;
-                byte[] bufftemps = new byte[sendLength];
-                _mWriteStream.Read(bufftemps, 0, sendLength);
+                byte[] chunk = new byte[sendLength];
+                _mWriteStream.Read(chunk, 0, sendLength);
                 _mAlreadSent += sendLength;
 
                 _mReply = "04" + YHex.IntToHex(totalLeft) + YHex.IntToHex(totalsend) + YHex.IntToHex(sendLength)
-                      + YHex.BytesToHex(bufftemps, 0);
+                      + YHex.BytesToHex(chunk, 0);
                 // Mode 0 polls send the remaining chunks only while this flag is set.
                 _mOnSendState = totalLeft > PacketSize;
                 if (_mOnSendState == true)
@@ -238,9 +238,9 @@ namespace LordaNix.popup
                 var dataIndex = YParser.ByteToInt32(bufindex);
 
                 //此次包的长度
-                byte[] bufps = YArray.AtItem(data, dataPosition, 4);
+                byte[] buflength = YArray.AtItem(data, dataPosition, 4);
                 dataPosition += 4;
-                var dataLength = YParser.ByteToInt32(bufps);
+                var dataLength = YParser.ByteToInt32(buflength);
 
                 //此次包的数据
                 byte[] buff = YArray.AtItem(data, dataPosition, dataLength) ?? new byte[0];
