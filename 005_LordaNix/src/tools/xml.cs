@@ -111,8 +111,8 @@ namespace LordaNix.tools
                     // Only the text up to the second '=' is kept in parts[1], so query values
                     // after it are dropped here.
                     String[] parts = match.Value.Split("=".ToCharArray());
-                    String tempstr = YArray.AtItem(parts, 1);
-                    if (YString.Contain(tempstr, "null.html", true))
+                    String hrefValue = YArray.AtItem(parts, 1);
+                    if (YString.Contain(hrefValue, "null.html", true))
                     {
                         xmlPath = "ic";
                         extra = ExtraIc;
@@ -124,21 +124,21 @@ namespace LordaNix.tools
                             if (YString.Contain(match.ToString(), "key=yhstore", true))
                             {
                                 extra = ExtraStore;
-                                String tempHref = YArray.AtItem(parts, 0);
+                                String hrefName = YArray.AtItem(parts, 0);
                                 // Trim removes characters, not a prefix: every leading or trailing
                                 // character that appears in "href" is stripped.
-                                xmlPath = match.ToString().Trim(tempHref.ToCharArray()).Trim('=').Trim('"');
+                                xmlPath = match.ToString().Trim(hrefName.ToCharArray()).Trim('=').Trim('"');
                                 goto Success;
                             }
                         }
-                        tempstr = tempstr.Replace("Business/", "");
-                        int sep = YString.IndexOf(tempstr, "1.html", true);
-                        String imgalbn = YString.Substring(tempstr, 0, sep).Trim(" \t\r\n\\/\"".ToCharArray());
-                        if (YString.Contain(imgalbn, "userguide", true))
+                        hrefValue = hrefValue.Replace("Business/", "");
+                        int sep = YString.IndexOf(hrefValue, "1.html", true);
+                        String pageName = YString.Substring(hrefValue, 0, sep).Trim(" \t\r\n\\/\"".ToCharArray());
+                        if (YString.Contain(pageName, "userguide", true))
                         {
                             extra = ExtraUserGuide;
                         }
-                        xmlPath = imgalbn;
+                        xmlPath = pageName;
                     }
                 }
             }
@@ -152,22 +152,22 @@ namespace LordaNix.tools
                 {
                     String mhref = YString.Substring(aItem, start);
                     int endPos = YString.IndexOf(mhref, ">", true);
-                    String tempstr = YArray.AtItem(YString.Substring(mhref, 0, endPos).Split("=".ToCharArray()), 1);
-                    if (YString.Contain(tempstr, "null.html", true))
+                    String hrefValue = YArray.AtItem(YString.Substring(mhref, 0, endPos).Split("=".ToCharArray()), 1);
+                    if (YString.Contain(hrefValue, "null.html", true))
                     {
                         xmlPath = "ic";
                         extra = ExtraIc;
                     }
                     else
                     {
-                        tempstr = tempstr.Replace("Business/", "");
-                        int sep = YString.IndexOf(tempstr, "1.html", true);
-                        String imgalbn = YString.Substring(tempstr, 0, sep).Trim(" \t\r\n\\/\"".ToCharArray());
-                        if (YString.Contain(imgalbn, "userguide", true))
+                        hrefValue = hrefValue.Replace("Business/", "");
+                        int sep = YString.IndexOf(hrefValue, "1.html", true);
+                        String pageName = YString.Substring(hrefValue, 0, sep).Trim(" \t\r\n\\/\"".ToCharArray());
+                        if (YString.Contain(pageName, "userguide", true))
                         {
                             extra = ExtraUserGuide;
                         }
-                        xmlPath = imgalbn;
+                        xmlPath = pageName;
                     }
                 }
             }
