@@ -311,7 +311,6 @@ namespace LordaNix.PC_CCDP.net.http
                 postJson.Put("deviceId", deviceId);
                 postJson.Put("deviceName", deviceName);
                 postJson.Put("OSSFileInfos", OSSInfoArray);
-                string p = postJson.ToString();
                 request.AddParameter("application/json; charset=utf-8", postJson.ToString(), ParameterType.RequestBody);
                 request.AddHeader("Accept", "*/*");
                 client.ExecuteAsync(request, response =>
@@ -392,9 +391,9 @@ namespace LordaNix.PC_CCDP.net.http
                         string number = matches[0].Groups[1].Value;
                         int index1 = matches[0].Index + 1;
                         int index2 = index1 + number.Length;
-                        int flieintparse;
-                        int.TryParse(number, out flieintparse);
-                        if (flieintparse > 0 && flieintparse <= 15)
+                        int folderNumber;
+                        int.TryParse(number, out folderNumber);
+                        if (folderNumber > 0 && folderNumber <= 15)
                         {
                             number = "000" + number;
                         }
@@ -407,13 +406,13 @@ namespace LordaNix.PC_CCDP.net.http
 
 
                     var fileInfo = new FileInfo(localpath);
-                    int loaclstate = 0;
+                    int localState = 0;
                     if (fileInfo.Exists == true)
                     {
-                        loaclstate = 1;
+                        localState = 1;
                     }
                     HttpStatusCode OSSUpStatus = HttpStatusCode.NotFound;
-                    if (loaclstate == 1)
+                    if (localState == 1)
                     {
                         try
                         {
@@ -461,7 +460,6 @@ namespace LordaNix.PC_CCDP.net.http
                             postJson.Put("deviceId", devIdoss);
                             postJson.Put("deviceName", devNameoss);
                             postJson.Put("OSSFileInfos", OSSInfoArray);
-                            string p = postJson.ToString();
                             request.AddParameter("application/json; charset=utf-8", postJson.ToString(), ParameterType.RequestBody);
                             request.AddHeader("Accept", "*/*");
                             OSSclient.ExecuteAsync(request, response =>
@@ -885,16 +883,16 @@ namespace LordaNix.PC_CCDP.net.http
             {
                 try
                 {
-                    var encoding = DateTime.Now.Ticks.ToString("x");
-                    var w = (HttpWebRequest) WebRequest.Create(uri);
-                    w.ContentType = "multipart/form-data; boundary=" + encoding;
-                    w.Method = "POST";
-                    w.Accept = "*/*";
-                    w.KeepAlive = true;
-                    w.Headers.Add("Accept-Language", "zh-cn");
-                    w.Headers.Add("Accept-Encoding", "gzip, deflate");
-                    w.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                    w.Credentials = CredentialCache.DefaultCredentials;
+                    var boundary = DateTime.Now.Ticks.ToString("x");
+                    var request = (HttpWebRequest) WebRequest.Create(uri);
+                    request.ContentType = "multipart/form-data; boundary=" + boundary;
+                    request.Method = "POST";
+                    request.Accept = "*/*";
+                    request.KeepAlive = true;
+                    request.Headers.Add("Accept-Language", "zh-cn");
+                    request.Headers.Add("Accept-Encoding", "gzip, deflate");
+                    request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+                    request.Credentials = CredentialCache.DefaultCredentials;
 
                     var postValues = new NameValueCollection
                     {
@@ -908,8 +906,8 @@ namespace LordaNix.PC_CCDP.net.http
 
                     if (!String.IsNullOrEmpty(filePath))
                     {
-                        encoding = "--" + encoding;
-                        var formItemFormat = encoding + "\r\nContent-Disposition: form-data; name=\"{0}\";\r\n\r\n{1}\r\n";
+                        boundary = "--" + boundary;
+                        var formItemFormat = boundary + "\r\nContent-Disposition: form-data; name=\"{0}\";\r\n\r\n{1}\r\n";
 
                         // Add just the first part of this param, since we will write the file data directly to the Stream
                         foreach (var k in postValues.Keys)
@@ -919,7 +917,7 @@ namespace LordaNix.PC_CCDP.net.http
                             strm.Write(formItemBytes, 0, formItemBytes.Length);
                         }
 
-                        var headerFormat = encoding + "\r\n" +
+                        var headerFormat = boundary + "\r\n" +
                                            "Content-Disposition: form-data; name=\"{0}\";filename=\"{1}\"\r\n" +
                                            "Content-Type:application/octet-stream\r\n" +
                                            "\r\n";
@@ -940,11 +938,11 @@ namespace LordaNix.PC_CCDP.net.http
                             strm.Write(buf, 0, i);
                         }
                         fileStrm.Close();
-                        var closeBytes = Encoding.UTF8.GetBytes("\r\n" + encoding + "\r\nContent-Disposition: form-data; name=\"Upload\"\r\n\r\nSubmit Query\r\n" + encoding + "--");
+                        var closeBytes = Encoding.UTF8.GetBytes("\r\n" + boundary + "\r\nContent-Disposition: form-data; name=\"Upload\"\r\n\r\nSubmit Query\r\n" + boundary + "--");
                         strm.Write(closeBytes, 0, closeBytes.Length);
 
-                        w.ContentLength = strm.Length;
-                        var upStrm = w.GetRequestStream();
+                        request.ContentLength = strm.Length;
+                        var upStrm = request.GetRequestStream();
                         strm.Position = 0;
                         Int32 totalUploadSize = 0;
                         var tempBuffer = new Byte[1024 * 100];
@@ -965,14 +963,14 @@ namespace LordaNix.PC_CCDP.net.http
                         upStrm.Close();
                     }
 
-                    var allwDone = w.GetResponse().GetResponseStream();
-                    if (allwDone != null)
+                    var responseStream = request.GetResponse().GetResponseStream();
+                    if (responseStream != null)
                     {
                         var buf = new Byte[1024];
                         var responseResult = new StringBuilder();
                         while (true)
                         {
-                            var i = allwDone.Read(buf, 0, 1024);
+                            var i = responseStream.Read(buf, 0, 1024);
                             if (i <= 0)
                             {
                                 break;
@@ -980,7 +978,7 @@ namespace LordaNix.PC_CCDP.net.http
 
                             responseResult.Append(Encoding.UTF8.GetString(buf, 0, i));
                         }
-                        allwDone.Close();
+                        responseStream.Close();
 
                         var respJson = new JsonObject(responseResult.ToString());
                         var status = respJson.Get("status");
