@@ -71,12 +71,12 @@ namespace LordaNix.popup
                     dataPosition += 1;
                     // Item text is ASCII with trailing NULs trimmed. A null read gives an empty
                     // string.
-                    var ticketid = YArray.AtItem(data, dataPosition, len);
+                    var asciiBytes = YArray.AtItem(data, dataPosition, len);
                     dataPosition += len;
                     this._items.Add(new InnerItem
                     {
                         Hex = kid,
-                        Ascii = ticketid != null ? Encoding.ASCII.GetString(ticketid).Trim('\0') : ""
+                        Ascii = asciiBytes != null ? Encoding.ASCII.GetString(asciiBytes).Trim('\0') : ""
                     });
                 }
             }
@@ -85,10 +85,10 @@ namespace LordaNix.popup
             var dMaps = PopupHelper.GetTips(hexs, asIc);
             foreach (var inner in this._items)
             {
-                var at = YMap.GetValue(dMaps, inner.Hex);
-                if (at != null)
+                var tip = YMap.GetValue(dMaps, inner.Hex);
+                if (tip != null)
                 {
-                    inner.Text = at.Name;
+                    inner.Text = tip.Name;
                 }
             }
 
