@@ -104,11 +104,11 @@ namespace LordaNix.PC_CCDP.net.http
             );
             json = new JsonObject(result);
 
-            var version0 = json.Get("MainVersion");
-            if (!string.IsNullOrEmpty(version0))
+            var mainVersion = json.Get("MainVersion");
+            if (!string.IsNullOrEmpty(mainVersion))
             {
-                retVersion = version0;
-                return ResponseHelper.CompareVersion(version0, version) > 0;
+                retVersion = mainVersion;
+                return ResponseHelper.CompareVersion(mainVersion, version) > 0;
             }
             //如果未指定版本号，则升级到最新版本
             return true;
