@@ -20,13 +20,13 @@ namespace LordaNix.PC_CCDP.parser
 				// list; callers must handle both.
 				return null;
 			}
-			string text;
+			string content;
 			using (StreamReader sr = new StreamReader(filename))
 			{
-				text = sr.ReadToEnd();
+				content = sr.ReadToEnd();
 				sr.Close();
 			}
-			MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(text));
+			MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(content));
 			List<YServer> list = new List<YServer>();
 			XmlDocument xmlDocument = new XmlDocument();
 			// Clearing the resolver stops the loader from fetching external DTDs or entities named
@@ -35,29 +35,29 @@ namespace LordaNix.PC_CCDP.parser
 			try
 			{
 				xmlDocument.Load(memoryStream);
-				XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("globalserver");
+				XmlNodeList globalServers = xmlDocument.GetElementsByTagName("globalserver");
 				// Every child of each globalserver element becomes one server, even if it lacks
 				// name, ip or webport, so absent fields keep their defaults.
-				foreach (XmlElement item in elementsByTagName)
+				foreach (XmlElement item in globalServers)
 				{
 					foreach (XmlElement childNode in item.ChildNodes)
 					{
 						YServer yServer = new YServer();
-						XmlElement xmlElement = childNode["name"];
-						if (xmlElement != null)
+						XmlElement nameElement = childNode["name"];
+						if (nameElement != null)
 						{
-							yServer.Name = xmlElement.InnerText;
+							yServer.Name = nameElement.InnerText;
 						}
-						XmlElement xmlElement2 = childNode["ip"];
-						if (xmlElement2 != null)
+						XmlElement ipElement = childNode["ip"];
+						if (ipElement != null)
 						{
-							yServer.Host = xmlElement2.InnerText;
+							yServer.Host = ipElement.InnerText;
 						}
-						XmlElement xmlElement3 = childNode["webport"];
-						if (xmlElement3 != null)
+						XmlElement portElement = childNode["webport"];
+						if (portElement != null)
 						{
 							// A webport that does not parse becomes 0.
-							yServer.Port = YParser.ParseToInt(xmlElement3.InnerText, 0);
+							yServer.Port = YParser.ParseToInt(portElement.InnerText, 0);
 						}
 						list.Add(yServer);
 					}

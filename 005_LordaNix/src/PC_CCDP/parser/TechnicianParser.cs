@@ -11,20 +11,20 @@ namespace LordaNix.PC_CCDP.parser
         /// </summary>
         public static TechnicianMySelf ParseTechnician(JsonObject json)
         {
-            TechnicianMySelf ok = new TechnicianMySelf();
-            ok.Id = json.GetInt("userId", 0);
-            ok.NickName = json.Get("nickName");
-            ok.Icon = json.Get("icon");
-            ok.TempToken = json.Get("token");
-            ok.RongToken = json.Get("rongToken");
-            ok.Role = json.GetInt("role", 0);
-            ok.UnionId = json.Get("unionId");
+            TechnicianMySelf technician = new TechnicianMySelf();
+            technician.Id = json.GetInt("userId", 0);
+            technician.NickName = json.Get("nickName");
+            technician.Icon = json.Get("icon");
+            technician.TempToken = json.Get("token");
+            technician.RongToken = json.Get("rongToken");
+            technician.Role = json.GetInt("role", 0);
+            technician.UnionId = json.Get("unionId");
 
             // RoleIds is taken whole from the "roleIds" array.
-            ok.RoleIds = json.GetArray("roleIds");
+            technician.RoleIds = json.GetArray("roleIds");
 
-            ok.SellServerId = json.Get("sellServerId");
-            return ok;
+            technician.SellServerId = json.Get("sellServerId");
+            return technician;
         }
     }
 }
