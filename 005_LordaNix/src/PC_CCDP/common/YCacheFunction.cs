@@ -75,7 +75,7 @@ namespace LordaNix.PC_CCDP.common
                 {
                     return YCache.Cache.Self.Role;
                 }
-                return 1;
+                return YConstan.Role.RoleNormal;
             }
 
             public static string SelfNickname()
@@ -692,10 +692,10 @@ namespace LordaNix.PC_CCDP.common
                 bool result = false;
                 System.Net.NetworkInformation.PingOptions options = new System.Net.NetworkInformation.PingOptions();
                 options.Ttl = 128;
-                byte[] buff2 = new byte[32];
+                byte[] buffer = new byte[32];
                 using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
-                System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buff2, options);
+                System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buffer, options);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
                 {
                     result = true;
@@ -742,10 +742,10 @@ namespace LordaNix.PC_CCDP.common
                 bool result = false;
                 System.Net.NetworkInformation.PingOptions options = new System.Net.NetworkInformation.PingOptions();
                 options.Ttl = 128;
-                byte[] buff2 = new byte[32];
+                byte[] buffer = new byte[32];
                 using System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
                 int timeout = 200;
-                System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buff2, options);
+                System.Net.NetworkInformation.PingReply reply = pingSender.Send(host, timeout, buffer, options);
                 if (reply != null && reply.Status == System.Net.NetworkInformation.IPStatus.Success)
                 {
                     result = true;
