@@ -10,7 +10,7 @@ namespace LordaNix.PC_CCDP.json
     /// </summary>
     public class JsonArray
     {
-        protected string S;
+        protected string Source;
 
         private readonly JArray _jarr;
 
@@ -21,11 +21,11 @@ namespace LordaNix.PC_CCDP.json
         }
 
         /// <summary>
-        /// Throws if s is not valid JSON or is not an array; S is set only by this constructor.
+        /// Throws if s is not valid JSON or is not an array; Source is set only by this constructor.
         /// </summary>
         public JsonArray(string s)
         {
-            S = s;
+            Source = s;
             _jarr = (JArray)JsonConvert.DeserializeObject(s) ?? throw new JsonReaderException("No JSON array in the text.");
         }
 

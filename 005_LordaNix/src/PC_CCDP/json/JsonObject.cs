@@ -12,7 +12,7 @@ namespace LordaNix.PC_CCDP.json
     /// </summary>
     public class JsonObject
     {
-        protected string S;
+        protected string Source;
 
         private readonly JObject _jobj;
 
@@ -34,7 +34,7 @@ namespace LordaNix.PC_CCDP.json
             {
                 s = "";
             }
-            S = s;
+            Source = s;
             try
             {
                 _jobj = (JObject)JsonConvert.DeserializeObject(s) ?? new JObject();
