@@ -29,7 +29,7 @@ namespace LordaNix.PC_CCDP.net.http
                 {
                     return false;
                 }
-                int contentLength = 0;
+                int readLength = 0;
                 using (Stream resStream = response.GetResponseStream())
                 {
                     if (resStream == null)
@@ -50,7 +50,7 @@ namespace LordaNix.PC_CCDP.net.http
                         while ((i = resStream.Read(buffer, 0, buffer.Length)) > 0)
                         {
                             fs.Write(buffer, 0, i);
-                            contentLength += i;
+                            readLength += i;
                         }
                         fs.Close();
                     }
@@ -68,13 +68,13 @@ namespace LordaNix.PC_CCDP.net.http
                 // 未声明长度(分块传输)时以读到的长度为准
                 if (httpFileLength < 0)
                 {
-                    httpFileLength = contentLength;
+                    httpFileLength = readLength;
                 }
-                if (contentLength != httpFileLength)
+                if (readLength != httpFileLength)
                 {
                     File.Delete(path);
                 }
-                return contentLength == httpFileLength;
+                return readLength == httpFileLength;
                 
             }
             catch (Exception ex)
