@@ -21,8 +21,8 @@ namespace LordaNix.PC_CCDP.log
 
         public static void SetConfig()
         {
-            string str = Path.Combine(Resource.ConfigurePath, "LogConfig.xml");
-            var fileInfo = new FileInfo(str);
+            string configPath = Path.Combine(Resource.ConfigurePath, "LogConfig.xml");
+            var fileInfo = new FileInfo(configPath);
             XmlConfigurator.Configure(fileInfo);
         }
 
