@@ -441,7 +441,7 @@ namespace LordaNix.popup
                         int r = m_diagSel;
                         // 1 and 6 count as an accepted dialog. Any other value cancels the
                         // transfer with reply FE and no open stream.
-                        if (r == 1 || r == 6)
+                        if (r == (int)DialogResult.OK || r == (int)DialogResult.Yes)
                         {
                             string strDir = m_diagFile;
                             // m_diagFile replaces the device file name. A rooted value there
