@@ -170,7 +170,7 @@ namespace LordaNix.PC_CCDP.net.http
                     {
                         string content = response.Content;
                         var onlineArray = new JsonArray(content);
-                        for (int i = 0; i < Convert.ToInt32(onlineArray.Length()); i++)
+                        for (int i = 0; i < onlineArray.Length(); i++)
                         {
                             string interpath = Resource.GetDevFromDevPath() + "\\" + onlineArray.Get(i).ToString() + "\\";
                             interpath = interpath.Replace("/", "\\").Replace('\\', Path.DirectorySeparatorChar);
@@ -237,7 +237,7 @@ namespace LordaNix.PC_CCDP.net.http
                     {
                         string content = response.Content;
                         var onlineArray = new JsonArray(content);
-                        for (int i = 0; i < Convert.ToInt32(onlineArray.Length()); i++)
+                        for (int i = 0; i < onlineArray.Length(); i++)
                         {
                             if (OSSUpDirList.Count > 0)
                             {
