@@ -142,18 +142,18 @@ namespace LordaNix.popup
                     {
                         result = true;
                     }
-                    string temp = _mStorePath;
-                    int tempLen = temp.Length;
+                    string storePath = _mStorePath;
+                    int storePathLen = storePath.Length;
                     bool bYH = false;
                     int YHLen = 0;
                     // Only a path ending in .bin or .YH is renamed on an MD5 mismatch. Any other
                     // file keeps its name and gets only the FF reply.
-                    if (_mStorePath.LastIndexOf( ".bin" ) == tempLen - 4)
+                    if (_mStorePath.LastIndexOf( ".bin" ) == storePathLen - 4)
                     {
                         YHLen = 4;
                         bYH = true;
                     }
-                    if (_mStorePath.LastIndexOf( ".YH" ) == tempLen - 3)
+                    if (_mStorePath.LastIndexOf( ".YH" ) == storePathLen - 3)
                     {
                         YHLen = 3;
                         bYH = true;
@@ -165,7 +165,7 @@ namespace LordaNix.popup
                         // For example, a/b/x.bin becomes a/b/x.ERR. _mStorePath then points at the
                         // renamed file for the upload and the save message. An x.ERR left from an
                         // earlier failed attempt is replaced.
-                        _mStorePath = _mStorePath.Remove( tempLen - YHLen, YHLen ) + ".ERR";
+                        _mStorePath = _mStorePath.Remove( storePathLen - YHLen, YHLen ) + ".ERR";
                         string f = oldStorePath.Replace( '/', Path.DirectorySeparatorChar );
                         string t = _mStorePath.Replace( '/', Path.DirectorySeparatorChar );
                         File.Delete( t );
@@ -238,13 +238,13 @@ namespace LordaNix.popup
                     if (fileDataLenSup >= 0)
                     {
                         byte[] FileNameByteArr =YArray.AtItem( data, rawDataBufferPtr, fileDataLenSup );
-                        string temp = System.Text.Encoding.ASCII.GetString( FileNameByteArr );
-                        temp = temp.Replace( "/", "\\" );
+                        string pathName = System.Text.Encoding.ASCII.GetString( FileNameByteArr );
+                        pathName = pathName.Replace( "/", "\\" );
                         dwNameLen = fileDataLenSup;
-                        int dirPos = temp.LastIndexOf( "\\" );
+                        int dirPos = pathName.LastIndexOf( "\\" );
                         if (dirPos >= 0)
                         {
-                            dwFilePath = temp.Substring( 0, dirPos );
+                            dwFilePath = pathName.Substring( 0, dirPos );
                         }
                         else
                         {
@@ -259,13 +259,13 @@ namespace LordaNix.popup
                     if (fileDataLenSup >= 0)
                     {
                         byte[] FileNameByteArr =YArray.AtItem( data, rawDataBufferPtr, fileDataLenSup );
-                        string temp = System.Text.Encoding.ASCII.GetString( FileNameByteArr );
-                        temp = temp.Replace( "/", "\\" );
+                        string pathName = System.Text.Encoding.ASCII.GetString( FileNameByteArr );
+                        pathName = pathName.Replace( "/", "\\" );
                         dwNameLen = fileDataLenSup;
-                        int dirPos = temp.LastIndexOf( "\\" );
+                        int dirPos = pathName.LastIndexOf( "\\" );
                         if (dirPos >= 0)
                         {
-                            dwFilePath = temp.Substring( 0, dirPos );
+                            dwFilePath = pathName.Substring( 0, dirPos );
                         }
                         else
                         {
