@@ -35,7 +35,7 @@ namespace PC_Update.res {
 			Server.DiagnosisServer.Port = Configure.GetIntValue(YString.KeyHttpPort, Server.DiagnosisServer.Port);
 			Server.DiagnosisServer.Name = Configure.GetValue(YString.KeyHttpName, Server.DiagnosisServer.Name);
 
-			Language.CurrentLang = Configure.GetIntValue(YString.KeyLangName, (byte)Lang.LanguageChn);
+			Language.CurrentLang = Configure.GetIntValue(YString.KeyLangName, Lang.LanguageChn);
 			YTextMap.TextMap.CurrentLang = Language.CurrentLang;
 		}
 	}
