@@ -615,7 +615,7 @@ namespace PC_Update.tools {
 				using (var bitmap = new Bitmap(image, Math.Max(1, image.Width / scale), Math.Max(1, image.Height / scale))) {
 					var codec = Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == ImageFormat.Jpeg.Guid);
 					var parameters = new EncoderParameters(1);
-					parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)quality);
+					parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
 					bitmap.Save(dst, codec, parameters);
 				}
 			}
