@@ -139,8 +139,6 @@ namespace LordaNix.PC_CCDP.net.http
                         fnError(CCDPCommon.YTextMap.Get(CCDPCommon.YStrings.Tips.Incorrect.HttpDownloadError));
                     }
 
-                    outStream.Close();
-                    response.Close();
                     return false;
                 }
 
@@ -182,6 +180,9 @@ namespace LordaNix.PC_CCDP.net.http
             {
                 PCLogger.warn(ex.StackTrace);
                 PCLogger.warn(ex.Source);
+            }
+            finally
+            {
                 if (null != outStream)
                 {
                     outStream.Close();

@@ -44,7 +44,6 @@ namespace PC_Update.net.http {
 				Stream inStream = response.GetResponseStream();
 				if (inStream == null) {
 					fnError?.Invoke(YTextMap.TextMap.Get(TextIndex.HttpDownloadError));
-					outStream.Close();
 					return false;
 				}
 				inStream.ReadTimeout = 1000;
@@ -63,6 +62,7 @@ namespace PC_Update.net.http {
 				inStream.Close();
 				return totalDownloadedByte <= 0 || readCount >= totalDownloadedByte;
 			} catch (Exception ex) {
+			} finally {
 				outStream?.Close();
 				response.Close();
 			}
